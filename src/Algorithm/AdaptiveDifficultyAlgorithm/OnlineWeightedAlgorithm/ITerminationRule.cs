@@ -1,0 +1,22 @@
+using BGC.Parameters;
+using LightJson;
+
+namespace Algorithm.AdaptiveDifficultyAlgorithm.OnlineWeightedAlgorithm
+{
+    /// <summary>
+    /// Determines whether this <see cref="OnlineWeightedAlgorithm"/> should terminate.
+    /// </summary>
+    [PropertyGroupTitle("Termination Rule")]
+    public interface ITerminationRule : IPropertyGroup
+    {
+        /// <summary>
+        /// Receives plain counts. This type is distinct from the other algorithms' ITerminationRule
+        /// types.
+        /// </summary>
+        bool IsDone(int trials, int reversals);
+
+        JsonValue SerializeState();
+
+        void DeserializeState(JsonValue json);
+    }
+}

@@ -1,0 +1,13 @@
+namespace CoreEVT
+{
+    public interface ICoreEVTResponderSource
+    {
+        /// <summary>
+        /// Same members as Back2's responder source, but this is a separate type.
+        /// </summary>
+        bool IsAStarterExample();
+        double GetResponseTime();
+        double GetResponseStartTime();
+        float GetTimeoutDuration();
+    }
+}

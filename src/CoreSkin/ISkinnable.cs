@@ -1,0 +1,10 @@
+namespace CoreSkin
+{
+    public interface ISkinnable
+    {
+        /// <summary>
+        /// The one member that every skinnable kind shares.
+        /// </summary>
+        string Selector { get; }
+    }
+}

@@ -1,0 +1,12 @@
+namespace CoreStyle
+{
+    public interface ICoreStyleActionSender
+    {
+        string ActionName { get; set; }
+
+        /// <summary>
+        /// Set ActionName before calling SendAction.
+        /// </summary>
+        void SendAction();
+    }
+}

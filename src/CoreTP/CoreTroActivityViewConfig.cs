@@ -1,0 +1,9 @@
+/*
+ * Empty view configuration type implementing ICoreTroActivityViewConfig.
+ */
+namespace CoreTP
+{
+    public class CoreTroActivityViewConfig : ICoreTroActivityViewConfig
+    {
+    }
+}

@@ -1,0 +1,12 @@
+/*
+ * View setting telling whether a progress display is included.
+ */
+using TaskPattern;
+
+namespace DmccAxCpt
+{
+	public class DmccAxCptTaskViewConfig : ITaskViewConfig
+	{
+    public bool includeProgess;
+	}
+}

@@ -1,0 +1,95 @@
+using TaskPattern;
+
+namespace DmccCuedTaskSwitching {
+	/**
+		The configurators are instantiated by the TaskLoaders that fetch data from
+		the relevant data source. Therefore, formally, Dataset.cs should extend a generic
+		class StimulusOutcomeItemConfig. The configurator contains all timing and display info.
+	*/
+	public class DmccCuedTaskSwitchingItemConfigurator: ITaskItemConfigurator
+	{
+		private DmccCuedTaskSwitchingItemConfiguratorConfig _config;
+		private DmccCuedTaskSwitchingDatasetItem _trial;
+		private DmccCuedTaskSwitchingItemConfig _stim;
+		public DmccCuedTaskSwitchingDatasetItem Trial { get { return _trial; } }
+
+		//=== ITaskItemConfigurator ===
+		public virtual ITaskItemConfigurator Configure(ITaskItemConfiguratorConfig config)
+		{
+			_config = config as DmccCuedTaskSwitchingItemConfiguratorConfig;
+			CreateStimRespItemConfigs();
+			return this;
+		}
+		
+		/// <summary>
+		/// The stim object is created once and reused. Each Update overwrites it, so anyone holding
+		/// StimConfig sees the next trial's values.
+		/// </summary>
+		protected virtual void CreateStimRespItemConfigs()
+		{	
+			if (_stim == null) _stim = new DmccCuedTaskSwitchingItemConfig();
+			
+			var stm = _stim;
+			if (stm.timingConfig == null) stm.timingConfig = new DmccCuedTaskSwitchingTimingConfig();
+		}
+
+		public virtual void Update(GeneralTaskItemConfiguratorParams configParams)
+		{
+			// An out-of-range index clears the trial and leaves the previous stim values
+			// untouched.
+			if (!SetTrial(configParams.trialIndex)) return;
+			SetStim();
+			SetResponses();
+		}
+		
+		public bool HasItemConfig { get { return _trial != null; } }
+		public DmccCuedTaskSwitchingItemConfig StimConfig { get { return _stim; } }
+		/// <summary>
+		/// StimConfig and ResponseConfig return the same object.
+		/// </summary>
+		public DmccCuedTaskSwitchingItemConfig ResponseConfig { get { return _stim; } }
+		public DmccCuedTaskSwitchingDatasetItem TrialConfig { get { return _trial; } }
+		
+		protected virtual bool SetTrial(int trialIndex)
+		{
+			var dataSet = _config.dataset;
+			if (trialIndex < 0 || trialIndex >= dataSet.Trials.Count)
+			{
+				_trial = null;
+				return false;
+			}
+
+			_trial = dataSet.Trials[trialIndex];
+			return true;
+		}
+
+		protected virtual void SetStim()
+		{	
+			_stim.cue = _trial.cue;
+			_stim.cueColor = _config.stimulusSet.GetNamedColor(_trial.cueColor);
+			
+			_stim.probe = _trial.probe;
+			_stim.probeColor = _config.stimulusSet.GetNamedColor(_trial.probeColor);
+
+
+			var stm = _stim;
+			stm.timingConfig.cueDuration = _trial.cueDuration;
+			stm.timingConfig.delayDuration = _trial.delayDuration;
+			stm.timingConfig.feedbackDuration = _trial.feedbackDuration;
+			stm.timingConfig.itiDuration = _trial.itiDuration;
+		}
+
+		protected virtual void SetResponses()
+		{
+			var stm = _stim;
+			// Probe duration is written here and not in SetStim, so both steps must run to
+			// complete the timing config.
+			stm.timingConfig.probeDuration = _trial.probeDuration;
+			
+			_stim.button1Label = _trial.button1Label;
+			_stim.button2Label = _trial.button2Label;
+			
+			
+		}
+	}
+}

@@ -1,0 +1,19 @@
+using System;
+
+namespace EFMGeneralTask
+{
+  public interface IGeneralAffordance
+  {
+    /// <summary>
+    /// Each setup method returns IGeneralAffordance, which allows chained calls ending in Present.
+    /// </summary>
+    IGeneralAffordance Configure(IGeneralAffordanceConfig config);
+    IGeneralAffordance SetElements(IGeneralAffordanceElements affordanceElements);
+    IGeneralAffordance SetConfig(IGeneralAffordanceConfig config);
+    IGeneralAffordance SetEventHandler(Action<IGeneralAffordance> eventHandler);
+    /// <summary>
+    /// presentDone is optional and may be null.
+    /// </summary>
+    void Present(Action<IGeneralAffordance> presentDone = null);
+  }
+}

@@ -1,0 +1,13 @@
+using EFMGeneralTask.Trial;
+
+namespace EFMGeneralTask.Logger
+{
+  public interface IGeneralTaskAccumulator
+  {
+    /// <summary>
+    /// Collects trial outputs one at a time; Output yields the accumulated result.
+    /// </summary>
+    void AddTrialOutput(IGeneralTrialOutput trialOutput);
+    IGeneralTaskAccumulatorOutput Output();
+  }
+}

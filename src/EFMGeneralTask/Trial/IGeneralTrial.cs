@@ -1,0 +1,22 @@
+using System;
+using EFMGeneralTask.Presenter;
+using EFMGeneralTask.Response;
+
+namespace EFMGeneralTask.Trial
+{
+  public interface IGeneralTrial
+  {
+    IGeneralStimulus Stimulus { get; set; }
+    IGeneralResponse Response { get; set; }
+
+    IGeneralTrial Configure(ITrialConfig config);
+    IGeneralTrial SetStimulusAffordance(IGeneralAffordance stimulusAffordance);
+    IGeneralTrial SetStimulus(IGeneralStimulus stimulus);
+    IGeneralTrial SetResponse(IGeneralResponse response);
+    /// <summary>
+    /// trialDone receives an IGeneralTrialOutput, the same type the accumulator's AddTrialOutput
+    /// takes.
+    /// </summary>
+    void Run(Action<IGeneralTrialOutput> trialDone);
+  }
+}

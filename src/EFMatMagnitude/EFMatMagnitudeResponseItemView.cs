@@ -1,0 +1,10 @@
+using TaskPattern;
+using UnityEngine;
+
+namespace EFMatMagnitude
+{
+    public class EFMatMagnitudeResponseItemView : GeneralTaskView
+    {
+        
+    }
+}

@@ -1,0 +1,8 @@
+using TaskPattern;
+using UnityEngine;
+namespace EFMatMagnitude
+{
+    public class EFMatMagnitudeResponseItemViewConfig : ITaskViewConfig
+    {
+    }
+}

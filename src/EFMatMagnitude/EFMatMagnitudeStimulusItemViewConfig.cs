@@ -1,0 +1,11 @@
+using EFMat;
+using TaskPattern;
+using EFMatComparison;
+
+namespace EFMatMagnitude
+{
+    public class EFMatMagnitudeStimulusItemViewConfig : ITaskViewConfig
+    {
+        public EFMatComparisonItemConfig itemConfig;
+    }
+}

@@ -1,0 +1,10 @@
+using UnityEngine;
+using TaskPattern;
+
+namespace EFMatMagnitude
+{
+    public class EFMatMagnitudeTaskPracticeFeedbackView : GeneralTaskView
+    {
+        
+    }
+}

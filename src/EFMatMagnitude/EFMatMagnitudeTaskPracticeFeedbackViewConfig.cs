@@ -1,0 +1,11 @@
+using UnityEngine;
+using TaskPattern;
+
+
+namespace EFMatMagnitude
+{
+    public class EFMatMagnitudeTaskPracticeFeedbackViewConfig : ITaskViewConfig
+    {
+        
+    }
+}

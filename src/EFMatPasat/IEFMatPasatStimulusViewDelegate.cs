@@ -1,0 +1,7 @@
+namespace EFMatPasat
+{
+  public interface IEFMatPasatStimulusViewDelegate
+  {
+    void AutoRespondForFirstTrial();
+  }
+}

@@ -1,0 +1,10 @@
+namespace GeneralTask.Presenter
+{
+  public interface IAffordanceSelectorDelegate
+  {
+    /// <summary>
+    /// requester is a plain object, so any kind of caller can ask.
+    /// </summary>
+    IGeneralAffordance SelectAffordance(object requester);
+  }
+}

@@ -1,0 +1,14 @@
+using GeneralTask.Presenter;
+using GeneralTask.Response;
+
+namespace GeneralTask.Trial
+{
+  /// <summary>
+  /// Pairs a stimulus config with a response config for one trial.
+  /// </summary>
+  public interface ITrialConfig
+  {
+    IGeneralStimulusConfig StimulusConfig { get; set; }
+    IGeneralResponseConfig ResponseConfig { get; set; }
+  }
+}

@@ -1,0 +1,10 @@
+namespace KBGeneralTask.Logger
+{
+  public interface IGeneralSummaryLogger
+  {
+    /// <summary>
+    /// Receives the whole summary record in a single call.
+    /// </summary>
+    void Finalize(IGeneralSummaryLoggerRecord summaryLoggerRecord);
+  }
+}

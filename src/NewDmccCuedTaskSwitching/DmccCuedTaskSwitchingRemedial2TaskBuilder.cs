@@ -1,0 +1,32 @@
+namespace NewDmccCuedTaskSwitching
+{
+    /// <summary>
+    /// Practice-style builder that runs the "remedial2" dataset with the tutorial Tros, set to show
+    /// only the "remedial" tutorial key.
+    /// </summary>
+    public class DmccCuedTaskSwitchingRemedial2TaskBuilder : DmccCuedTaskSwitchingPracticeTaskBuilder
+    {
+        protected override TaskPattern.GeneralTask UseTask()
+        {
+            return new DmccCuedTaskSwitchingRemedial2Task();
+        }
+        protected override DmccCuedTaskSwitchingDataset UseDataset(DmccCuedTaskSwitchingDataSource dataSource)
+        {
+            return dataSource.DatasetWithKey("remedial2");
+        }
+        protected override CoreTP.ICoreTaskTros UseCoreTaskTros()
+        {
+            return new NewMuri.MuriTutorialTros();
+        }
+
+        protected override CoreTP.ICoreTaskTrosConfig UseCoreTaskTrosConfig()
+        {
+            return new NewMuri.MuriTutorialsTrosConfig()
+            {
+                tutorialKeys = new string[] { "remedial" }
+            };
+        }
+
+    }
+
+}

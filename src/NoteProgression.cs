@@ -1,0 +1,10 @@
+public enum NoteProgression
+{
+    Chromatic,
+    Scale,
+    Arpeggio,
+    /// <summary>
+    /// MAX equals the number of progressions, so keep it last.
+    /// </summary>
+    MAX
+}

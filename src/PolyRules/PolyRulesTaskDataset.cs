@@ -1,0 +1,124 @@
+/*
+ * Turns the task's JSON configuration into plain objects: intro texts, named rule sets, a default
+ * shape, default and per-trial data, and an optional randomisation block.
+ * PolyRulesTrialDataConfigSet.FromJson walks the top-level keys and passes each sub-object to the
+ * matching FromJson of the rule set, property set, trial data or generator config, so the whole
+ * set is built in one pass. Keys that match no case are ignored. Keys that are absent leave their
+ * field at its initial value.
+ */
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using BGC.Utility;
+using LightJson;
+
+namespace PolyRules {
+    /// <summary>
+    /// Only the two collections start non-null. Code that reads defaultShape, defaultTrialData,
+    /// generatorConfig or the intro texts must allow for null when that key was missing.
+    /// </summary>
+    public class PolyRulesTrialDataConfigSet {
+        public string introText1;
+        public string introText2;
+        
+        public Dictionary<string, PolyRulesRuleSet> ruleSets = new Dictionary<string, PolyRulesRuleSet>();
+        public PolyRulesPropertySet defaultShape;
+        
+        public PolyRulesTrialDataConfig defaultTrialData;
+        public List<PolyRulesTrialDataConfig> trialData = new List<PolyRulesTrialDataConfig>();
+
+        public PolyRulesTrialGeneratorConfig generatorConfig;
+
+        public static PolyRulesTrialDataConfigSet FromJson(JsonObject json) {
+            var item = new PolyRulesTrialDataConfigSet();
+            foreach (var (key, value) in json) {
+                switch (key) {
+                    case "IntroText1":
+                        item.introText1 = value.AsString;
+                        break;
+                    case "IntroText2":
+                        item.introText2 = value.AsString;
+                        break;
+                    case "RuleSets":
+                        // Each rule set is keyed by its JSON property name, and that name is also
+                        // written into its Id so the object knows its own key. Dictionary.Add
+                        // would throw if an id already present were added again.
+                        foreach (var (ruleId, rule) in value.AsJsonObject) {
+                            var ruleset = PolyRulesRuleSet.FromJson(rule.AsJsonObject);
+                            ruleset.Id = ruleId;
+                            item.ruleSets.Add(ruleId, ruleset);
+                        }
+                        break;
+                    case "DefaultShape":
+                        item.defaultShape = PolyRulesPropertySet.FromJson(value.AsJsonObject);
+                        break;
+                    case "DefaultTrialData":
+                        item.defaultTrialData = PolyRulesTrialDataConfig.FromJson(value.AsJsonObject);
+                        break;
+                    case "TrialData":
+                        // Trials are appended in array order, so the list keeps the order written
+                        // in the JSON.
+                        foreach (var trialData in value.AsJsonArray) {
+                            item.trialData.Add(PolyRulesTrialDataConfig.FromJson(trialData.AsJsonObject));
+                        }
+                        break;
+                    case "AddRandomization":
+                        item.generatorConfig = PolyRulesTrialGeneratorConfig.FromJson(value.AsJsonObject);
+                        break;
+                }
+            }
+
+            return item;
+        }
+    }
+
+    /// <summary>
+    /// Rule set ids and the shape, colour, texture and size values to draw from when randomising.
+    /// Any list whose key is absent stays null.
+    /// </summary>
+    public class PolyRulesTrialGeneratorConfig {
+        public List<string> ruleSetIds;
+        
+        public List<PolyRulesShape> shapes;
+        public List<PolyRulesColor> colors;
+        public List<PolyRulesTexture> textures;
+        public List<PolyRulesSize> sizes;
+
+        public static PolyRulesTrialGeneratorConfig FromJson(JsonObject jsonObject) {
+            var item = new PolyRulesTrialGeneratorConfig();
+            
+            foreach (var (key, value) in jsonObject) {
+                switch (key) {
+                    case "RuleSets":
+                        item.ruleSetIds = value.AsJsonArray.Select((x) => x.AsString).ToList();
+                        break;
+                    case "Shapes":
+                        item.shapes = value.AsJsonArray.Select(ParseEnum<PolyRulesShape>).ToList();
+                        break;
+                    case "Colors":
+                        item.colors = value.AsJsonArray.Select(ParseEnum<PolyRulesColor>).ToList();
+                        break;
+                    case "Textures":
+                        item.textures = value.AsJsonArray.Select(ParseEnum<PolyRulesTexture>).ToList();
+                        break;
+                    case "Sizes":
+                        item.sizes = value.AsJsonArray.Select(ParseEnum<PolyRulesSize>).ToList();
+                        break;
+                }
+            }
+
+            return item;
+        }
+
+        /// <summary>
+        /// Enum.TryParse parses the value by name. A string that does not parse yields default(T)
+        /// rather than an error, so a misspelt entry still adds an item to the list.
+        /// </summary>
+        private static T ParseEnum<T>(JsonValue val) where T: struct, Enum {
+            if (Enum.TryParse(val.AsString, out T result)) {
+                return result;
+            }
+            return default;
+        }
+    }
+}

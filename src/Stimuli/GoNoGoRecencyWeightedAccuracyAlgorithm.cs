@@ -1,0 +1,24 @@
+using Algorithm;
+using Algorithm.AdaptiveDifficultyAlgorithm;
+using BGC.Parameters;
+
+namespace Stimuli
+{
+    /// <summary>
+    /// It has the online variant's fields plus ProgressionRatio, and uses InitialRatio where that
+    /// variant has StartingRatio. Every ratio, cutoff and Beta is a fraction from 0 to 1.
+    /// </summary>
+    [IntFieldDisplay("StartingDifficulty", "StartingDifficulty", 1, 1, int.MaxValue)]
+    [IntFieldDisplay("MinimumDifficulty", "MinimumDifficulty", 1, 1, int.MaxValue)]
+    [IntFieldDisplay("MaximumDifficulty", "MaximumDifficulty", 15, 1, int.MaxValue)]
+    [DoubleFieldDisplay("MinAccuracyCutoff", "MinAccuracyCutoff", 0.6, 0.0, 1.0)]
+    [DoubleFieldDisplay("MaxAccuracyCutoff", "MaxAccuracyCutoff", 0.8, 0.0, 1.0)]
+
+    [DoubleFieldDisplay("InitialRatio", "InitialRatio", 0.75, 0.0, 1.0)]
+    [DoubleFieldDisplay("ProgressionRatio", "ProgressionRatio", 0.75, 0.0, 1.0)]
+    [DoubleFieldDisplay("FallbackRatio", "FallbackRatio", 0.82, 0.0, 1.0)]
+    [DoubleFieldDisplay("Beta", "Beta", 0.95, 0.0, 1.0)]
+    public class GoNoGoRecencyWeightedAccuracyAlgorithm: RecencyWeightedAccuracyAlgorithm, IAdaptiveDifficultyAlgorithmWithMaxDifficulty
+    {
+    }
+}

@@ -1,0 +1,11 @@
+namespace Stimuli
+{
+    /// <summary>
+    /// Spelled as declared. AveragePower is zero, so it is the default value.
+    /// </summary>
+    public enum PowerCalcuation
+    {
+        AveragePower,
+        MaximumPower
+    }
+}
