@@ -7,10 +7,8 @@ namespace HoloToolkitExtensions.Animation { internal static class NamespaceAncho
 namespace LeTai.Asset.TranslucentImage { internal static class NamespaceAnchor { } }
 namespace LeTai.TranslucentImage { internal static class NamespaceAnchor { } }
 namespace LeanGUIShapes { internal static class NamespaceAnchor { } }
-namespace LightJson { internal static class NamespaceAnchor { } }
 namespace LightJson.BuilderExt { internal static class NamespaceAnchor { } }
 namespace LightJson.Extensions { internal static class NamespaceAnchor { } }
-namespace LightJson.Serialization { internal static class NamespaceAnchor { } }
 namespace LightJsonExtension { internal static class NamespaceAnchor { } }
 namespace MoreMountains.Feedbacks { internal static class NamespaceAnchor { } }
 namespace MoreMountains.Tools { internal static class NamespaceAnchor { } }
