@@ -11,7 +11,6 @@ namespace LightJson.BuilderExt { internal static class NamespaceAnchor { } }
 namespace LightJson.Extensions { internal static class NamespaceAnchor { } }
 namespace LightJsonExtension { internal static class NamespaceAnchor { } }
 namespace MoreMountains.Feedbacks { internal static class NamespaceAnchor { } }
-namespace MoreMountains.Tools { internal static class NamespaceAnchor { } }
 namespace RSG { internal static class NamespaceAnchor { } }
 namespace SimpleJSON { internal static class NamespaceAnchor { } }
 namespace Sirenix.OdinInspector { internal static class NamespaceAnchor { } }
@@ -19,17 +18,12 @@ namespace TMPro { internal static class NamespaceAnchor { } }
 namespace Tobii.Buffering { internal static class NamespaceAnchor { } }
 namespace Tobii.Research { internal static class NamespaceAnchor { } }
 namespace Tobii.Research.Unity { internal static class NamespaceAnchor { } }
-namespace UnityEditor { internal static class NamespaceAnchor { } }
 namespace UnityEngine.Assertions { internal static class NamespaceAnchor { } }
-namespace UnityEngine.Audio { internal static class NamespaceAnchor { } }
 namespace UnityEngine.EventSystems { internal static class NamespaceAnchor { } }
 namespace UnityEngine.Events { internal static class NamespaceAnchor { } }
-namespace UnityEngine.InputSystem { internal static class NamespaceAnchor { } }
 namespace UnityEngine.InputSystem.Utilities { internal static class NamespaceAnchor { } }
 namespace UnityEngine.Playables { internal static class NamespaceAnchor { } }
-namespace UnityEngine.SceneManagement { internal static class NamespaceAnchor { } }
 namespace UnityEngine.UI { internal static class NamespaceAnchor { } }
 namespace UnityEngine.UIElements { internal static class NamespaceAnchor { } }
 namespace UnityEngine.Video { internal static class NamespaceAnchor { } }
 namespace UnityEngine.XR.Interaction.Toolkit.UI { internal static class NamespaceAnchor { } }
-namespace Varjo.XR { internal static class NamespaceAnchor { } }

@@ -127,10 +127,16 @@ namespace UnityEngine
             {
                 return null;
             }
+            return MakeAsset(type, Path.GetFileNameWithoutExtension(file), () => File.ReadAllBytes(file));
+        }
+
+        /// <summary>A text asset of the bytes, or a blank placeholder of another type; null if not a type.</summary>
+        internal static Object MakeAsset(Type type, string name, Func<byte[]> bytes)
+        {
             Object asset = type == typeof(Object) || type == typeof(TextAsset)
-                ? new TextAsset(File.ReadAllBytes(file))
+                ? new TextAsset(bytes())
                 : (Object)Activator.CreateInstance(type, true);
-            asset.name = Path.GetFileNameWithoutExtension(file);
+            asset.name = name;
             return type.IsInstanceOfType(asset) ? asset : null;
         }
 

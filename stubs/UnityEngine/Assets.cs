@@ -101,5 +101,9 @@ namespace UnityEngine
         public Vector3 WorldToScreenPoint(Vector3 position) => position;
 
         public Vector3 ScreenToWorldPoint(Vector3 position) => position;
+
+        /// <summary>Screen and world points are the same here, so the ray runs along the view.</summary>
+        public Ray ScreenPointToRay(Vector3 position) =>
+            new Ray(new Vector3(position.x, position.y, transform.position.z), transform.forward);
     }
 }

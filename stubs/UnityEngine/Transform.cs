@@ -172,12 +172,21 @@ namespace UnityEngine
             return new Vector3(s.x == 0 ? 0 : local.x / s.x, s.y == 0 ? 0 : local.y / s.y, s.z == 0 ? 0 : local.z / s.z);
         }
 
+        public Vector3 TransformVector(Vector3 v) => rotation * Vector3.Scale(lossyScale, v);
+
+        public Vector3 InverseTransformVector(Vector3 v) => InverseTransformPoint(position + v);
+
         public void Translate(Vector3 translation) => localPosition += translation;
+
+        public void Translate(Vector3 translation, Space relativeTo) =>
+            position += relativeTo == Space.Self ? rotation * translation : translation;
 
         public void Rotate(Vector3 eulers) => localRotation = localRotation * Quaternion.Euler(eulers);
 
-        public void LookAt(Vector3 worldPosition) =>
-            rotation = Quaternion.LookRotation(worldPosition - position, Vector3.up);
+        public void LookAt(Vector3 worldPosition) => LookAt(worldPosition, Vector3.up);
+
+        public void LookAt(Vector3 worldPosition, Vector3 worldUp) =>
+            rotation = Quaternion.LookRotation(worldPosition - position, worldUp);
 
         public void LookAt(Transform target) => LookAt(target.position);
     }
