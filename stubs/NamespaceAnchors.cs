@@ -1,7 +1,6 @@
 // Stand-ins for the namespaces of Unity packages and assets that src/ names in using lines
 // before any of their types stands in: each holds one empty type, so that the namespace exists.
 namespace B83.ExpressionParser { internal static class NamespaceAnchor { } }
-namespace Cysharp.Threading.Tasks { internal static class NamespaceAnchor { } }
 namespace DG.Tweening { internal static class NamespaceAnchor { } }
 namespace HoloToolkitExtensions.Animation { internal static class NamespaceAnchor { } }
 namespace LeTai.Asset.TranslucentImage { internal static class NamespaceAnchor { } }
