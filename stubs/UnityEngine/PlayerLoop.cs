@@ -1,7 +1,9 @@
 // Stand-in for the Unity engine's player loop. There is no real frame clock: each Step advances
 // the simulated Time by FrameSeconds and runs, in the engine's order, Start, FixedUpdate, Update,
 // the registered frame callbacks (UniTask, tweens), coroutines, Invoke, LateUpdate, end-of-frame
-// coroutines and pending destruction. Nothing waits on the wall clock.
+// coroutines and pending destruction. Nothing waits on the wall clock. As in the engine, the
+// thread that runs the frames has a synchronization context, so continuations of awaits posted to
+// it run on the player loop.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -26,6 +28,48 @@ namespace UnityEngine
         private static readonly List<(Object obj, float due)> _destroys = new List<(Object, float)>();
         private static readonly List<Func<bool>> _frameCallbacks = new List<Func<bool>>();
         private static readonly Dictionary<(Type, string), MethodInfo> _messages = new Dictionary<(Type, string), MethodInfo>();
+        private static readonly LoopContext _context = new LoopContext();
+
+        static PlayerLoop() => System.Threading.SynchronizationContext.SetSynchronizationContext(_context);
+
+        private sealed class LoopContext : System.Threading.SynchronizationContext
+        {
+            private readonly Queue<(System.Threading.SendOrPostCallback callback, object state)> _posted =
+                new Queue<(System.Threading.SendOrPostCallback, object)>();
+
+            public override void Post(System.Threading.SendOrPostCallback d, object state)
+            {
+                lock (_posted)
+                {
+                    _posted.Enqueue((d, state));
+                }
+            }
+
+            public void RunPosted()
+            {
+                int count;
+                lock (_posted)
+                {
+                    count = _posted.Count;
+                }
+                for (int i = 0; i < count; i++)
+                {
+                    (System.Threading.SendOrPostCallback callback, object state) item;
+                    lock (_posted)
+                    {
+                        item = _posted.Dequeue();
+                    }
+                    try
+                    {
+                        item.callback(item.state);
+                    }
+                    catch (Exception e)
+                    {
+                        Debug.LogException(e);
+                    }
+                }
+            }
+        }
 
         /// <summary>The simulated length of one frame, in seconds.</summary>
         public static float FrameSeconds { get; set; } = 1f / 60f;
@@ -38,6 +82,7 @@ namespace UnityEngine
         /// <summary>Runs one frame.</summary>
         public static void Step()
         {
+            System.Threading.SynchronizationContext.SetSynchronizationContext(_context);
             Time.Advance(FrameSeconds);
             Input.BeginFrame();
             foreach (MonoBehaviour mb in _live.ToList())
@@ -71,6 +116,7 @@ namespace UnityEngine
                     _frameCallbacks.Remove(callback);
                 }
             }
+            _context.RunPosted();
             RunCoroutines(false);
             RunInvocations();
             RunMessage("LateUpdate");
