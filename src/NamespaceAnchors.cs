@@ -120,7 +120,6 @@ namespace Stimuli.Utilities { internal static class NamespaceAnchor { } }
 namespace Storage { internal static class NamespaceAnchor { } }
 namespace TaskCore { internal static class NamespaceAnchor { } }
 namespace TaskCore.Tasks { internal static class NamespaceAnchor { } }
-namespace TaskPattern { internal static class NamespaceAnchor { } }
 namespace TaskPattern.CommonTasks { internal static class NamespaceAnchor { } }
 namespace TaskStimuli { internal static class NamespaceAnchor { } }
 namespace TaskStimuli.Views { internal static class NamespaceAnchor { } }
