@@ -49,13 +49,11 @@ namespace BGC.Parameters.Algorithms.SimpleStaircase { internal static class Name
 namespace BGC.Parameters.Algorithms.StagedStaircase { internal static class NamespaceAnchor { } }
 namespace BGC.Parameters.ClassInfo { internal static class NamespaceAnchor { } }
 namespace BGC.Parameters.Criteria { internal static class NamespaceAnchor { } }
-namespace BGC.Parameters.Exceptions { internal static class NamespaceAnchor { } }
 namespace BGC.Parameters.View { internal static class NamespaceAnchor { } }
 namespace BGC.Performance { internal static class NamespaceAnchor { } }
 namespace BGC.Random { internal static class NamespaceAnchor { } }
 namespace BGC.Scene.Management { internal static class NamespaceAnchor { } }
 namespace BGC.Scoring { internal static class NamespaceAnchor { } }
-namespace BGC.Scripting { internal static class NamespaceAnchor { } }
 namespace BGC.Scripting.Info { internal static class NamespaceAnchor { } }
 namespace BGC.Scripting.Parsing { internal static class NamespaceAnchor { } }
 namespace BGC.Scripting.Task { internal static class NamespaceAnchor { } }
