@@ -1,23 +1,10 @@
-// Stand-in for the Unity engine's RectTransformUtility and TextAnchor. Screen points and world
+// Stand-in for the Unity engine's RectTransformUtility. Screen points and world
 // points are the same here (see Camera), so a screen point is carried along the camera's view
 // onto the rectangle's plane.
 using System;
 
 namespace UnityEngine
 {
-    public enum TextAnchor
-    {
-        UpperLeft = 0,
-        UpperCenter = 1,
-        UpperRight = 2,
-        MiddleLeft = 3,
-        MiddleCenter = 4,
-        MiddleRight = 5,
-        LowerLeft = 6,
-        LowerCenter = 7,
-        LowerRight = 8,
-    }
-
     public static class RectTransformUtility
     {
         /// <summary>False when the view runs parallel to the rectangle.</summary>
