@@ -17,6 +17,19 @@ namespace UnityEngine
 
         public GameObject gameObject => _gameObject;
 
+        /// <summary>A component's name is its game object's, as in the engine.</summary>
+        public override string name
+        {
+            get => _gameObject?.name;
+            set
+            {
+                if (_gameObject != null)
+                {
+                    _gameObject.name = value;
+                }
+            }
+        }
+
         public Transform transform => _gameObject.transform;
 
         public string tag
