@@ -116,7 +116,6 @@ namespace Stimuli.Serialization.Migration { internal static class NamespaceAncho
 namespace Stimuli.StimulusData { internal static class NamespaceAnchor { } }
 namespace Stimuli.Synthesized { internal static class NamespaceAnchor { } }
 namespace Stimuli.Transforms { internal static class NamespaceAnchor { } }
-namespace Stimuli.Utilities { internal static class NamespaceAnchor { } }
 namespace Storage { internal static class NamespaceAnchor { } }
 namespace TaskCore { internal static class NamespaceAnchor { } }
 namespace TaskCore.Tasks { internal static class NamespaceAnchor { } }
