@@ -21,4 +21,3 @@ namespace UnityEngine.InputSystem.Utilities { internal static class NamespaceAnc
 namespace UnityEngine.Playables { internal static class NamespaceAnchor { } }
 namespace UnityEngine.UIElements { internal static class NamespaceAnchor { } }
 namespace UnityEngine.Video { internal static class NamespaceAnchor { } }
-namespace UnityEngine.XR.Interaction.Toolkit.UI { internal static class NamespaceAnchor { } }
