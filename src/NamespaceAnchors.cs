@@ -11,6 +11,7 @@ namespace AVfH.AVStims.StimulusDisplayer.VRLegacy { internal static class Namesp
 namespace Accumulator { internal static class NamespaceAnchor { } }
 namespace Algorithm.AdaptiveDifficultyAlgorithm.StandardProgression { internal static class NamespaceAnchor { } }
 namespace Algorithm.StreakAlgorithm { internal static class NamespaceAnchor { } }
+namespace Algorithm.ItemSelector.Experimental { internal static class NamespaceAnchor { } }
 namespace AssetLoader { internal static class NamespaceAnchor { } }
 namespace Conditions { internal static class NamespaceAnchor { } }
 namespace Core.Animations { internal static class NamespaceAnchor { } }

@@ -39,14 +39,6 @@ namespace BGC.MonoBehaviours { internal static class NamespaceAnchor { } }
 namespace BGC.MonoBehaviours.UI { internal static class NamespaceAnchor { } }
 namespace BGC.MonoBehaviours.UI.Widgets { internal static class NamespaceAnchor { } }
 namespace BGC.MonoUtility { internal static class NamespaceAnchor { } }
-namespace BGC.Parameters.Algorithms { internal static class NamespaceAnchor { } }
-namespace BGC.Parameters.Algorithms.AdaptiveScan { internal static class NamespaceAnchor { } }
-namespace BGC.Parameters.Algorithms.ConstantStimulus { internal static class NamespaceAnchor { } }
-namespace BGC.Parameters.Algorithms.FixedPresentation { internal static class NamespaceAnchor { } }
-namespace BGC.Parameters.Algorithms.Progressive { internal static class NamespaceAnchor { } }
-namespace BGC.Parameters.Algorithms.Scripted { internal static class NamespaceAnchor { } }
-namespace BGC.Parameters.Algorithms.SimpleStaircase { internal static class NamespaceAnchor { } }
-namespace BGC.Parameters.Algorithms.StagedStaircase { internal static class NamespaceAnchor { } }
 namespace BGC.Parameters.ClassInfo { internal static class NamespaceAnchor { } }
 namespace BGC.Parameters.Criteria { internal static class NamespaceAnchor { } }
 namespace BGC.Parameters.View { internal static class NamespaceAnchor { } }

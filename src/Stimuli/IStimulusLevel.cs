@@ -13,6 +13,6 @@ namespace Stimuli
         /// </summary>
         bool IsDichotic();
 
-        (double leftLevel, double rightLevel) GetStimulusLevels();
+        (double left, double right) GetStimulusLevels();
     }
 }
