@@ -58,7 +58,6 @@ namespace Integrations.SLM { internal static class NamespaceAnchor { } }
 namespace JALVOTIA.Core.ContextPort { internal static class NamespaceAnchor { } }
 namespace JaltanexTaskProducts { internal static class NamespaceAnchor { } }
 namespace JaltanexVisualData.TaskTemplates.LanneVo.BaseImpl { internal static class NamespaceAnchor { } }
-namespace JalvotiaHub { internal static class NamespaceAnchor { } }
 namespace Listen { internal static class NamespaceAnchor { } }
 namespace Listen.Environment { internal static class NamespaceAnchor { } }
 namespace Logging { internal static class NamespaceAnchor { } }
@@ -67,13 +66,8 @@ namespace LowPowerDisplay { internal static class NamespaceAnchor { } }
 namespace Mapper { internal static class NamespaceAnchor { } }
 namespace MotionForceTask { internal static class NamespaceAnchor { } }
 namespace NL { internal static class NamespaceAnchor { } }
-namespace NewJalvotia { internal static class NamespaceAnchor { } }
-namespace NewJalvotia.Core { internal static class NamespaceAnchor { } }
-namespace NewJalvotiaHub { internal static class NamespaceAnchor { } }
 namespace NewMNRead { internal static class NamespaceAnchor { } }
 namespace NewMNRead.TaskElements { internal static class NamespaceAnchor { } }
-namespace NewMuri { internal static class NamespaceAnchor { } }
-namespace NewMuri.Core { internal static class NamespaceAnchor { } }
 namespace NewMuri.Databind { internal static class NamespaceAnchor { } }
 namespace NewMuri.GoalOptions { internal static class NamespaceAnchor { } }
 namespace NewMuri.Scripting { internal static class NamespaceAnchor { } }

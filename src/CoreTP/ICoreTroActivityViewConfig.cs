@@ -1,0 +1,6 @@
+namespace CoreTP
+{
+	public interface ICoreTroActivityViewConfig
+	{
+	}
+}
