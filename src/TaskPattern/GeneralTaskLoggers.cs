@@ -18,6 +18,15 @@ namespace TaskPattern
         {
             return timedOut ? -1 : (responseTime - startTime) / scale;
         }
+
+        /// <summary>
+        /// A hardware input time in the unit of the software times: the hardware counts 1000 to
+        /// their one (hence the scale 1000 of its reaction times); -1, no hardware time, stays -1.
+        /// </summary>
+        public static double CalculateAdjustedInputTime(double hardwareTime)
+        {
+            return hardwareTime < 0 ? -1 : hardwareTime / 1000;
+        }
     }
 
     public class GeneralTaskSummaryLogger : ITaskSummaryLogger
