@@ -16,8 +16,6 @@ namespace BGC.Extending { internal static class NamespaceAnchor { } }
 namespace BGC.Extensions { internal static class NamespaceAnchor { } }
 namespace BGC.Files.JSON { internal static class NamespaceAnchor { } }
 namespace BGC.Formatting { internal static class NamespaceAnchor { } }
-namespace BGC.IO { internal static class NamespaceAnchor { } }
-namespace BGC.IO.Logging { internal static class NamespaceAnchor { } }
 namespace BGC.IO.NetworkCommunication { internal static class NamespaceAnchor { } }
 namespace BGC.IO.Undo { internal static class NamespaceAnchor { } }
 namespace BGC.Input.Device { internal static class NamespaceAnchor { } }
@@ -62,7 +60,6 @@ namespace BGC.Settings { internal static class NamespaceAnchor { } }
 namespace BGC.Snap { internal static class NamespaceAnchor { } }
 namespace BGC.Sound { internal static class NamespaceAnchor { } }
 namespace BGC.StateMachine { internal static class NamespaceAnchor { } }
-namespace BGC.Study { internal static class NamespaceAnchor { } }
 namespace BGC.Study.Config { internal static class NamespaceAnchor { } }
 namespace BGC.TaskUtility { internal static class NamespaceAnchor { } }
 namespace BGC.Tasks { internal static class NamespaceAnchor { } }
@@ -76,9 +73,7 @@ namespace BGC.UI.Dialogs { internal static class NamespaceAnchor { } }
 namespace BGC.UI.Effect { internal static class NamespaceAnchor { } }
 namespace BGC.UI.Instantiator { internal static class NamespaceAnchor { } }
 namespace BGC.UI.Panel { internal static class NamespaceAnchor { } }
-namespace BGC.UI.Panels { internal static class NamespaceAnchor { } }
 namespace BGC.UI.Tasks { internal static class NamespaceAnchor { } }
 namespace BGC.Unity.Helpers { internal static class NamespaceAnchor { } }
 namespace BGC.Users { internal static class NamespaceAnchor { } }
-namespace BGC.Utility { internal static class NamespaceAnchor { } }
 namespace BGC.Utility.Csv { internal static class NamespaceAnchor { } }

@@ -1,18 +1,117 @@
 using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using BGC.IO.Logging;
+using BGC.Study;
+using Stimuli;
 using UnityEngine;
 
 namespace Launch
 {
     /// <summary>
-    /// The program's start: runs the engine stand-in's player loop.
+    /// The program's start: runs a battery file's stages in order on the player loop, fed by an
+    /// optional input script, and exits when the battery ends: 0 when it completed, 1 when it
+    /// was aborted, 2 when it could not begin and 3 when it did not end in time.
     /// </summary>
     public static class Launcher
     {
+        private const string Usage = "Usage: Program <battery.json> [--input <script>] [--out <folder>] [--screen]";
+
+        /// <summary>
+        /// The simulated seconds a battery may run before the start gives up on it.
+        /// </summary>
+        private const float MaxSeconds = 4 * 60 * 60;
+
+        /// <summary>
+        /// The panel that runs each stage type whose name does not pair XStageInfo with
+        /// XModePanel or XBootstrapper.
+        /// </summary>
+        private static readonly Dictionary<string, string> _panelNames = new Dictionary<string, string>
+        {
+            ["EFMatCancellationTaskStageInfo"] = "EFMatCancellationBootstrapper",
+            ["GoNoGoGamifiedTaskStageInfo"] = "GoNoGoGamifiedBootstrapper",
+            ["PolyRulesGamifiedTaskStageInfo"] = "PolyRulesGamifiedBootstrapper",
+            ["XRPsysMNReadTaskStageInfo"] = "MNReadVRTaskBootstrapper",
+        };
+
         public static int Main(string[] args)
         {
-            PlayerLoop.RunFor(1f);
-            Console.WriteLine("No battery was given.");
-            return 0;
+            string batteryPath = null, inputPath = null, output = "out";
+            bool printScreen = false;
+            for (int i = 0; i < args.Length; i++)
+            {
+                switch (args[i])
+                {
+                    case "--input": inputPath = args[++i]; break;
+                    case "--out": output = args[++i]; break;
+                    case "--screen": printScreen = true; break;
+                    default: batteryPath = args[i]; break;
+                }
+            }
+            if (batteryPath == null)
+            {
+                Console.Error.WriteLine(Usage);
+                return 2;
+            }
+
+            BatteryFile battery;
+            InputScript script;
+            try
+            {
+                battery = BatteryFile.Load(batteryPath);
+                script = new InputScript(inputPath == null ? new string[0] : File.ReadAllLines(inputPath));
+            }
+            catch (Exception e)
+            {
+                Console.Error.WriteLine($"Cannot begin: {e.Message}");
+                return 2;
+            }
+
+            Application.persistentDataPath = Path.GetFullPath(output);
+            var screen = new ScreenPrinter();
+            SoundLevelDialog soundLevelDialog = SceneObjects.Create<SoundLevelDialog>();
+            soundLevelDialog.gameObject.SetActive(false);
+            script.Advance();
+            PlayerLoop.AddFrameCallback(script.Advance);
+
+            BatteryManager.BeginBattery(Path.GetFileNameWithoutExtension(batteryPath), battery, soundLevelDialog, PanelFor);
+            while (BatteryManager.IsRunningBattery && !Application.QuitRequested && Time.time < MaxSeconds)
+            {
+                if (printScreen)
+                {
+                    screen.Print();
+                }
+                PlayerLoop.Step();
+            }
+
+            Console.WriteLine($"Logs: {JsonLogger.SessionFolder(ProtocolManager.Study.BGCScience.SessionNumber)}");
+            if (BatteryManager.IsRunningBattery)
+            {
+                Console.Error.WriteLine($"The battery did not end within {MaxSeconds} simulated seconds.");
+                return 3;
+            }
+            return BatteryManager.WasAborted ? 1 : 0;
+        }
+
+        /// <summary>
+        /// Makes the scene object that runs a stage, with its serialized fields filled, or
+        /// reports that no panel in the build runs it.
+        /// </summary>
+        private static MonoBehaviour PanelFor(GeneralBatteryStageInfo stageInfo)
+        {
+            string stageType = stageInfo.GetType().Name;
+            string task = stageType.Substring(0, stageType.Length - "StageInfo".Length);
+            string[] names = _panelNames.TryGetValue(stageType, out string name)
+                ? new[] { name }
+                : new[] { task + "ModePanel", task + "Bootstrapper" };
+            Type panel = typeof(Launcher).Assembly.GetTypes().FirstOrDefault(t => names.Contains(t.Name));
+            if (panel == null)
+            {
+                Debug.LogError($"No panel in the build runs {stageType} stages (looked for {string.Join(" and ", names)}).");
+                return null;
+            }
+            return (MonoBehaviour)SceneObjects.Create(panel);
         }
     }
 }

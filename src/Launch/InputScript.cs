@@ -1,0 +1,79 @@
+using System;
+using System.Collections.Generic;
+using System.Globalization;
+using System.Linq;
+using UnityEngine;
+using UnityEngine.EventSystems;
+using UnityEngine.UI;
+using Object = UnityEngine.Object;
+
+namespace Launch
+{
+    /// <summary>
+    /// Feeds a run the actions of an input script, one a line, in order: wait &lt;seconds&gt;,
+    /// click &lt;object name&gt;, key &lt;KeyCode&gt;, type &lt;object name&gt; &lt;text&gt; and
+    /// volume &lt;0 to 1&gt;. A click or a type waits until an active object of that name can take
+    /// it. Blank lines and lines that begin with # are skipped.
+    /// </summary>
+    public class InputScript
+    {
+        private readonly Queue<string[]> _actions;
+        private float _waitUntil;
+
+        public InputScript(IEnumerable<string> lines)
+        {
+            _actions = new Queue<string[]>(lines
+                .Select(l => l.Trim())
+                .Where(l => l.Length > 0 && !l.StartsWith("#"))
+                .Select(l => l.Split(' ', 2)));
+        }
+
+        /// <summary>
+        /// Runs the actions that can run now; false once none is left.
+        /// </summary>
+        public bool Advance()
+        {
+            while (_actions.Count > 0 && Time.time >= _waitUntil && TryRun(_actions.Peek()[0], _actions.Peek()[1].Trim()))
+            {
+                _actions.Dequeue();
+            }
+            return _actions.Count > 0;
+        }
+
+        private bool TryRun(string action, string argument)
+        {
+            switch (action)
+            {
+                case "wait":
+                    _waitUntil = Time.time + float.Parse(argument, CultureInfo.InvariantCulture);
+                    return true;
+                case "key":
+                    Input.Press((KeyCode)Enum.Parse(typeof(KeyCode), argument, true));
+                    return true;
+                case "volume":
+                    NativeMethods.Volume = float.Parse(argument, CultureInfo.InvariantCulture);
+                    return true;
+                case "click":
+                    IPointerClickHandler target = Object.FindObjectsOfType<MonoBehaviour>()
+                        .Where(c => c.name == argument && c.isActiveAndEnabled && (!(c is Selectable s) || s.interactable))
+                        .OfType<IPointerClickHandler>()
+                        .FirstOrDefault();
+                    target?.OnPointerClick(new PointerEventData());
+                    return target != null;
+                case "type":
+                    string[] nameAndText = argument.Split(' ', 2);
+                    InputField field = Object.FindObjectsOfType<InputField>()
+                        .FirstOrDefault(f => f.name == nameAndText[0] && f.isActiveAndEnabled && f.interactable);
+                    if (field == null)
+                    {
+                        return false;
+                    }
+                    field.text = nameAndText.Length > 1 ? nameAndText[1] : "";
+                    field.onEndEdit.Invoke(field.text);
+                    return true;
+                default:
+                    throw new FormatException($"Unknown input action \"{action}\".");
+            }
+        }
+    }
+}

@@ -1,0 +1,75 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using TMPro;
+using UnityEngine;
+using UnityEngine.UI;
+using Object = UnityEngine.Object;
+
+namespace Launch
+{
+    /// <summary>
+    /// Prints what the screen shows whenever it changes: the active texts, images, buttons and
+    /// input fields, each under its parents, indented by depth.
+    /// </summary>
+    public class ScreenPrinter
+    {
+        private string _shown = "";
+
+        public void Print()
+        {
+            string screen = string.Join("\n", Object.FindObjectsOfType<GameObject>()
+                .Where(g => g.transform.parent == null)
+                .SelectMany(g => Lines(g.transform, 0)));
+            if (screen == _shown)
+            {
+                return;
+            }
+            _shown = screen;
+            Console.WriteLine($"--- screen at {Time.time:F2} s ---");
+            if (screen.Length > 0)
+            {
+                Console.WriteLine(screen);
+            }
+        }
+
+        /// <summary>
+        /// An object's line and those below it, leaving out active branches that show nothing.
+        /// </summary>
+        private static IEnumerable<string> Lines(Transform transform, int depth)
+        {
+            List<string> below = Enumerable.Range(0, transform.childCount)
+                .Select(transform.GetChild)
+                .Where(t => t.gameObject.activeInHierarchy)
+                .SelectMany(t => Lines(t, depth + 1))
+                .ToList();
+            string shown = string.Join(" ", transform.GetComponents<Behaviour>().Where(b => b.enabled).Select(Describe).Where(d => d != null));
+            if (shown.Length == 0 && below.Count == 0)
+            {
+                return below;
+            }
+            return below.Prepend(new string(' ', 2 * depth) + transform.name + (shown.Length > 0 ? ": " + shown : ""));
+        }
+
+        private static string Describe(Behaviour component)
+        {
+            switch (component)
+            {
+                case Text text when text.text.Length > 0:
+                    return Quote(text.text);
+                case TMP_Text text when text.text.Length > 0:
+                    return Quote(text.text);
+                case Image image:
+                    return image.sprite != null ? $"[image {image.sprite.name}]" : $"[image #{ColorUtility.ToHtmlStringRGBA(image.color)}]";
+                case Button button:
+                    return button.interactable ? "[button]" : "[button, not interactable]";
+                case InputField field:
+                    return $"[input {Quote(field.text)}]";
+                default:
+                    return null;
+            }
+        }
+
+        private static string Quote(string text) => "\"" + text.Replace("\n", "\\n") + "\"";
+    }
+}
