@@ -11,6 +11,7 @@ namespace AVfH.AVStims.StimulusDisplayer.VRLegacy { internal static class Namesp
 namespace Accumulator { internal static class NamespaceAnchor { } }
 namespace Algorithm.AdaptiveDifficultyAlgorithm.StandardProgression { internal static class NamespaceAnchor { } }
 namespace Algorithm.StreakAlgorithm { internal static class NamespaceAnchor { } }
+namespace Algorithm.ItemSelector.Experimental { internal static class NamespaceAnchor { } }
 namespace AssetLoader { internal static class NamespaceAnchor { } }
 namespace Conditions { internal static class NamespaceAnchor { } }
 namespace Core.Animations { internal static class NamespaceAnchor { } }
@@ -119,7 +120,6 @@ namespace Stimuli.Transforms { internal static class NamespaceAnchor { } }
 namespace Storage { internal static class NamespaceAnchor { } }
 namespace TaskCore { internal static class NamespaceAnchor { } }
 namespace TaskCore.Tasks { internal static class NamespaceAnchor { } }
-namespace TaskPattern { internal static class NamespaceAnchor { } }
 namespace TaskPattern.CommonTasks { internal static class NamespaceAnchor { } }
 namespace TaskStimuli { internal static class NamespaceAnchor { } }
 namespace TaskStimuli.Views { internal static class NamespaceAnchor { } }
