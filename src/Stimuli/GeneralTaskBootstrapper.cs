@@ -1,0 +1,84 @@
+using System;
+using BGC.Scripting;
+using TaskPattern;
+using UnityEngine;
+
+namespace Stimuli
+{
+    /// <summary>
+    /// Runs a battery stage on a TaskPattern controller: BeginTask has the subclass prepare the
+    /// stage and create the controller from it, then starts it; once the controller is done, OnTaskFinished runs
+    /// and the battery advances.
+    /// </summary>
+    public abstract class GeneralTaskBootstrapper : MonoBehaviour
+    {
+        /// <summary>
+        /// The scene's view elements of the task, which the subclass casts to its own.
+        /// </summary>
+        [SerializeField]
+        protected MonoBehaviour viewElements;
+
+        protected GeneralBatteryStageInfo stageInfo;
+        protected GlobalRuntimeContext scriptContext;
+        protected ITaskController controller;
+
+        // The names that bootstrappers of other generations read the stage and view elements by.
+        protected GeneralBatteryStageInfo dcf => stageInfo;
+        protected GeneralBatteryStageInfo _stageInfo => stageInfo;
+        protected GeneralBatteryStageInfo _StageInfo => stageInfo;
+        protected MonoBehaviour dce => viewElements;
+        protected MonoBehaviour _viewElements => viewElements;
+        protected MonoBehaviour _ViewElements => viewElements;
+
+        public void BeginTask(GeneralBatteryStageInfo stageInfo, GlobalRuntimeContext scriptContext)
+        {
+            this.stageInfo = stageInfo;
+            this.scriptContext = scriptContext;
+            SetContextResources(stageInfo);
+            BeforeCreateController();
+            controller = CreateController();
+            StartController();
+        }
+
+        /// <summary>
+        /// Publishes what the stage's task reads from the shared context, before its controller
+        /// is created.
+        /// </summary>
+        protected virtual void SetContextResources(GeneralBatteryStageInfo stageInfo)
+        {
+        }
+
+        /// <summary>
+        /// Prepares the stage, such as its parameters and assets, before its controller is created.
+        /// </summary>
+        protected virtual void BeforeCreateController()
+        {
+        }
+
+        protected abstract ITaskController CreateController();
+
+        /// <summary>
+        /// Begins the controller, which calls back once its tasks are done.
+        /// </summary>
+        protected virtual void StartController() => controller.Begin(done => FinishTask());
+
+        /// <summary>
+        /// Runs when the task is done, before the battery advances.
+        /// </summary>
+        protected virtual void OnTaskFinished()
+        {
+        }
+
+        /// <summary>
+        /// Stops the task before it is done; finishCallback runs once it has stopped. A task
+        /// that its controller runs alone has nothing of its own to stop.
+        /// </summary>
+        public virtual void AbortTask(Action finishCallback) => finishCallback();
+
+        protected void FinishTask()
+        {
+            OnTaskFinished();
+            BatteryManager.AdvanceBatteryStage();
+        }
+    }
+}
