@@ -1,7 +1,8 @@
 /*
  * The task of the Core layer (CoreTask.cs beside it holds its logging meta). Begun as an ITask, it
  * runs its tros' intro, then the trial loop of GeneralTask, then the outro, and only then reports
- * that it is done. Its logging hooks go to the task logger its builder gave it. CoreTaskTrial and
+ * that it is done. Its logging hooks go to the task logger its builder gave it, which holds the
+ * same trial logger, summary logger and accumulator as the task. CoreTaskTrial and
  * CoreTaskTrialConfig are the trial and trial config of tasks whose trials present more than a
  * stimulus and a response. The build copies this file into each generation's namespace.
  */
@@ -9,6 +10,7 @@ using System;
 using System.Collections.Generic;
 using CoreTP;
 using Cysharp.Threading.Tasks;
+using EFMat;
 using LightJson;
 using TaskPattern;
 using UnityEngine;
@@ -19,6 +21,13 @@ namespace JALVOTIA.Core
     {
         public ICoreTaskLogger TaskLogger { get; set; }
         public ICoreTaskTros TaskTros { get; set; }
+
+        /// <summary>
+        /// The trial and summary loggers as the EFMat loggers the tasks' own loggers derive from,
+        /// whose log name, start time and logging meta a task sets; null for other loggers.
+        /// </summary>
+        public new EFMatTrialLogger TrialLogger => base.TrialLogger as EFMatTrialLogger;
+        public new EFMatSummaryLogger TaskSummaryLogger => base.TaskSummaryLogger as EFMatSummaryLogger;
 
         void ITask.Begin(Action<ITask> taskDone) {
             BeginWithIntro(taskDone).Forget();
