@@ -11,6 +11,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using CoreSequence;
 
 namespace TaskPattern
 {
@@ -109,6 +110,11 @@ namespace TaskPattern
         protected ITaskResponderOutput ResponderOutput(ITaskTrialOutput trialOutput)
         {
             return ResponseOutput(trialOutput)?.responderOutput;
+        }
+
+        protected ITrialSequenceOutput SequenceOutput(ITaskTrialOutput trialOutput)
+        {
+            return (trialOutput as GeneralTaskTrialOutput)?.sequenceOutput;
         }
 
         private void StartNextTrial()

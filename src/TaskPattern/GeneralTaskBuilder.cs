@@ -1,8 +1,11 @@
 /*
  * Puts a GeneralTask together from its parts. Each Set call returns the builder; Build gives each
  * view its config and elements, configures the algorithm and the item configurator, hands the
- * views and the responder to the trial, and sets everything on the task.
+ * views, the responder and the trial sequence controller to the trial, and sets everything on the
+ * task.
  */
+using CoreSequence;
+
 namespace TaskPattern
 {
     public class GeneralTaskBuilder
@@ -21,6 +24,7 @@ namespace TaskPattern
         private ITaskViewElements _responseViewElements;
         private GeneralTaskResponder _responder;
         private GeneralTaskResponderConfig _responderConfig;
+        private ITrialSequenceController _trialSequenceController;
         private ITaskItemConfigurator _itemConfigurator;
         private ITaskItemConfiguratorConfig _itemConfiguratorConfig;
         private ITaskTrialLogger _trialLogger;
@@ -41,6 +45,7 @@ namespace TaskPattern
         public GeneralTaskBuilder SetResponseViewElements(ITaskViewElements elements) { _responseViewElements = elements; return this; }
         public GeneralTaskBuilder SetResponder(GeneralTaskResponder responder) { _responder = responder; return this; }
         public GeneralTaskBuilder SetResponderConfig(GeneralTaskResponderConfig config) { _responderConfig = config; return this; }
+        public GeneralTaskBuilder SetTrialSequenceController(ITrialSequenceController controller) { _trialSequenceController = controller; return this; }
         public GeneralTaskBuilder SetItemConfigurator(ITaskItemConfigurator configurator) { _itemConfigurator = configurator; return this; }
         public GeneralTaskBuilder SetItemConfiguratorConfig(ITaskItemConfiguratorConfig config) { _itemConfiguratorConfig = config; return this; }
         public GeneralTaskBuilder SetTrialLogger(ITaskTrialLogger logger) { _trialLogger = logger; return this; }
@@ -57,7 +62,8 @@ namespace TaskPattern
             _task.Config = _taskConfig;
             _task.Algorithm = _algorithmConfig == null ? _algorithm : _algorithm.Configure(_algorithmConfig);
             _task.ItemConfigurator = _itemConfigurator?.Configure(_itemConfiguratorConfig);
-            _task.Trial = _trial.SetStimulusView(_stimulusView).SetResponseView(_responseView).SetResponder(_responder);
+            _task.Trial = _trial.SetStimulusView(_stimulusView).SetResponseView(_responseView).SetResponder(_responder)
+                .SetTrialSequenceController(_trialSequenceController);
             _task.TaskViewPresenter = new GeneralTaskViewPresenter { TaskView = _taskView };
             _task.TrialLogger = _trialLogger;
             _task.TaskSummaryLogger = _summaryLogger;

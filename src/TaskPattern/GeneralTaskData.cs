@@ -3,6 +3,8 @@
  * responder and the response view output, what a trial outputs, how it was scored, the item
  * configurator's parameters and a request to abort.
  */
+using CoreSequence;
+
 namespace TaskPattern
 {
     public class GeneralTaskTimingConfig : ITaskTimingConfig
@@ -38,9 +40,14 @@ namespace TaskPattern
         public ITaskResponderOutput responderOutput;
     }
 
+    /// <summary>
+    /// The response output of a trial run by its responder, or the sequence output of a trial run
+    /// by a trial sequence controller.
+    /// </summary>
     public class GeneralTaskTrialOutput : ITaskTrialOutput
     {
         public ITaskResponseOutput responseOutput;
+        public ITrialSequenceOutput sequenceOutput;
     }
 
     public class GeneralTaskTrialResult : ITaskTrialResult

@@ -3,10 +3,9 @@
  * TappedButton(n), which records n and calls ResponseDone; that reports the view to its
  * ViewEventHandler, the responder of the running trial. The selection is cleared each time the
  * view is presented. The keyboard listeners are added with the other listeners and removed on
- * dismiss. The sequence hooks receive a trial sequence's events and response requests.
+ * dismiss. ParseSequentialId reads the index off a trial sequence's event id.
  */
 using System;
-using CoreSequence;
 
 namespace TaskPattern
 {
@@ -51,10 +50,6 @@ namespace TaskPattern
         /// Called by the responder once it has started and is waiting for the response.
         /// </summary>
         public virtual void ResponderFinishedStartup() { }
-
-        public virtual void HandleSequenceEvent(ISequenceEvent e) { }
-
-        public virtual void OnSequenceResponseNeeded<T>(string key, ISequenceResponseHandle<T> responseHandle) { }
 
         /// <summary>
         /// Splits a sequence id into its name and the number it ends with: "tap3" gives "tap" and

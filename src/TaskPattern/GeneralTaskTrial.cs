@@ -2,10 +2,13 @@
  * A complete trial. Run presents the stimulus and response views and starts the responder on the
  * response view. When the responder is done, the tapped button and the responder's output become
  * the trial output; the trial ends there unless IsTrialDone says it goes on, in which case
- * ContinueTrial runs it on and calls RunFinished. The views stay up after the trial, for its
- * feedback; the task dismisses them when it ends.
+ * ContinueTrial runs it on and calls RunFinished. A trial with a trial sequence controller runs
+ * that instead of the responder, with its config and its two views as the sequences' handlers,
+ * and ends with the controller's output. The views stay up after the trial, for its feedback; the
+ * task dismisses them when it ends.
  */
 using System;
+using CoreSequence;
 
 namespace TaskPattern
 {
@@ -14,6 +17,7 @@ namespace TaskPattern
         private GeneralTaskView _stimulusView;
         private GeneralTaskResponseView _responseView;
         private GeneralTaskResponder _responder;
+        private ITrialSequenceController _sequenceController;
         private Action<ITaskTrialOutput> _trialDone;
 
         protected ITaskTrialOutput _trialOutput;
@@ -38,6 +42,12 @@ namespace TaskPattern
             return this;
         }
 
+        public GeneralTaskTrial SetTrialSequenceController(ITrialSequenceController sequenceController)
+        {
+            _sequenceController = sequenceController;
+            return this;
+        }
+
         public GeneralTaskView StimulusView()
         {
             return _stimulusView;
@@ -59,6 +69,17 @@ namespace TaskPattern
             _trialOutput = null;
             _stimulusView?.Present();
             _responseView?.Present();
+            if (_sequenceController != null)
+            {
+                _sequenceController.Build(new GeneralTrialSequenceControllerConfig
+                {
+                    TrialConfig = Config,
+                    StimulusView = _stimulusView,
+                    ResponseView = _responseView
+                });
+                _sequenceController.Run(SequenceDone);
+                return;
+            }
             _responder.TaskView = _responseView;
             _responder.Begin(ResponderDone);
         }
@@ -76,6 +97,12 @@ namespace TaskPattern
                 return;
             }
             ContinueTrial();
+        }
+
+        private void SequenceDone(ITrialSequenceOutput sequenceOutput)
+        {
+            _trialOutput = new GeneralTaskTrialOutput { sequenceOutput = sequenceOutput };
+            RunFinished(_trialOutput);
         }
 
         protected virtual ITaskTrialOutput ConstructTrialOutput(ITaskResponseOutput responseOutput)

@@ -1,15 +1,17 @@
 /*
  * The base of every view a task presents. Present prepares the view, adds its listeners and calls
  * DoPresent; a view whose DoPresent returns true takes time, and calls PresentDone itself when it
- * has finished. Dismiss removes the listeners and calls DoDismiss. The sequence hooks ShowElement
- * and HideElement do nothing unless a view overrides them.
+ * has finished. Dismiss removes the listeners and calls DoDismiss. The view is a trial sequence's
+ * event handler: its hooks ShowElement, HideElement, HandleSequenceEvent and
+ * OnSequenceResponseNeeded do nothing unless a view overrides them.
  */
 using System;
+using CoreSequence;
 using Cysharp.Threading.Tasks;
 
 namespace TaskPattern
 {
-    public class GeneralTaskView : ITaskView
+    public class GeneralTaskView : ITaskView, ISequenceEventHandler
     {
         private Action<ITaskView> _presentDone;
 
@@ -87,5 +89,9 @@ namespace TaskPattern
         public virtual void ShowElement(string key, object content = null) { }
 
         public virtual void HideElement(string key) { }
+
+        public virtual void HandleSequenceEvent(ISequenceEvent e) { }
+
+        public virtual void OnSequenceResponseNeeded<T>(string key, ISequenceResponseHandle<T> responseHandle) { }
     }
 }
