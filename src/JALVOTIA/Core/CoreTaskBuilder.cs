@@ -2,12 +2,13 @@
  * Builds one task of a controller. A tasks provider gives the builder its data source, a copy of
  * the task config and the controller's view elements; BuildTask then builds the task from
  * BaseBuilder. BaseBuilder collects what the Use factories supply (the task, its views and their
- * elements, the trial and its config, the responder, the task logger with its trial and summary
- * loggers, accumulator and logging meta, the item configurator and the intro and outro tros) into
- * a CoreGeneralTaskBuilder. Each task's builders override the factories, and override BaseBuilder
+ * elements, the trial and its config, the responder or the trial sequence controller, the task
+ * logger with its trial and summary loggers, accumulator and logging meta, the item configurator
+ * and the intro and outro tros) into a CoreGeneralTaskBuilder. Each task's builders override the factories, and override BaseBuilder
  * to add the algorithm, the task config and the item configurator. The build copies this file
  * into each generation's namespace.
  */
+using CoreSequence;
 using CoreTP;
 using TaskPattern;
 
@@ -39,6 +40,7 @@ namespace JALVOTIA.Core
             builder.SetResponseViewElements(UseResponseViewElements());
             builder.SetResponder(UseResponder());
             builder.SetResponderConfig(UseResponderConfig(timingConfig));
+            builder.SetTrialSequenceController(UseTrialSequenceController());
             builder.SetItemConfigurator(UseItemConfigurator());
             builder.SetItemConfiguratorConfig(UseTaskItemConfiguratorConfig());
 
@@ -124,6 +126,14 @@ namespace JALVOTIA.Core
 
         protected virtual GeneralTaskResponderConfig UseResponderConfig(ITaskTimingConfig timingConfig = null) {
             return new GeneralTaskResponderConfig { timingConfig = timingConfig as GeneralTaskTimingConfig };
+        }
+
+        /// <summary>
+        /// The controller of a trial that runs as step sequences, or null for a trial that the
+        /// responder runs.
+        /// </summary>
+        protected virtual GeneralTrialSequenceController UseTrialSequenceController() {
+            return null;
         }
 
         protected virtual ICoreTaskLoggingMeta UseLoggingMeta() {
