@@ -105,6 +105,7 @@ namespace JALVOTIA.Core
             if (_quitPanel == null) {
                 _quitPanel = new EFMat.QuitPanel();
             }
+            _quitPanel.Present(true, quitPanelViewElements, OnConfirmedQuit);
         }
 
         protected virtual void OnConfirmedQuit() {
