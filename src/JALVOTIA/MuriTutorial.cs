@@ -13,103 +13,102 @@ using TMPro;
 using UnityEngine;
 using UnityEngine.UI;
 
-namespace JALVOTIA
-{
-    public class MuriTutorialsTrosConfig : ICoreTaskTrosConfig
+namespace JALVOTIA {
+  public class MuriTutorialsTrosConfig : ICoreTaskTrosConfig
+  {
+    public string[] tutorialKeys;
+  }
+
+  public class MuriTutorialTros : ICoreTaskTros
+  {
+    private ICoreTroActivity _introActivity;
+    private ICoreTroActivity _outroActivity;
+    private MuriTutorialsTrosConfig _config;
+
+    public ICoreTroActivity CoreIntroActivity { set { _introActivity = value; } }
+    public ICoreTroActivity CoreOutroActivity { set { _outroActivity = value; } }
+    public ICoreTaskTrosConfig Config { set { _config = value as MuriTutorialsTrosConfig; } }
+
+    public ICoreTaskTros SetIntro(ICoreTroActivity introActivity)
     {
-        public string[] tutorialKeys;
+      _introActivity = introActivity;
+      return this;
     }
 
-    public class MuriTutorialTros : ICoreTaskTros
+    public ICoreTaskTros SetOutro(ICoreTroActivity outroActivity)
     {
-        private ICoreTroActivity _introActivity;
-        private ICoreTroActivity _outroActivity;
-        private MuriTutorialsTrosConfig _config;
+      _outroActivity = outroActivity;
+      return this;
+    }
 
-        public ICoreTroActivity CoreIntroActivity { set { _introActivity = value; } }
-        public ICoreTroActivity CoreOutroActivity { set { _outroActivity = value; } }
-        public ICoreTaskTrosConfig Config { set { _config = value as MuriTutorialsTrosConfig; } }
-
-        public ICoreTaskTros SetIntro(ICoreTroActivity introActivity)
-        {
-            _introActivity = introActivity;
-            return this;
-        }
-
-        public ICoreTaskTros SetOutro(ICoreTroActivity outroActivity)
-        {
-            _outroActivity = outroActivity;
-            return this;
-        }
-
-        public ICoreTaskTros SetConfig(ICoreTaskTrosConfig config)
-        {
-            Config = config;
-            return this;
-        }
-
-        /// <summary>
-        /// Shows the tutorial screens, then the intro activity if one is set.
-        /// </summary>
-        public async UniTask<bool> BeginIntro()
-        {
-            foreach (string key in _config?.tutorialKeys ?? new string[0])
-            {
-                await ShowScreen(key);
-            }
-            return _introActivity != null && await _introActivity.Begin();
-        }
-
-        public async UniTask<bool> BeginOutro()
-        {
-            return _outroActivity != null && await _outroActivity.Begin();
-        }
-
-        /// <summary>
-        /// One screen: an object named after the key that shows the key, and its Continue button.
-        /// </summary>
-        private static async UniTask ShowScreen(string key)
-        {
-            CoreIntroViewElements elements = new GameObject(key).AddComponent<CoreIntroViewElements>();
-            elements.gameObject.AddComponent<TextMeshProUGUI>().text = key;
-            elements.Container = elements.transform;
-            Button button = new GameObject("Continue").AddComponent<Button>();
-            button.transform.SetParent(elements.transform, false);
-            elements.DefaultTapElement = button;
-
-            bool continued = false;
-            CoreTroActivityView view = new CoreTroActivityView();
-            view.SetElements(elements);
-            view.SetDefaultTapHandler((sender, index) => continued = true);
-            view.Present();
-            await UniTask.WaitUntil(() => continued);
-            view.Dismiss();
-            Object.Destroy(elements.gameObject);
-        }
+    public ICoreTaskTros SetConfig(ICoreTaskTrosConfig config)
+    {
+      Config = config;
+      return this;
     }
 
     /// <summary>
-    /// The task of a tutorial phase, on a dataset with no trials.
+    /// Shows the tutorial screens, then the intro activity if one is set.
     /// </summary>
-    public class MuriTutorialTask : CoreTask
+    public async UniTask<bool> BeginIntro()
     {
-        protected override ITaskTrial NextTrial(ITaskTrial currentTrial, ITaskAlgorithmValue algorithmValue)
-        {
-            return null;
-        }
+      foreach (string key in _config?.tutorialKeys ?? new string[0])
+      {
+        await ShowScreen(key);
+      }
+      return _introActivity != null && await _introActivity.Begin();
     }
 
-    public class MuriTutorialStimulusView : GeneralTaskView { }
+    public async UniTask<bool> BeginOutro()
+    {
+      return _outroActivity != null && await _outroActivity.Begin();
+    }
 
-    public class MuriTutorialResponseView : GeneralTaskResponseView { }
+    /// <summary>
+    /// One screen: an object named after the key that shows the key, and its Continue button.
+    /// </summary>
+    private static async UniTask ShowScreen(string key)
+    {
+      CoreIntroViewElements elements = new GameObject(key).AddComponent<CoreIntroViewElements>();
+      elements.gameObject.AddComponent<TextMeshProUGUI>().text = key;
+      elements.Container = elements.transform;
+      Button button = new GameObject("Continue").AddComponent<Button>();
+      button.transform.SetParent(elements.transform, false);
+      elements.DefaultTapElement = button;
 
-    public class JalvotiaTutorialsTrosConfig : MuriTutorialsTrosConfig { }
+      bool continued = false;
+      CoreTroActivityView view = new CoreTroActivityView();
+      view.SetElements(elements);
+      view.SetDefaultTapHandler((sender, index) => continued = true);
+      view.Present();
+      await UniTask.WaitUntil(() => continued);
+      view.Dismiss();
+      Object.Destroy(elements.gameObject);
+    }
+  }
 
-    public class JalvotiaTutorialTros : MuriTutorialTros { }
+  /// <summary>
+  /// The task of a tutorial phase, on a dataset with no trials.
+  /// </summary>
+  public class MuriTutorialTask : CoreTask
+  {
+    protected override ITaskTrial NextTrial(ITaskTrial currentTrial, ITaskAlgorithmValue algorithmValue)
+    {
+      return null;
+    }
+  }
 
-    public class JalvotiaTutorialTask : MuriTutorialTask { }
+  public class MuriTutorialStimulusView : GeneralTaskView { }
 
-    public class JalvotiaTutorialStimulusView : MuriTutorialStimulusView { }
+  public class MuriTutorialResponseView : GeneralTaskResponseView { }
 
-    public class JalvotiaTutorialResponseView : MuriTutorialResponseView { }
+  public class JalvotiaTutorialsTrosConfig : MuriTutorialsTrosConfig { }
+
+  public class JalvotiaTutorialTros : MuriTutorialTros { }
+
+  public class JalvotiaTutorialTask : MuriTutorialTask { }
+
+  public class JalvotiaTutorialStimulusView : MuriTutorialStimulusView { }
+
+  public class JalvotiaTutorialResponseView : MuriTutorialResponseView { }
 }

@@ -1,59 +1,58 @@
 /*
  * The shared parts of the squared tasks, which lay out their stimulus and two response rows in
  * boxes: the compressed layout their stage can ask for, the config, trial, view elements and
- * timing they build on. The build copies this file into each generation's namespace.
+ * timing they build on. The build copies this file into the NewMuri namespace.
  */
 using JALVOTIA.Core;
 using TaskPattern;
 
-namespace JALVOTIA
-{
-    /// <summary>
-    /// The compressed layout of a squared stage: its boxes scaled down, and where the stimulus and
-    /// the response rows sit.
-    /// </summary>
-    public class SquaredCompressedConfig
+namespace JALVOTIA {
+  /// <summary>
+  /// The compressed layout of a squared stage: its boxes scaled down, and where the stimulus and
+  /// the response rows sit.
+  /// </summary>
+  public class SquaredCompressedConfig
+  {
+    public enum Position { Top, Middle, Bottom }
+
+    public enum FontType { Proportional, Monospaced }
+
+    public bool useCompressed;
+    public double scale;
+    public double itemSpacing;
+    public double rowSpacing;
+    public double rowSpacing2;
+    public double boxHeight;
+    public double boxMargin;
+    public Position response1Position;
+    public Position response2Position;
+    public Position stimulusPosition;
+    public FontType font;
+  }
+
+  public interface ISquaredTaskConfig
+  {
+    SquaredCompressedConfig CompressedConfig { get; set; }
+  }
+
+  public class SquaredTaskTrial : CoreTaskTrial
+  {
+    public SquaredCompressedConfig CompressedConfig { get; private set; }
+
+    public void SetCompressedConfig(SquaredCompressedConfig compressedConfig)
     {
-        public enum Position { Top, Middle, Bottom }
-
-        public enum FontType { Proportional, Monospaced }
-
-        public bool useCompressed;
-        public double scale;
-        public double itemSpacing;
-        public double rowSpacing;
-        public double rowSpacing2;
-        public double boxHeight;
-        public double boxMargin;
-        public Position response1Position;
-        public Position response2Position;
-        public Position stimulusPosition;
-        public FontType font;
+      CompressedConfig = compressedConfig;
     }
+  }
 
-    public interface ISquaredTaskConfig
-    {
-        SquaredCompressedConfig CompressedConfig { get; set; }
-    }
+  public class SquaredTaskViewElements : CoreTaskViewElements { }
 
-    public class SquaredTaskTrial : CoreTaskTrial
-    {
-        public SquaredCompressedConfig CompressedConfig { get; private set; }
-
-        public void SetCompressedConfig(SquaredCompressedConfig compressedConfig)
-        {
-            CompressedConfig = compressedConfig;
-        }
-    }
-
-    public class SquaredTaskViewElements : CoreTaskViewElements { }
-
-    /// <summary>
-    /// Seconds of the inter-trial interval and of the wait for a response.
-    /// </summary>
-    public class BaseSquaredTimingConfig : GeneralTaskTimingConfig
-    {
-        public float itiDuration;
-        public float responseTimeoutTime;
-    }
+  /// <summary>
+  /// Seconds of the inter-trial interval and of the wait for a response.
+  /// </summary>
+  public class BaseSquaredTimingConfig : GeneralTaskTimingConfig
+  {
+    public float itiDuration;
+    public float responseTimeoutTime;
+  }
 }
