@@ -7,6 +7,7 @@
  * it, and the later steps read its current trial config.
  */
 using JALVOTIA;
+using JALVOTIA.Core;
 using TaskPattern;
 using EFMat;
 using MuriHub;

@@ -35,8 +35,9 @@ namespace DmccAxCpt
                 return;
             }
             
-            // Stages are appended in the order they run: tutorial, practice, second tutorial,
-            // second practice, then the scored stage, which always comes last.
+            // Stages are appended in the order they run: tutorial, practice and its remedial
+            // round, second tutorial, second practice and its remedial round, then the scored
+            // stage, which always comes last.
             if (_taskConfig.enableTutorial) 
             {
                 BuildTutorial();
@@ -45,6 +46,7 @@ namespace DmccAxCpt
             if (_taskConfig.enablePractice) 
             {
                 BuildPractice();
+                if (_taskConfig.enableRemedial) { BuildRemedial(); }
             }
 
             if (_taskConfig.enableTutorial2)
@@ -55,6 +57,7 @@ namespace DmccAxCpt
             if (_taskConfig.enablePractice2)
             {
                 BuildPractice2();
+                if (_taskConfig.enableRemedial2) { BuildRemedial2(); }
             }
 
             BuildAssessment();            

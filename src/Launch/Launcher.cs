@@ -16,7 +16,7 @@ namespace Launch
     /// </summary>
     public static class Launcher
     {
-        private const string Usage = "Usage: Program <battery.json> [--input <script>] [--out <folder>] [--screen]";
+        private const string Usage = "Usage: Program <battery.json> [--input <script>] [--out <folder>] [--screen] [--panel <stage type>=<panel>]...";
 
         /// <summary>
         /// The simulated seconds a battery may run before the start gives up on it.
@@ -39,6 +39,7 @@ namespace Launch
         {
             string batteryPath = null, inputPath = null, output = "out";
             bool printScreen = false;
+            var panelNames = new Dictionary<string, string>(_panelNames);
             for (int i = 0; i < args.Length; i++)
             {
                 switch (args[i])
@@ -46,6 +47,7 @@ namespace Launch
                     case "--input": inputPath = args[++i]; break;
                     case "--out": output = args[++i]; break;
                     case "--screen": printScreen = true; break;
+                    case "--panel": string[] pair = args[++i].Split('='); panelNames[pair[0]] = pair[1]; break;
                     default: batteryPath = args[i]; break;
                 }
             }
@@ -75,7 +77,7 @@ namespace Launch
             script.Advance();
             PlayerLoop.AddFrameCallback(script.Advance);
 
-            BatteryManager.BeginBattery(Path.GetFileNameWithoutExtension(batteryPath), battery, soundLevelDialog, PanelFor);
+            BatteryManager.BeginBattery(Path.GetFileNameWithoutExtension(batteryPath), battery, soundLevelDialog, stageInfo => PanelFor(stageInfo, panelNames));
             while (BatteryManager.IsRunningBattery && !Application.QuitRequested && Time.time < MaxSeconds)
             {
                 if (printScreen)
@@ -96,13 +98,14 @@ namespace Launch
 
         /// <summary>
         /// Makes the scene object that runs a stage, with its serialized fields filled, or
-        /// reports that no panel in the build runs it.
+        /// reports that no panel in the build runs it. panelNames holds the exceptions to the
+        /// pairing by name, with those the run's --panel options set.
         /// </summary>
-        private static MonoBehaviour PanelFor(GeneralBatteryStageInfo stageInfo)
+        private static MonoBehaviour PanelFor(GeneralBatteryStageInfo stageInfo, Dictionary<string, string> panelNames)
         {
             string stageType = stageInfo.GetType().Name;
             string task = stageType.Substring(0, stageType.Length - "StageInfo".Length);
-            string[] names = _panelNames.TryGetValue(stageType, out string name)
+            string[] names = panelNames.TryGetValue(stageType, out string name)
                 ? new[] { name }
                 : new[] { task + "ModePanel", task + "Bootstrapper" };
             Type panel = typeof(Launcher).Assembly.GetTypes().FirstOrDefault(t => names.Contains(t.Name));
@@ -111,7 +114,7 @@ namespace Launch
                 Debug.LogError($"No panel in the build runs {stageType} stages (looked for {string.Join(" and ", names)}).");
                 return null;
             }
-            return (MonoBehaviour)SceneObjects.Create(panel);
+            return TaskScene.Wire((MonoBehaviour)SceneObjects.Create(panel));
         }
     }
 }

@@ -11,6 +11,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using BGC.Utility;
 using CoreSequence;
 
 namespace TaskPattern
@@ -34,9 +35,17 @@ namespace TaskPattern
         public ITaskTrialOutput TrialOutput { get; private set; }
         public ITaskTrialResult TrialResult { get; private set; }
 
+        /// <summary>
+        /// Epoch times: when the task was presented, and when the current trial began, after its
+        /// pretrial (such as its inter-trial interval).
+        /// </summary>
+        protected double OldEFMatPresentationTime { get; private set; }
+        protected double EFMatNonITIPresentationTime { get; private set; }
+
         public void Begin(Action<ITask> taskDone)
         {
             _taskDone = taskDone;
+            OldEFMatPresentationTime = Epoch.Time;
             TaskViewPresenter?.Present();
             SetupLoggers();
             StartNextTrial();
@@ -72,6 +81,7 @@ namespace TaskPattern
 
         protected void PretrialDone(ITaskTrial trial)
         {
+            EFMatNonITIPresentationTime = Epoch.Time;
             trial.Run(TrialDone);
         }
 

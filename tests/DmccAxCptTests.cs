@@ -1,0 +1,107 @@
+using System;
+using System.IO;
+using System.Linq;
+using Launch;
+using LightJson;
+using UnityEngine;
+using Xunit;
+
+namespace Tests
+{
+    /// <summary>
+    /// Runs the AX-CPT examples of the start, each a battery file and its input script, and reads
+    /// the task's logs: its trial rows and its summaries (one per task: practice, remedial, ...,
+    /// then the assessment).
+    /// </summary>
+    [Collection("PlayerLoop")]
+    public class DmccAxCptTests
+    {
+        private static string Run(string battery, string input, params string[] options)
+        {
+            PlayerLoop.Reset();
+            string folder = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
+            Assert.Equal(0, Launcher.Main(new[] { battery, "--input", input, "--out", folder }.Concat(options).ToArray()));
+            return Directory.GetDirectories(Path.Combine(folder, "Logs")).Single();
+        }
+
+        private static string Example(string file)
+        {
+            string dir = AppContext.BaseDirectory;
+            while (!File.Exists(Path.Combine(dir, "Program.slnx")))
+            {
+                dir = Path.GetDirectoryName(dir);
+            }
+            return Path.Combine(dir, "src", "Launch", "examples", file);
+        }
+
+        private static JsonArray Data(string session, string log)
+        {
+            return JsonValue.Parse(File.ReadAllText(Path.Combine(session, log)))["Data"].AsJsonArray;
+        }
+
+        private static string Summaries(string session)
+        {
+            return string.Join(" ", Data(session, "Battery.json").Select(e => e["Data"]).Select(d =>
+                $"{d["TotalTrials"].AsInteger}:{d["NumCorrect"].AsInteger}/{d["NumIncorrect"].AsInteger}/{d["NoResponse"].AsInteger}"));
+        }
+
+        /// <summary>
+        /// The assessment's rows: AX answered right, BY wrong, AY right, and BX whose probe timed
+        /// out, followed by the mind-wandering question.
+        /// </summary>
+        private static void AssertAssessment(JsonArray rows)
+        {
+            JsonValue[] trials = rows.Where(r => r["Event"].AsString == "Trial").ToArray();
+            Assert.Equal("AX BY AY BX", string.Join(" ", trials.Select(t => t["TrialType"].AsString)));
+            Assert.Equal("2 2 1 0", string.Join(" ", trials.Select(t => t["Response"].AsInteger)));
+            Assert.Equal(new[] { true, false, true, false }, trials.Select(t => t["IsCorrect"].AsBoolean));
+            Assert.Equal(new[] { false, false, false, true }, trials.Select(t => t["TimedOut"].AsBoolean));
+            Assert.Equal(new[] { -1, -1, -1, 2 }, trials.Select(t => t["MindWanderingResponse"].AsInteger));
+        }
+
+        [Fact]
+        public void TheStandaloneStageRunsBothRoundsAndTheAssessment()
+        {
+            string session = Run(Example("dmcc-ax-cpt.json"), Example("dmcc-ax-cpt.txt"));
+
+            Assert.Equal("1:1/0/0 1:1/0/0 1:1/0/0 1:1/0/0 4:2/1/1", Summaries(session));
+            AssertAssessment(Data(session, "DmccAxCpt_5.json"));
+        }
+
+        [Fact]
+        public void TheMuriHubStageRunsTheTaskHubManaged()
+        {
+            string session = Run(Example("dmcc-ax-cpt-hub.json"), Example("dmcc-ax-cpt-hub.txt"),
+                "--panel", "MuriHubTaskStageInfo=DmccAxCptTaskModePanel");
+
+            Assert.Equal("1:1/0/0 1:1/0/0 4:2/1/1", Summaries(session));
+            AssertAssessment(Data(session, "DmccAxCpt_3.json"));
+        }
+
+        /// <summary>
+        /// Practice on trial 0 and the assessment on trial 1, both left to time out: the remedial
+        /// round runs on the practice's trial after the failed practice, when it is enabled.
+        /// </summary>
+        [Theory]
+        [InlineData(true, "1:0/0/1 1:0/0/1 1:0/0/1")]
+        [InlineData(false, "1:0/0/1 1:0/0/1")]
+        public void TheRemedialRoundFollowsAFailedPractice(bool enableRemedial, string summaries)
+        {
+            string folder = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
+            Directory.CreateDirectory(folder);
+            string battery = Path.Combine(folder, "battery.json");
+            string input = Path.Combine(folder, "input.txt");
+            File.WriteAllText(battery, @"{""Stages"": [{""Type"": ""DmccAxCptTask"", ""EnableTutorial"": false,
+                ""EnableTutorial2"": false, ""EnablePractice2"": false, ""PracticeTrials"": ""0"", ""Trials"": ""1"",
+                ""EnableRemedial"": " + (enableRemedial ? "true" : "false") + "}]}");
+            File.WriteAllLines(input, new[] { "click Continue", "wait 0.1", "click Continue", "wait 0.1", "click Continue" });
+
+            string session = Run(battery, input);
+
+            Assert.Equal(summaries, Summaries(session));
+            Assert.Equal(enableRemedial ? "AX AX BY" : "AX BY", string.Join(" ", Directory.GetFiles(session, "DmccAxCpt*.json")
+                .OrderBy(f => f.Length).ThenBy(f => f)
+                .Select(f => Data(session, f).First(r => r["Event"].AsString == "Trial")["TrialType"].AsString)));
+        }
+    }
+}
