@@ -74,10 +74,15 @@ public static class BatteryManager
     }
 
     /// <summary>
-    /// Ends the current stage and begins the next, or ends the battery after its last stage.
+    /// Ends the current stage and begins the next, or ends the battery after its last stage. A
+    /// panel run outside a battery has no stage to end.
     /// </summary>
     public static void AdvanceBatteryStage()
     {
+        if (!IsRunningBattery)
+        {
+            return;
+        }
         Unfocus();
         if (++_stageIndex == _battery.stages.Count)
         {
@@ -115,6 +120,10 @@ public static class BatteryManager
     /// </summary>
     public static void AbortBattery(bool confirmedQuit)
     {
+        if (!IsRunningBattery)
+        {
+            return;
+        }
         Unfocus();
         _sessionLog.LogAbort(ProtocolManager.ElementNumber,
             $"{(confirmedQuit ? "Quit" : "Failed")} at stage {_stageIndex + 1}");
