@@ -1,8 +1,13 @@
+using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using BGC.Scripting;
+using JALVOTIA.Core;
 using Launch;
 using LightJson;
 using Stimuli;
+using TaskPattern;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
@@ -22,6 +27,50 @@ namespace Tests
             Directory.CreateDirectory(folder);
             Application.persistentDataPath = folder;
             return folder;
+        }
+
+        /// <summary>
+        /// A panel of the CoreTaskModePanel family whose controller is done when the test says.
+        /// </summary>
+        public class StagePanel : CoreTaskModePanel, ICoreTaskController
+        {
+            public Action<ITaskController> done;
+
+            public GeneralBatteryStageInfo StageInfo => baseStageInfo;
+
+            public GlobalRuntimeContext ScriptContext => scriptContext;
+
+            public ITaskController Configure(ICoreTaskControllerConfig config) => this;
+
+            public void Begin(Action<ITaskController> done) => this.done = done;
+
+            public void Quit() => OnConfirmedQuit();
+
+            protected override ICoreTaskController CreateController() => this;
+        }
+
+        [Fact]
+        public void EachStageBeginsOnceThePanelBeforeIsDoneAndAConfirmedQuitEndsTheBattery()
+        {
+            NewFolder();
+            var panels = new List<StagePanel>();
+            BatteryFile battery = BatteryFile.Parse(@"{""Stages"": [{""Type"": ""MotTask"", ""StageLabel"": ""A""},
+                {""Type"": ""MotTask"", ""StageLabel"": ""B""}, {""Type"": ""MotTask"", ""StageLabel"": ""C""}]}");
+
+            BatteryManager.BeginBattery("order", battery, null, stageInfo =>
+            {
+                panels.Add(SceneObjects.Create<StagePanel>());
+                return panels.Last();
+            });
+            Assert.Equal(new[] { "A" }, panels.Select(p => p.StageInfo.StageLabel));
+            panels[0].done(panels[0]);
+            Assert.Equal(new[] { "A", "B" }, panels.Select(p => p.StageInfo.StageLabel));
+            Assert.Same(panels[0].ScriptContext, panels[1].ScriptContext);
+
+            panels[1].Quit();
+            Assert.Equal(2, panels.Count);
+            Assert.False(BatteryManager.IsRunningBattery);
+            Assert.True(BatteryManager.WasAborted);
         }
 
         [Fact]
