@@ -15,7 +15,7 @@ public class SoundLevelDialog : ModePanel
     /// <summary>
     /// Battery stage configuration for the sound warning dialog. 
     /// </summary>
-    [PropertyChoiceTitle("Sound Options", nameof(SoundConfigurationOptions))]
+    [PropertyChoiceTitle("Sound Options", "SoundOptions")]
     [BoolDisplay(nameof(RequireMaxVolume), "Require Max Volume", false)]
     [StringFieldDisplay(nameof(SoundLevelTitle), "Max Volume Warning Title", "Sound Level Warning")]
     [MultiLineStringFieldDisplay(nameof(SoundLevelMessage), "Max Volume Warning Message", "The volume is not currently set to maximum.\nPART is intended to be run at maximum volume.\nPlease set the volume to 100%.")]

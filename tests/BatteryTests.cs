@@ -17,7 +17,7 @@ namespace Tests
     [Collection("PlayerLoop")]
     public class BatteryTests
     {
-        private const string SoundCheck = @"{""Type"": ""SoundConfigurationOptions"", ""RequireMaxVolume"": true,
+        private const string SoundCheck = @"{""Type"": ""SoundOptions"", ""RequireMaxVolume"": true,
             ""SoundLevelTitle"": ""Volume"", ""SoundLevelMessage"": ""Turn it up.""}";
 
         private static string NewFolder()
