@@ -1,8 +1,5 @@
-using System;
 using System.IO;
-using JALVOTIA.Core;
 using Stimuli;
-using TaskPattern;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
@@ -16,26 +13,14 @@ namespace Tests
     [Collection("PlayerLoop")]
     public class QuitPanelTests
     {
-        /// <summary>A stage's panel whose task is still running.</summary>
-        private class RunningTaskPanel : CoreTaskModePanel
-        {
-            private class RunningController : ICoreTaskController
-            {
-                public ITaskController Configure(ICoreTaskControllerConfig config) => this;
-                public void Begin(Action<ITaskController> done) { }
-            }
-
-            protected override ICoreTaskController CreateController() => new RunningController();
-        }
-
         [Fact]
         public void AQuitAbortsTheBatteryOnlyOnceConfirmed()
         {
             PlayerLoop.Reset();
             Application.persistentDataPath = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
-            RunningTaskPanel panel = null;
+            BatteryTests.StagePanel panel = null;
             BatteryManager.BeginBattery("quit", BatteryFile.Parse(@"{""Stages"": [{""Type"": ""MotTask""}]}"),
-                SceneObjects.Create<SoundLevelDialog>(), stageInfo => panel = SceneObjects.Create<RunningTaskPanel>());
+                null, stageInfo => panel = SceneObjects.Create<BatteryTests.StagePanel>());
             void Tap(string button) => panel.transform.Find("quitPanelViewElements/" + button).GetComponent<Button>().OnPointerClick(null);
 
             // The confirmation is not offered until quit is tapped, and cancelling withdraws it.
