@@ -102,9 +102,13 @@ public static class BatteryManager
         Focus(panel);
         try
         {
+            // A panel may add a BeginTask for its own stage type beside the base one: the most
+            // specific overload that takes the stage runs it.
             panel.GetType().GetMethods()
-                .Single(m => m.Name == "BeginTask" && m.GetParameters().Length == 2 &&
-                             m.GetParameters()[0].ParameterType.IsInstanceOfType(stageInfo))
+                .Where(m => m.Name == "BeginTask" && m.GetParameters().Length == 2 &&
+                            m.GetParameters()[0].ParameterType.IsInstanceOfType(stageInfo))
+                .OrderByDescending(m => Depth(m.GetParameters()[0].ParameterType))
+                .First()
                 .Invoke(panel, new object[] { stageInfo, _scriptContext });
         }
         catch (TargetInvocationException e)
@@ -113,6 +117,8 @@ public static class BatteryManager
             AbortBattery(false);
         }
     }
+
+    private static int Depth(Type type) => type == null ? 0 : 1 + Depth(type.BaseType);
 
     /// <summary>
     /// Ends the battery before its last stage: after the user confirmed quitting it, or when a
