@@ -23,16 +23,16 @@ public class MuriHubTaskModePanel : JALVOTIA.Core.CoreTaskModePanel
     protected override JALVOTIA.Core.ICoreTaskConfig CreateTaskConfig()
     {
         {
-            // StimulusDisplayTime is narrowed to float for the timing config, and LoggingMeta is
+            // The stage's times are narrowed to float for the timing config, and LoggingMeta is
             // copied by reference, so SetLoggingMeta must run first.
             return new MuriHub.MuriHubTaskConfig
             {
                 LoggingMeta = this._loggingMeta,
                 TimingConfig = new MuriHub.MuriHubTimingConfig
                 {
-                    itiDurationSec = StageInfo.ITIDuration,
+                    itiDurationSec = (float)StageInfo.ITIDuration,
                     stimDisplayTime = (float)StageInfo.StimulusDisplayTime,
-                    trialTimeoutTime = StageInfo.TrialTimeoutTime,
+                    trialTimoutTime = (float)StageInfo.TrialTimeoutTime,
                 },
                 fixedTrials = StageInfo.Trials,
             };

@@ -13,7 +13,8 @@ namespace Launch
     /// Feeds a run the actions of an input script, one a line, in order: wait &lt;seconds&gt;,
     /// click &lt;object name&gt;, key &lt;KeyCode&gt;, type &lt;object name&gt; &lt;text&gt; and
     /// volume &lt;0 to 1&gt;. A click or a type waits until an active object of that name can take
-    /// it. Blank lines and lines that begin with # are skipped.
+    /// it; a click's name may begin with the name of one of the object's parents and a slash
+    /// (itemB/button). Blank lines and lines that begin with # are skipped.
     /// </summary>
     public class InputScript
     {
@@ -54,8 +55,10 @@ namespace Launch
                     NativeMethods.Volume = float.Parse(argument, CultureInfo.InvariantCulture);
                     return true;
                 case "click":
+                    string[] names = argument.Split('/', 2);
                     IPointerClickHandler target = Object.FindObjectsOfType<MonoBehaviour>()
-                        .Where(c => c.name == argument && c.isActiveAndEnabled && (!(c is Selectable s) || s.interactable))
+                        .Where(c => c.name == names[names.Length - 1] && (names.Length == 1 || HasParent(c.transform, names[0])))
+                        .Where(c => c.isActiveAndEnabled && (!(c is Selectable s) || s.interactable))
                         .OfType<IPointerClickHandler>()
                         .FirstOrDefault();
                     target?.OnPointerClick(new PointerEventData());
@@ -75,5 +78,8 @@ namespace Launch
                     throw new FormatException($"Unknown input action \"{action}\".");
             }
         }
+
+        private static bool HasParent(Transform transform, string name) =>
+            transform.parent != null && (transform.parent.name == name || HasParent(transform.parent, name));
     }
 }

@@ -111,7 +111,7 @@ namespace Launch
                 Debug.LogError($"No panel in the build runs {stageType} stages (looked for {string.Join(" and ", names)}).");
                 return null;
             }
-            return (MonoBehaviour)SceneObjects.Create(panel);
+            return Scenes.Create(panel, stageType);
         }
     }
 }

@@ -24,6 +24,9 @@ namespace MuriHub
 
     private async void WaitForITI(ITaskTrial trial)
     {
+      if (_itiTimer == null) { _itiTimer = new CoreTimer(); }
+      await _itiTimer.StartDelay(_itemConfigurator.Trial.itiDurationSec);
+      PretrialDone(trial);
     }
     protected override ITaskTrialResult EvaluateTrial(ITaskTrial trial, ITaskTrialOutput trialOutput)
     {

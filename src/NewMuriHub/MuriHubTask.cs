@@ -24,6 +24,10 @@ public class MuriHubTask : CoreTask
     private CoreTimer _itiTimer;
 
     private async void WaitForITI( ITaskTrial trial ) {
+        if( _itiTimer == null )
+            _itiTimer = new CoreTimer();
+        await _itiTimer.StartDelay( _itemConfigurator.Trial.itiDurationSec );
+        PretrialDone( trial );
     }
 
     protected override ITaskTrialResult EvaluateTrial(ITaskTrial trial, ITaskTrialOutput trialOutput) {

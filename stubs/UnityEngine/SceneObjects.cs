@@ -3,7 +3,9 @@
 // gets a child object named after the field, carrying that component; a GameObject or Transform
 // field gets a child object; a [Serializable] class gets an instance; a ScriptableObject asset an
 // instance; other assets a blank placeholder; arrays and lists start empty and strings "". The
-// filling goes a few levels deep, and only into fields that are still null.
+// filling goes a few levels deep, and only into fields that are still null. The components a
+// prefab holds where its fields name only their base are given to Create as its parts: each is
+// used once on a branch, for the first field that can hold it, and filled as deep as a prefab.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -23,20 +25,20 @@ namespace UnityEngine
         /// </summary>
         public static T Create<T>(string name = null) where T : Component => (T)Create(typeof(T), name);
 
-        public static Component Create(Type type, string name = null)
+        public static Component Create(Type type, string name = null, params Type[] parts)
         {
             GameObject go = new GameObject(name ?? type.Name);
             go.SetActive(false);
             Component component = go.AddComponent(type);
-            Fill(component, Depth);
+            Fill(component, Depth, component.transform, parts);
             go.SetActive(true);
             return component;
         }
 
         /// <summary>Fills the serialized fields of target that are still null.</summary>
-        public static void Fill(object target, int depth) => Fill(target, depth, (target as Component)?.transform);
+        public static void Fill(object target, int depth) => Fill(target, depth, (target as Component)?.transform, Type.EmptyTypes);
 
-        private static void Fill(object target, int depth, Transform owner)
+        private static void Fill(object target, int depth, Transform owner, Type[] parts)
         {
             for (Type t = target.GetType(); t != null && t != typeof(object) && t.Assembly != typeof(Object).Assembly; t = t.BaseType)
             {
@@ -46,7 +48,7 @@ namespace UnityEngine
                     if (IsSerialized(field) && field.GetValue(target) == null)
                     {
                         string name = field.Name.StartsWith("<") ? field.Name.Substring(1, field.Name.IndexOf('>') - 1) : field.Name;
-                        object value = Make(field.FieldType, name, owner, depth);
+                        object value = Make(field.FieldType, name, owner, depth, parts);
                         if (value != null)
                         {
                             field.SetValue(target, value);
@@ -60,7 +62,7 @@ namespace UnityEngine
             !field.IsInitOnly && !field.IsLiteral && !field.IsDefined(typeof(NonSerializedAttribute)) &&
             (field.IsPublic || field.IsDefined(typeof(SerializeField)));
 
-        private static object Make(Type type, string name, Transform owner, int depth)
+        private static object Make(Type type, string name, Transform owner, int depth, Type[] parts)
         {
             if (type == typeof(string))
             {
@@ -90,14 +92,15 @@ namespace UnityEngine
                 {
                     return child;
                 }
-                Component component = type == typeof(Transform) ? child.transform : child.AddComponent(type);
-                Fill(component, depth - 1);
+                Type part = parts.FirstOrDefault(type.IsAssignableFrom);
+                Component component = type == typeof(Transform) ? child.transform : child.AddComponent(part ?? type);
+                Fill(component, part == null ? depth - 1 : Depth, child.transform, parts.Where(p => p != part).ToArray());
                 return component;
             }
             if (typeof(ScriptableObject).IsAssignableFrom(type))
             {
                 ScriptableObject asset = ScriptableObject.CreateInstance(type);
-                Fill(asset, depth - 1);
+                Fill(asset, depth - 1, null, parts);
                 return asset;
             }
             if (typeof(Object).IsAssignableFrom(type))
@@ -116,7 +119,7 @@ namespace UnityEngine
                 !typeof(Delegate).IsAssignableFrom(type) && !typeof(IEnumerable).IsAssignableFrom(type))
             {
                 object instance = Activator.CreateInstance(type, true);
-                Fill(instance, depth - 1, owner);
+                Fill(instance, depth - 1, owner, parts);
                 return instance;
             }
             return null;

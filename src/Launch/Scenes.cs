@@ -1,0 +1,90 @@
+using System;
+using System.Collections.Generic;
+using TaskPattern;
+using UnityEngine;
+
+namespace Launch
+{
+    /// <summary>
+    /// What the product's scene holds for a stage's panel beyond what its fields name: the view
+    /// elements of its task, where the panel's fields name only their bases, and the assets and
+    /// layout the start gives them.
+    /// </summary>
+    public static class Scenes
+    {
+        private static readonly Dictionary<string, (Type[] parts, Action<GameObject> fill)> _scenes =
+            new Dictionary<string, (Type[] parts, Action<GameObject> fill)>
+        {
+            ["MuriHubTaskStageInfo"] = (new[]
+            {
+                typeof(MuriHub.MuriHubTaskControllerViewElements), typeof(MuriHub.MuriHubTaskViewElements),
+                typeof(MuriHub.MuriHubStimulusViewElements), typeof(MuriHub.MuriHubResponseViewElements),
+            }, FillMuriHub),
+            ["NewMuriHubTaskStageInfo"] = (new[]
+            {
+                typeof(NewMuriHub.MuriHubTaskControllerViewElements), typeof(NewMuriHub.MuriHubTaskViewElements),
+                typeof(NewMuriHub.MuriHubStimulusViewElements), typeof(NewMuriHub.MuriHubResponseViewElements),
+            }, FillNewMuriHub),
+        };
+
+        /// <summary>
+        /// The cues and probes of the MURI hub's data file, and the labels of its response types.
+        /// </summary>
+        private static readonly (string cue, Color color)[] HubCues = { ("red", Color.red), ("blue", Color.blue) };
+        private static readonly string[] HubProbes = { "scene1", "face1", "face2" };
+        private static readonly (string type, string label)[] HubLabels = { ("NA", "NA"), ("non_match", "Non-match"), ("match", "Match") };
+
+        /// <summary>
+        /// Makes the panel as a scene object, with its serialized fields filled, holding what the
+        /// scene of its stage type holds.
+        /// </summary>
+        public static MonoBehaviour Create(Type panel, string stageType)
+        {
+            var scene = _scenes.GetValueOrDefault(stageType, (Type.EmptyTypes, _ => { }));
+            var created = (MonoBehaviour)SceneObjects.Create(panel, null, scene.parts);
+            scene.fill(created.gameObject);
+            return created;
+        }
+
+        private static void FillMuriHub(GameObject scene)
+        {
+            var elements = scene.GetComponentInChildren<MuriHub.MuriHubTaskControllerViewElements>(true);
+            var stimuli = ScriptableObject.CreateInstance<MuriHub.MuriHubStimulusSet>();
+            stimuli.responseTypes = new MuriHub.MuriHubStimulusSet.KeyedResponseTypes();
+            stimuli.cueColors = new MuriHub.MuriHubStimulusSet.KeyedColors();
+            stimuli.probes = new MuriHub.MuriHubStimulusSet.KeyedProbes();
+            Array.ForEach(HubLabels, l => stimuli.responseTypes.Add(l.type, new MuriHub.MuriHubStimulusSet.KeyedResponse { label = l.label }));
+            FillHub(scene, stimuli.cueColors, stimuli.probes);
+            elements.stimulusSets.Add(stimuli);
+            elements.datasetSourceAssetSet.datasets.AddRange(Resources.LoadAll<TextAsset>("MuriHub"));
+        }
+
+        private static void FillNewMuriHub(GameObject scene)
+        {
+            var elements = scene.GetComponentInChildren<NewMuriHub.MuriHubTaskControllerViewElements>(true);
+            var stimuli = ScriptableObject.CreateInstance<NewMuriHub.MuriHubStimulusSet>();
+            stimuli.responseTypes = new NewMuriHub.MuriHubStimulusSet.KeyedResponseTypes();
+            stimuli.cueColors = new NewMuriHub.MuriHubStimulusSet.KeyedColors();
+            stimuli.probes = new NewMuriHub.MuriHubStimulusSet.KeyedProbes();
+            Array.ForEach(HubLabels, l => stimuli.responseTypes.Add(l.type, new NewMuriHub.MuriHubStimulusSet.KeyedResponse { label = l.label }));
+            FillHub(scene, stimuli.cueColors, stimuli.probes);
+            elements.stimulusSets.Add(stimuli);
+            elements.datasetSourceAssetSet.datasets.AddRange(Resources.LoadAll<TextAsset>("MuriHub"));
+        }
+
+        /// <summary>
+        /// The hub's cue colours and probe images (blank, named after their files), and each answer
+        /// button inside its item's container with its label on it.
+        /// </summary>
+        private static void FillHub(GameObject scene, IDictionary<string, Color> cueColors, IDictionary<string, Sprite> probes)
+        {
+            Array.ForEach(HubCues, c => cueColors.Add(c.cue, c.color));
+            Array.ForEach(HubProbes, p => probes.Add(p, new Sprite { name = p }));
+            foreach (GeneralTaskResponseViewElements item in scene.GetComponentsInChildren<GeneralTaskResponseViewElements>(true))
+            {
+                item.button.transform.SetParent(item.container, false);
+                item.buttonLabel.transform.SetParent(item.button.transform, false);
+            }
+        }
+    }
+}

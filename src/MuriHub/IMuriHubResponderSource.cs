@@ -1,0 +1,10 @@
+namespace MuriHub
+{
+  /// <summary>
+  /// Implemented by MuriHubResponseView
+  /// </summary>
+  public interface IMuriHubResponderSource
+  {
+    bool IsAStarterExample();
+  }
+}

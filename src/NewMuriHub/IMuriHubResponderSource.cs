@@ -1,0 +1,9 @@
+namespace NewMuriHub
+{
+// Summary:
+// Implemented by MuriHubResponseView
+public interface IMuriHubResponderSource
+{
+    bool IsAStarterExample();
+}
+}
