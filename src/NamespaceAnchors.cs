@@ -16,7 +16,6 @@ namespace AssetLoader { internal static class NamespaceAnchor { } }
 namespace Conditions { internal static class NamespaceAnchor { } }
 namespace Core.Animations { internal static class NamespaceAnchor { } }
 namespace Core.Animations.Ports { internal static class NamespaceAnchor { } }
-namespace Core.AssetManagement { internal static class NamespaceAnchor { } }
 namespace Core.Configs { internal static class NamespaceAnchor { } }
 namespace Core.DataSource { internal static class NamespaceAnchor { } }
 namespace Core.Dataset { internal static class NamespaceAnchor { } }

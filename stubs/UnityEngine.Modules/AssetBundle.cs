@@ -41,6 +41,9 @@ namespace UnityEngine
 
         public T[] LoadAllAssets<T>() where T : Object => Read(null, Make<T>).OfType<T>().ToArray();
 
+        /// <summary>Nothing is held open between reads, so there is nothing to free.</summary>
+        public void Unload(bool unloadAllLoadedObjects) { }
+
         /// <summary>What select gives for each file that name matches (every file when null).</summary>
         private R[] Read<R>(string name, Func<ZipArchiveEntry, R> select)
         {

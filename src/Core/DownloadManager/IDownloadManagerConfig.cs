@@ -1,8 +1,9 @@
-using System.Threading.Tasks;
 using Downloadable;
 
 namespace Core.DownloadManager
 {
+    using System.Threading.Tasks;
+
     public interface IDownloadManagerConfig
     {
         public bool CheckForUpdates { get; set; }
