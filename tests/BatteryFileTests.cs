@@ -1,4 +1,6 @@
 using System;
+using Algorithm.AlgorithmTimeConstraints;
+using Algorithm.ItemSelector;
 using BGC.Parameters;
 using BGC.Scripting;
 using LightJson;
@@ -15,7 +17,8 @@ namespace Tests
             BatteryFile battery = BatteryFile.Parse(@"{""Stages"": [
                 {""Type"": ""MuriHubTask"", ""StageLabel"": ""Hub"", ""ITIDuration"": 0.5, ""Back2TaskOnly"": true,
                  ""SternbergPracticeTrials"": ""1, 2""},
-                {""Type"": ""MotTask""}]}");
+                {""Type"": ""NewBack2Task"", ""StimulusDisplayTime"": 1.5, ""EnableRemedial"": false,
+                 ""TrialJsonFile"": {""Type"": ""DownloadableJsonFile"", ""URL"": ""file:///trials/{platform}.json""}}]}");
 
             var hub = Assert.IsType<MuriHubTaskStageInfo>(battery.stages[0]);
             Assert.Equal("Hub", hub.DisplayText);
@@ -25,28 +28,15 @@ namespace Tests
             Assert.Equal(10, hub.TrialTimeoutTime);
             Assert.True(hub.AxCptEnableRemedial2);
             Assert.Equal("3, 4, 6", hub.AxCptPracticeTrials);
-            Assert.Equal("MOT Task", Assert.IsType<TutorialTaskStageInfo>(battery.stages[1]).StageLabel);
+            var back2 = Assert.IsType<NewBack2TaskStageInfo>(battery.stages[1]);
+            Assert.Equal((1.5, false, true), (back2.StimulusDisplayTime, back2.EnableRemedial, back2.EnableTutorial));
+            Assert.Equal(("New Back 2 Task", 8.0, "default"), (back2.StageLabel, back2.ResponseTimeOutTime, back2.DatasetId));
+            Assert.Equal("file:///trials/linux.json", back2.TrialJsonFile.DownloadURL);
+            Assert.NotNull(back2.FeedbackSettings);
 
             string written = battery.Serialize().ToString();
             Assert.Equal(written, BatteryFile.Parse(written).Serialize().ToString());
             Assert.Throws<FormatException>(() => BatteryFile.Parse(@"{""Stages"": [{""Type"": ""NoSuchTask""}]}"));
-        }
-
-        [PropertyGroupTitle("Gabor Mode")]
-        public interface IMode : IPropertyGroup { }
-
-        [PropertyChoiceTitle("Static")]
-        [DoubleFieldDisplay("TiltDegrees", "Tilt Degrees", 5)]
-        public class StaticMode : CommonPropertyGroup, IMode
-        {
-            [DisplayInputField("TiltDegrees")] public double TiltDegrees { get; set; }
-        }
-
-        [PropertyChoiceTitle("Drifting", "DriftingMode")]
-        [DoubleFieldDisplay("TemporalFrequency", "Temporal Frequency", 10)]
-        public class DriftingMode : CommonPropertyGroup, IMode
-        {
-            [DisplayInputField("TemporalFrequency")] public double TemporalFrequency { get; set; }
         }
 
         [StageVersion(3)]
@@ -64,7 +54,6 @@ namespace Tests
             [DisplayInputFieldKey("Count")] public string CountKey { get; set; }
             [OutputField("CountOut")] public int CountOut { get; set; }
             [DisplayOutputFieldKey("CountOut")] public string CountOutKey { get; set; }
-            [AppendSelection(typeof(StaticMode), typeof(DriftingMode))] public IMode Mode { get; set; }
 
             [StageMigration(3)]
             private static void TimesTen(JsonObject stage) => stage["Count"] = stage["Count"].AsInteger * 10;
@@ -100,14 +89,20 @@ namespace Tests
         }
 
         [Fact]
-        public void NestedGroupIsBuiltFromTheChoiceItsTypeNames()
+        public void NestedGroupIsBuiltFromTheChoiceItsTypeNamesAndAPlainValueUpgradesTheDefaultChoice()
         {
-            var drifting = Assert.IsType<DriftingMode>(Read(@"{""Gabor Mode"": {""Type"": ""DriftingMode"", ""TemporalFrequency"": 4}}").Mode);
-            Assert.Equal(4, drifting.TemporalFrequency);
-            Assert.Equal("Stage/Gabor Mode", drifting.GetGroupPath(true));
+            var stroop = new VelveTorTaskStageInfo();
+            stroop.Deserialize(JsonValue.Parse(@"{""Time Constraint"": {""Type"": ""MaxTimeConstraint"", ""MaxTime"": 60}}").AsJsonObject);
+            var constraint = Assert.IsType<AlgorithmMaxTimeConstraint>(stroop.TimeConstraint);
+            Assert.Equal(60, constraint.MaxTime);
+            Assert.Equal("VelveTorTask/Time Constraint", constraint.GetGroupPath(true));
+            Assert.IsType<RandomWithoutReplacementItemSelector>(stroop.Algorithm);
+            Assert.Throws<ArgumentException>(() => stroop.Deserialize(JsonValue.Parse(@"{""Time Constraint"": {""Type"": ""Flickering""}}").AsJsonObject));
 
-            Assert.Equal(5, Assert.IsType<StaticMode>(Read("{}").Mode).TiltDegrees);
-            Assert.Throws<ArgumentException>(() => Read(@"{""Gabor Mode"": {""Type"": ""Flickering""}}"));
+            var back2 = new NewBack2TaskStageInfo();
+            back2.Deserialize(JsonValue.Parse(@"{""TrialJsonFile"": ""https://files.example/sets/back2.json""}").AsJsonObject);
+            Assert.Equal(("https://files.example/sets/back2.json", "back2"), (back2.TrialJsonFile.URL, back2.TrialJsonFile.DisplayName));
+            Assert.Equal("DownloadableJsonFile", back2.Serialize()["TrialJsonFile"]["Type"].AsString);
         }
 
         [Fact]
