@@ -53,7 +53,7 @@ namespace Tests
 
             NativeMethods.Volume = 0.5f;
             BatteryManager.BeginBattery("downloads", BatteryFile.Parse(@"{""Stages"": [], ""Configurations"": [
-                {""Type"": ""SoundConfigurationOptions"", ""RequireMaxVolume"": true}]}"),
+                {""Type"": ""SoundOptions"", ""RequireMaxVolume"": true}]}"),
                 SceneObjects.Create<SoundLevelDialog>(), stageInfo => null);
             var stage = new NewBack2TaskStageInfo();
             stage.Deserialize(JsonValue.Parse(@"{""TrialJsonFile"": {""URL"": """ + url + @"""}}").AsJsonObject);
