@@ -46,36 +46,26 @@ namespace Tests
         }
 
         /// <summary>
-        /// The assessment's rows: AX answered right, BY wrong, AY right, and BX whose probe timed
-        /// out, followed by the mind-wandering question.
+        /// Each variant through its panel: the old task from its own stage, with both rounds, and
+        /// hub-managed from a MURI hub stage, with one; the new one from its stage. The assessment's
+        /// rows: AX answered right, BY wrong, AY right, and BX whose probe timed out, followed in the
+        /// old task by the mind-wandering question.
         /// </summary>
-        private static void AssertAssessment(JsonArray rows)
+        [Theory]
+        [InlineData("dmcc-ax-cpt", "", "1:1/0/0 1:1/0/0 1:1/0/0 1:1/0/0 4:2/1/1", "DmccAxCpt_5.json", 2)]
+        [InlineData("dmcc-ax-cpt-hub", "MuriHubTaskStageInfo=DmccAxCptTaskModePanel", "1:1/0/0 1:1/0/0 4:2/1/1", "DmccAxCpt_3.json", 2)]
+        [InlineData("new-dmcc-ax-cpt", "", "1:1/0/0 1:1/0/0 1:1/0/0 1:1/0/0 4:2/1/1", "NewDmccAxCpt_5.json", -1)]
+        public void EachVariantRunsItsStagesAndLogsTheAssessment(string example, string panel, string summaries, string assessment, int mindWandering)
         {
-            JsonValue[] trials = rows.Where(r => r["Event"].AsString == "Trial").ToArray();
+            string session = Run(Example(example + ".json"), Example(example + ".txt"), panel == "" ? new string[0] : new[] { "--panel", panel });
+
+            Assert.Equal(summaries, Summaries(session));
+            JsonValue[] trials = Data(session, assessment).Where(r => r["Event"].AsString == "Trial").ToArray();
             Assert.Equal("AX BY AY BX", string.Join(" ", trials.Select(t => t["TrialType"].AsString)));
             Assert.Equal("2 2 1 0", string.Join(" ", trials.Select(t => t["Response"].AsInteger)));
             Assert.Equal(new[] { true, false, true, false }, trials.Select(t => t["IsCorrect"].AsBoolean));
             Assert.Equal(new[] { false, false, false, true }, trials.Select(t => t["TimedOut"].AsBoolean));
-            Assert.Equal(new[] { -1, -1, -1, 2 }, trials.Select(t => t["MindWanderingResponse"].AsInteger));
-        }
-
-        [Fact]
-        public void TheStandaloneStageRunsBothRoundsAndTheAssessment()
-        {
-            string session = Run(Example("dmcc-ax-cpt.json"), Example("dmcc-ax-cpt.txt"));
-
-            Assert.Equal("1:1/0/0 1:1/0/0 1:1/0/0 1:1/0/0 4:2/1/1", Summaries(session));
-            AssertAssessment(Data(session, "DmccAxCpt_5.json"));
-        }
-
-        [Fact]
-        public void TheMuriHubStageRunsTheTaskHubManaged()
-        {
-            string session = Run(Example("dmcc-ax-cpt-hub.json"), Example("dmcc-ax-cpt-hub.txt"),
-                "--panel", "MuriHubTaskStageInfo=DmccAxCptTaskModePanel");
-
-            Assert.Equal("1:1/0/0 1:1/0/0 4:2/1/1", Summaries(session));
-            AssertAssessment(Data(session, "DmccAxCpt_3.json"));
+            Assert.Equal(new[] { -1, -1, -1, mindWandering }, trials.Select(t => t["MindWanderingResponse"].AsInteger));
         }
 
         /// <summary>

@@ -31,6 +31,11 @@ namespace Launch
                 typeof(DmccAxCpt.DmccAxCptTaskControllerViewElements), typeof(DmccAxCpt.DmccAxCptTaskViewElements),
                 typeof(DmccAxCpt.DmccAxCptStimulusViewElements), typeof(DmccAxCpt.DmccAxCptResponseViewElements),
             }, FillDmccAxCpt),
+            ["NewDmccAxCptTaskModePanel"] = (new[]
+            {
+                typeof(NewDmccAxCpt.DmccAxCptTaskControllerViewElements), typeof(NewDmccAxCpt.DmccAxCptTaskViewElements),
+                typeof(NewDmccAxCpt.DmccAxCptStimulusViewElements), typeof(NewDmccAxCpt.DmccAxCptResponseViewElements),
+            }, FillNewDmccAxCpt),
         };
 
         /// <summary>
@@ -84,12 +89,20 @@ namespace Launch
         }
 
         /// <summary>
-        /// The AX-CPT's stimulus set, which holds nothing the task reads, and its data files.
+        /// The AX-CPT's stimulus set, which holds nothing the task reads, and its data files,
+        /// which the new AX-CPT reads as well.
         /// </summary>
         private static void FillDmccAxCpt(GameObject scene)
         {
             var elements = scene.GetComponentInChildren<DmccAxCpt.DmccAxCptTaskControllerViewElements>(true);
             elements.stimulusSets.Add(ScriptableObject.CreateInstance<DmccAxCpt.DmccAxCptStimulusSet>());
+            elements.datasetSourceAssetSet.datasets.AddRange(Resources.LoadAll<TextAsset>("DmccAxCpt"));
+        }
+
+        private static void FillNewDmccAxCpt(GameObject scene)
+        {
+            var elements = scene.GetComponentInChildren<NewDmccAxCpt.DmccAxCptTaskControllerViewElements>(true);
+            elements.stimulusSets.Add(ScriptableObject.CreateInstance<NewDmccAxCpt.DmccAxCptStimulusSet>());
             elements.datasetSourceAssetSet.datasets.AddRange(Resources.LoadAll<TextAsset>("DmccAxCpt"));
         }
 

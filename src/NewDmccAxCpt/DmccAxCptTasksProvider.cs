@@ -1,8 +1,9 @@
 /*
  * Turns the task config into the ordered list of tasks to run. BuildTasks clears the list and
  * creates one shared data source. It then picks a mode: the new tutorial alone, the task-only
- * stage alone, or a staged run. In the staged run, tutorial, practice, second tutorial, second
- * practice and assessment are each added when their flag is set, in that order. Every task comes
+ * stage alone, or a staged run. In the staged run, tutorial, practice (and its remedial round),
+ * second tutorial, second practice (and its remedial round) and assessment are each added when
+ * their flag is set, in that order. Every task comes
  * from a stage builder that ConfigureBuilder equips with the data source, a cloned task config and
  * the view elements before it builds.
  */
@@ -49,6 +50,7 @@ namespace NewDmccAxCpt
                 if (_taskConfig.enablePractice == true)
                 {
                     BuildPractice();
+                    if (_taskConfig.enableRemedial == true) { BuildRemedial(); }
                 }
                 
                 if (_taskConfig.enableTutorial2 == true)
@@ -58,6 +60,7 @@ namespace NewDmccAxCpt
                 if (_taskConfig.enablePractice2 == true)
                 {
                     BuildPractice2();
+                    if (_taskConfig.enableRemedial2 == true) { BuildRemedial2(); }
                 }
 
                 if(_taskConfig.enableAssessment == true)
