@@ -1,5 +1,6 @@
 using System;
 using Algorithm.AlgorithmTimeConstraints;
+using Algorithm.AdaptiveDifficultyAlgorithm;
 using Algorithm.ItemSelector;
 using BGC.Parameters;
 using BGC.Scripting;
@@ -103,6 +104,20 @@ namespace Tests
             back2.Deserialize(JsonValue.Parse(@"{""TrialJsonFile"": ""https://files.example/sets/back2.json""}").AsJsonObject);
             Assert.Equal(("https://files.example/sets/back2.json", "back2"), (back2.TrialJsonFile.URL, back2.TrialJsonFile.DisplayName));
             Assert.Equal("DownloadableJsonFile", back2.Serialize()["TrialJsonFile"]["Type"].AsString);
+        }
+
+        [Fact]
+        public void APropertyWithSeveralSelectionsReadsEachChoiceByItsTypeTheFirstBeingTheDefault()
+        {
+            var starter = new NewMuriStarterTaskStageInfo();
+            starter.Deserialize(JsonValue.Parse(@"{""Adaptive Difficulty Algorithm"": {""Type"": ""NewMuriStarterRecencyWeightedAlgorithm""},
+                ""Trial Data Selection"": {""Type"": ""PingPong""}}").AsJsonObject);
+            Assert.IsAssignableFrom<RecencyWeightedAccuracyAlgorithm>(starter.Algorithm);
+            Assert.IsType<PingPongItemSelector>(starter.ItemSelector);
+
+            starter.Deserialize(new JsonObject());
+            Assert.IsAssignableFrom<StandardDifficultyProgressionAlgorithm>(starter.Algorithm);
+            Assert.IsType<InOrderItemSelector>(starter.ItemSelector);
         }
 
         [Fact]

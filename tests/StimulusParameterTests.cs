@@ -3,6 +3,7 @@ using Algorithm.ValueSource;
 using BGC.Parameters;
 using LightJson;
 using Stimuli;
+using Stimuli.Custom;
 using Stimuli.DigitSequence;
 using Xunit;
 
@@ -45,6 +46,13 @@ namespace Tests
 
             IDigitCount perRead = Read<RovingDigitCount>(@"{""GenerationFrequency"": ""Instance""}");
             Assert.Equal(new[] { 2, 3, 4 }, Enumerable.Range(0, 200).Select(_ => perRead.GetDigitCount()).Distinct().OrderBy(n => n));
+        }
+
+        [Fact]
+        public void AGenericGroupTakesTheDefaultsItsParentDeclaresForItsFields()
+        {
+            IImportScheme split = Read<FixedImportScheme>(@"{""StandardBehavior"": {""Type"": ""Split""}}");
+            Assert.Equal(("test.wav", "standard.wav"), (split.GetFilepath(true), split.GetFilepath(false)));
         }
     }
 }

@@ -1,14 +1,12 @@
 // Namespaces of BGC that src/ names in using lines but that hold no type yet: each holds one
 // empty type, so that the namespace exists. A namespace leaves this list when its first type is
 // written.
-namespace BGC.Audio { internal static class NamespaceAnchor { } }
 namespace BGC.Audio.Audiometry { internal static class NamespaceAnchor { } }
 namespace BGC.Audio.FM { internal static class NamespaceAnchor { } }
 namespace BGC.Audio.Filters { internal static class NamespaceAnchor { } }
 namespace BGC.Audio.Music { internal static class NamespaceAnchor { } }
 namespace BGC.Audio.Synthesis { internal static class NamespaceAnchor { } }
 namespace BGC.Audio.Visualization { internal static class NamespaceAnchor { } }
-namespace BGC.Audio.Windowing { internal static class NamespaceAnchor { } }
 namespace BGC.Core { internal static class NamespaceAnchor { } }
 namespace BGC.DataStructures.Generic { internal static class NamespaceAnchor { } }
 namespace BGC.EventHandling { internal static class NamespaceAnchor { } }

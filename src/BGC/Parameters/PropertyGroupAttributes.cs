@@ -84,9 +84,10 @@ namespace BGC.Parameters
     }
 
     /// <summary>
-    /// The classes a property group property can hold, the first being the default.
+    /// The classes a property group property can hold, the first being the default. A property
+    /// may carry several: its choices are theirs, in order.
     /// </summary>
-    [AttributeUsage(AttributeTargets.Property)]
+    [AttributeUsage(AttributeTargets.Property, AllowMultiple = true)]
     public class AppendSelectionAttribute : Attribute
     {
         public object[] Options { get; set; }

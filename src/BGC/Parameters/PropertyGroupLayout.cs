@@ -9,7 +9,8 @@ namespace BGC.Parameters
 {
     /// <summary>
     /// What a property group class declares, found once per class: its fields (display
-    /// attributes from the class and its bases, bound to properties by key), its nested groups,
+    /// attributes from the class and its bases, bound to properties by key; a generic class,
+    /// which cannot type them, takes them from the group it is nested in), its nested groups,
     /// its outputs, and its version and migrations.
     /// </summary>
     internal sealed class PropertyGroupLayout
@@ -48,6 +49,7 @@ namespace BGC.Parameters
         public readonly List<Field> fields = new List<Field>();
         public readonly List<Group> groups = new List<Group>();
         public readonly List<Output> outputs = new List<Output>();
+        private readonly Dictionary<string, FieldDisplayAttribute> _displays = new Dictionary<string, FieldDisplayAttribute>();
         private readonly string _serializationString;
         private readonly int _version;
         private readonly List<(int toVersion, MethodInfo method)> _migrations = new List<(int, MethodInfo)>();
@@ -66,12 +68,11 @@ namespace BGC.Parameters
             _serializationString = SerializationString(type);
             _version = type.GetCustomAttribute<StageVersionAttribute>()?.version ?? 1;
 
-            var displays = new Dictionary<string, FieldDisplayAttribute>();
             for (Type t = type; t != null; t = t.BaseType)
             {
                 foreach (var display in t.GetCustomAttributes<FieldDisplayAttribute>(false))
                 {
-                    displays.TryAdd(display.fieldName, display);
+                    _displays.TryAdd(display.fieldName, display);
                 }
                 foreach (var method in t.GetMethods(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
                 {
@@ -89,7 +90,7 @@ namespace BGC.Parameters
             {
                 if (!fieldsByKey.TryGetValue(key, out Field field))
                 {
-                    field = fieldsByKey[key] = new Field { key = key, display = displays.GetValueOrDefault(key) };
+                    field = fieldsByKey[key] = new Field { key = key, display = _displays.GetValueOrDefault(key) };
                     fields.Add(field);
                 }
                 return field;
@@ -137,10 +138,10 @@ namespace BGC.Parameters
         /// </summary>
         private static Group GroupOf(PropertyInfo property)
         {
-            var selection = property.GetCustomAttribute<AppendSelectionAttribute>();
+            var selections = property.GetCustomAttributes<AppendSelectionAttribute>().ToArray();
             var inline = property.GetCustomAttribute<DisplayPropertyGroupInlineAttribute>();
             var title = property.GetCustomAttribute<PropertyGroupTitleAttribute>();
-            if (selection == null && inline == null && title == null)
+            if (selections.Length == 0 && inline == null && title == null)
             {
                 return null;
             }
@@ -149,8 +150,8 @@ namespace BGC.Parameters
             var group = new Group
             {
                 property = property,
-                choices = selection?.Options.Cast<Type>().ToArray() ??
-                    (type.IsAbstract || type.IsInterface ? new Type[0] : new[] { type })
+                choices = selections.Length > 0 ? selections.SelectMany(s => s.Options).Cast<Type>().ToArray() :
+                    type.IsAbstract || type.IsInterface ? new Type[0] : new[] { type }
             };
             if (!string.IsNullOrEmpty(inline?.TargetField))
             {
@@ -164,6 +165,9 @@ namespace BGC.Parameters
             }
             return group;
         }
+
+        private static FieldDisplayAttribute ParentDisplay(IPropertyGroup target, string key) =>
+            target.GetType().IsGenericType && target.GetParent() is IPropertyGroup parent ? Of(parent.GetType())._displays.GetValueOrDefault(key) : null;
 
         public JsonObject Serialize(IPropertyGroup target)
         {
@@ -213,9 +217,9 @@ namespace BGC.Parameters
                     {
                         field.property.SetValue(target, ValueConversion.FromJson(value, type));
                     }
-                    else if (field.display != null)
+                    else if ((field.display ?? ParentDisplay(target, field.key)) is FieldDisplayAttribute display)
                     {
-                        field.property.SetValue(target, ValueConversion.Coerce(field.display.Default, type));
+                        field.property.SetValue(target, ValueConversion.Coerce(display.Default, type));
                     }
                 }
                 field.keyProperty?.SetValue(target, data[field.key + "Key"].IsString ? data[field.key + "Key"].AsString : null);

@@ -1,3 +1,6 @@
+using System;
+using System.Text.RegularExpressions;
+
 namespace BGC.Parameters
 {
     /// <summary>
@@ -13,5 +16,15 @@ namespace BGC.Parameters
             this.value = value;
             this.name = name;
         }
+    }
+
+    public static class EnumDisplayExtensions
+    {
+        /// <summary>
+        /// The name an enum value is shown under in a dropdown: its words spaced (LeftRight is
+        /// "Left Right").
+        /// </summary>
+        public static string ToDisplayName(this Enum value) =>
+            Regex.Replace(value.ToString(), "(?<=[a-z])(?=[A-Z])", " ");
     }
 }

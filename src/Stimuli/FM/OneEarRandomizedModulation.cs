@@ -109,7 +109,7 @@ namespace Stimuli.FM
         }
 
         /// <summary>
-        /// Example: channel 1 makes index 1 Modulated and index 0 Silent, or Standard when OtherEar
+        /// Example: channel 1 makes index 1 Modulated and index 0 Silence, or Reference when OtherEar
         /// is Reference.
         /// </summary>
         FMBehavior[] IModulationPresentation.GetBehavior()
@@ -118,7 +118,7 @@ namespace Stimuli.FM
             int randomIndex = (int)AudioChannel;
             int otherIndex = 1 - randomIndex;
             behavior[randomIndex] = FMBehavior.Modulated;
-            behavior[otherIndex] = OtherEar == FMOtherEar.Silence ? FMBehavior.Silent : FMBehavior.Standard;
+            behavior[otherIndex] = OtherEar == FMOtherEar.Silence ? FMBehavior.Silence : FMBehavior.Reference;
             return behavior;
         }
     }
