@@ -12,8 +12,9 @@ namespace Tests
     /// <summary>
     /// Drives GeneralTask's trial loop with the first commit's MURI hub trial, responder, timing
     /// config, results and feedback properties, scored by the AX-CPT evaluator. The task and the
-    /// two-button response view stand in for MuriHubTask and MuriHubResponseView until the Core
-    /// layer they derive from is in the build.
+    /// two-button response view are the test's own, so that the loop's rules (a tap during
+    /// feedback, a pending timeout, the summary written once, the sequence length) are driven
+    /// directly; MuriHubTests and DmccAxCptTests run the real tasks from a battery.
     /// </summary>
     [Collection("PlayerLoop")]
     public class GeneralTaskTests
