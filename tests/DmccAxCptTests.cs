@@ -46,21 +46,22 @@ namespace Tests
         }
 
         /// <summary>
-        /// Each variant through its panel: the old task from its own stage, with both rounds, and
-        /// hub-managed from a MURI hub stage, with one; the new one from its stage. The assessment's
-        /// rows: AX answered right, BY wrong, AY right, and BX whose probe timed out, followed in the
-        /// old task by the mind-wandering question.
+        /// Each variant through its panel, on its stage's defaults: the old task from its own stage,
+        /// with both rounds, and hub-managed from a MURI hub stage, with one; the new one from its
+        /// stage. Each practice and remedial round runs its three default trials; the assessment
+        /// runs all 23, the first rows: AX answered right, BY wrong, AY right, and BX whose probe
+        /// timed out, followed in the old task by the mind-wandering question.
         /// </summary>
         [Theory]
-        [InlineData("dmcc-ax-cpt", "", "1:1/0/0 1:1/0/0 1:1/0/0 1:1/0/0 4:2/1/1", "DmccAxCpt_5.json", 2)]
-        [InlineData("dmcc-ax-cpt-hub", "MuriHubTaskStageInfo=DmccAxCptTaskModePanel", "1:1/0/0 1:1/0/0 4:2/1/1", "DmccAxCpt_3.json", 2)]
-        [InlineData("new-dmcc-ax-cpt", "", "1:1/0/0 1:1/0/0 1:1/0/0 1:1/0/0 4:2/1/1", "NewDmccAxCpt_5.json", -1)]
+        [InlineData("dmcc-ax-cpt", "", "3:3/0/0 3:3/0/0 3:3/0/0 3:3/0/0 23:21/1/1", "DmccAxCpt_5.json", 2)]
+        [InlineData("dmcc-ax-cpt-hub", "MuriHubTaskStageInfo=DmccAxCptTaskModePanel", "3:3/0/0 3:3/0/0 23:21/1/1", "DmccAxCpt_3.json", 2)]
+        [InlineData("new-dmcc-ax-cpt", "", "3:3/0/0 3:3/0/0 3:3/0/0 3:3/0/0 23:21/1/1", "NewDmccAxCpt_5.json", -1)]
         public void EachVariantRunsItsStagesAndLogsTheAssessment(string example, string panel, string summaries, string assessment, int mindWandering)
         {
             string session = Run(Example(example + ".json"), Example(example + ".txt"), panel == "" ? new string[0] : new[] { "--panel", panel });
 
             Assert.Equal(summaries, Summaries(session));
-            JsonValue[] trials = Data(session, assessment).Where(r => r["Event"].AsString == "Trial").ToArray();
+            JsonValue[] trials = Data(session, assessment).Where(r => r["Event"].AsString == "Trial").Take(4).ToArray();
             Assert.Equal("AX BY AY BX", string.Join(" ", trials.Select(t => t["TrialType"].AsString)));
             Assert.Equal("2 2 1 0", string.Join(" ", trials.Select(t => t["Response"].AsInteger)));
             Assert.Equal(new[] { true, false, true, false }, trials.Select(t => t["IsCorrect"].AsBoolean));
