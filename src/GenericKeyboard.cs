@@ -1,6 +1,8 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using UI;
+using UI.Keyboards;
 using UnityEngine;
 
 /// <summary>
@@ -81,7 +83,7 @@ public abstract class GenericKeyboard : MonoBehaviour
         if (usingClear) {
             if (clearCallback != null) {
                 clearKey = Instantiate(clearKeyPrefab);
-                clearKeyPrefab.InitializeKey(ClearKey, clearCallback);
+                clearKey.InitializeKey(ClearKey, clearCallback);
             } else {
                 clearKeyPrefab.InitializeKey(ClearKey);
             }
@@ -97,7 +99,7 @@ public abstract class GenericKeyboard : MonoBehaviour
             }
             else {
                 submitKey = Instantiate(submitKeyPrefab);
-                submitKeyPrefab.InitializeKey(SubmitKey);
+                submitKey.InitializeKey(SubmitKey);
                 submitAction = submitCallback;
             }
         } else {

@@ -33,7 +33,6 @@ namespace DorbeDex.Popz.Audio { internal static class NamespaceAnchor { } }
 namespace DorbeDex.Popz.Scene { internal static class NamespaceAnchor { } }
 namespace DorbeDex.Popz.Span.Scene { internal static class NamespaceAnchor { } }
 namespace DorbeDex.Popz.UI { internal static class NamespaceAnchor { } }
-namespace DorbeDex.UI { internal static class NamespaceAnchor { } }
 namespace EF.Storage { internal static class NamespaceAnchor { } }
 namespace EFMat.log { internal static class NamespaceAnchor { } }
 namespace EFMatCancellation { internal static class NamespaceAnchor { } }
@@ -110,7 +109,6 @@ namespace Stimuli.Serialization.Migration { internal static class NamespaceAncho
 namespace Stimuli.StimulusData { internal static class NamespaceAnchor { } }
 namespace Stimuli.Synthesized { internal static class NamespaceAnchor { } }
 namespace Stimuli.Transforms { internal static class NamespaceAnchor { } }
-namespace Storage { internal static class NamespaceAnchor { } }
 namespace TaskCore { internal static class NamespaceAnchor { } }
 namespace TaskCore.Tasks { internal static class NamespaceAnchor { } }
 namespace TaskPattern.CommonTasks { internal static class NamespaceAnchor { } }

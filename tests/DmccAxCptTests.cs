@@ -24,7 +24,7 @@ namespace Tests
             return Directory.GetDirectories(Path.Combine(folder, "Logs")).Single();
         }
 
-        private static string Example(string file)
+        internal static string Example(string file)
         {
             string dir = AppContext.BaseDirectory;
             while (!File.Exists(Path.Combine(dir, "Program.slnx")))

@@ -11,10 +11,11 @@ namespace Launch
 {
     /// <summary>
     /// Feeds a run the actions of an input script, one a line, in order: wait &lt;seconds&gt;,
-    /// click &lt;object name&gt;, key &lt;KeyCode&gt;, type &lt;object name&gt; &lt;text&gt; and
-    /// volume &lt;0 to 1&gt;. A click or a type waits until an active object of that name can take
-    /// it; a click's name may begin with the name of one of the object's parents and a slash
-    /// (itemB/button). Blank lines and lines that begin with # are skipped.
+    /// click &lt;object name&gt;, key &lt;KeyCode&gt;, type &lt;object name&gt; &lt;text&gt;,
+    /// volume &lt;0 to 1&gt; and drag &lt;object name&gt; &lt;x,y&gt; &lt;x,y&gt;... (from, through,
+    /// to, in screen points). A click or a type waits until an active object of that name can take
+    /// it, a drag until one is active; a click's name may begin with the name of one of the
+    /// object's parents and a slash (itemB/button). Blank lines and lines that begin with # are skipped.
     /// </summary>
     public class InputScript
     {
@@ -28,6 +29,11 @@ namespace Launch
                 .Where(l => l.Length > 0 && !l.StartsWith("#"))
                 .Select(l => l.Split(' ', 2)));
         }
+
+        /// <summary>
+        /// True once every action has run and the last wait is over.
+        /// </summary>
+        public bool Ended => _actions.Count == 0 && Time.time >= _waitUntil;
 
         /// <summary>
         /// Runs the actions that can run now; false once none is left.
@@ -73,6 +79,21 @@ namespace Launch
                     }
                     field.text = nameAndText.Length > 1 ? nameAndText[1] : "";
                     field.onEndEdit.Invoke(field.text);
+                    return true;
+                case "drag":
+                    string[] nameAndPoints = argument.Split(' ');
+                    MonoBehaviour dragged = Object.FindObjectsOfType<MonoBehaviour>()
+                        .FirstOrDefault(c => c.name == nameAndPoints[0] && c.isActiveAndEnabled && c is IBeginDragHandler);
+                    if (dragged == null)
+                    {
+                        return false;
+                    }
+                    PointerEventData[] points = nameAndPoints.Skip(1).Select(p => p.Split(','))
+                        .Select(p => new PointerEventData { position = new Vector2(float.Parse(p[0], CultureInfo.InvariantCulture), float.Parse(p[1], CultureInfo.InvariantCulture)) })
+                        .ToArray();
+                    ((IBeginDragHandler)dragged).OnBeginDrag(points[0]);
+                    Array.ForEach(points.Skip(1).Take(points.Length - 2).ToArray(), p => (dragged as IDragHandler)?.OnDrag(p));
+                    (dragged as IEndDragHandler)?.OnEndDrag(points[points.Length - 1]);
                     return true;
                 default:
                     throw new FormatException($"Unknown input action \"{action}\".");

@@ -12,11 +12,13 @@ namespace Launch
     /// <summary>
     /// The program's start: runs a battery file's stages in order on the player loop, fed by an
     /// optional input script, and exits when the battery ends: 0 when it completed, 1 when it
-    /// was aborted, 2 when it could not begin and 3 when it did not end in time.
+    /// was aborted, 2 when it could not begin and 3 when it did not end in time. With --open it
+    /// opens a scene object that no battery stage starts instead, and runs until its input script
+    /// has ended.
     /// </summary>
     public static class Launcher
     {
-        private const string Usage = "Usage: Program <battery.json> [--input <script>] [--out <folder>] [--screen] [--panel <stage type>=<panel>]...";
+        private const string Usage = "Usage: Program (<battery.json> | --open <scene object>) [--input <script>] [--out <folder>] [--screen] [--panel <stage type>=<panel>]...";
 
         /// <summary>
         /// The simulated seconds a battery may run before the start gives up on it.
@@ -37,7 +39,7 @@ namespace Launch
 
         public static int Main(string[] args)
         {
-            string batteryPath = null, inputPath = null, output = "out";
+            string batteryPath = null, inputPath = null, output = "out", open = null;
             bool printScreen = false;
             var panelNames = new Dictionary<string, string>(_panelNames);
             for (int i = 0; i < args.Length; i++)
@@ -47,11 +49,12 @@ namespace Launch
                     case "--input": inputPath = args[++i]; break;
                     case "--out": output = args[++i]; break;
                     case "--screen": printScreen = true; break;
+                    case "--open": open = args[++i]; break;
                     case "--panel": string[] pair = args[++i].Split('='); panelNames[pair[0]] = pair[1]; break;
                     default: batteryPath = args[i]; break;
                 }
             }
-            if (batteryPath == null)
+            if (batteryPath == null && open == null)
             {
                 Console.Error.WriteLine(Usage);
                 return 2;
@@ -61,7 +64,7 @@ namespace Launch
             InputScript script;
             try
             {
-                battery = BatteryFile.Load(batteryPath);
+                battery = open == null ? BatteryFile.Load(batteryPath) : null;
                 script = new InputScript(inputPath == null ? new string[0] : File.ReadAllLines(inputPath));
             }
             catch (Exception e)
@@ -76,6 +79,10 @@ namespace Launch
             soundLevelDialog.gameObject.SetActive(false);
             script.Advance();
             PlayerLoop.AddFrameCallback(script.Advance);
+            if (open != null)
+            {
+                return Open(open, script, printScreen ? screen : null);
+            }
 
             BatteryManager.BeginBattery(Path.GetFileNameWithoutExtension(batteryPath), battery, soundLevelDialog, stageInfo => PanelFor(stageInfo, panelNames));
             while (BatteryManager.IsRunningBattery && !Application.QuitRequested && Time.time < MaxSeconds)
@@ -94,6 +101,29 @@ namespace Launch
                 return 3;
             }
             return BatteryManager.WasAborted ? 1 : 0;
+        }
+
+        /// <summary>
+        /// Makes the scene object of that type name, as the scene holds it, and runs the player
+        /// loop until the input script has ended.
+        /// </summary>
+        private static int Open(string name, InputScript script, ScreenPrinter screen)
+        {
+            Type type = typeof(Launcher).Assembly.GetTypes().FirstOrDefault(t => t.Name == name && typeof(MonoBehaviour).IsAssignableFrom(t));
+            if (type == null)
+            {
+                Console.Error.WriteLine($"Cannot begin: no scene object {name} in the build.");
+                return 2;
+            }
+            Scenes.Create(type);
+            do
+            {
+                screen?.Print();
+                PlayerLoop.Step();
+            }
+            while (!script.Ended && !Application.QuitRequested && Time.time < MaxSeconds);
+            screen?.Print();
+            return 0;
         }
 
         /// <summary>

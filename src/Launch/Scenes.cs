@@ -1,7 +1,10 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using TaskPattern;
+using TMPro;
 using UnityEngine;
+using UnityEngine.UI;
 
 namespace Launch
 {
@@ -36,6 +39,8 @@ namespace Launch
                 typeof(NewDmccAxCpt.DmccAxCptTaskControllerViewElements), typeof(NewDmccAxCpt.DmccAxCptTaskViewElements),
                 typeof(NewDmccAxCpt.DmccAxCptStimulusViewElements), typeof(NewDmccAxCpt.DmccAxCptResponseViewElements),
             }, FillNewDmccAxCpt),
+            ["ImageKeyboard"] = (Type.EmptyTypes, FillImageKeyboard),
+            ["LetterKeyboard"] = (Type.EmptyTypes, FillLetterKeyboard),
         };
 
         /// <summary>
@@ -119,6 +124,60 @@ namespace Launch
                 item.button.transform.SetParent(item.container, false);
                 item.buttonLabel.transform.SetParent(item.button.transform, false);
             }
+        }
+
+        /// <summary>
+        /// The image keyboard's screen: four blank pictures as keys in rows of two, a line that
+        /// shows what was entered, and backspace, clear and submit keys; the submitted entries go
+        /// to the console. Its screen opens it.
+        /// </summary>
+        private static void FillImageKeyboard(GameObject scene)
+        {
+            var keyboard = scene.GetComponent<ImageKeyboard>();
+            scene.GetComponentInChildren<UI.ExpandingLayoutGroupRow>(true).gameObject.AddComponent<HorizontalLayoutGroup>();
+            Text shown = new GameObject("entered").AddComponent<Text>();
+            Image[] pictures = new[] { "sun", "moon", "star", "tree" }.Select(n => new GameObject(n).AddComponent<Image>()).ToArray();
+            Array.ForEach(pictures, p => { p.sprite = new Sprite { name = p.name }; p.gameObject.SetActive(false); });
+            Action show = () => shown.text = string.Join(" ", keyboard.ImageInput.Select(k => k.KeyFace.sprite.name));
+            keyboard.InitializeKeyLayout(2, 2, new Vector2(100, 100), new Vector2(10, 10));
+            keyboard.InitializeInputKeys(pictures, show);
+            keyboard.InitializeCommandKeys(true, true, true, input => Debug.Log("Submitted: " + shown.text), show, show);
+            keyboard.GetInputKeyGameObjects().ForEach(k => k.name = k.GetComponent<ImageInputKey>().KeyFace.sprite.name);
+            OpenKeyboard(keyboard);
+        }
+
+        /// <summary>
+        /// The letter keyboard's screen: four letter keys, each tap written to a line, and a
+        /// submit key that the console logs. Its screen opens it.
+        /// </summary>
+        private static void FillLetterKeyboard(GameObject scene)
+        {
+            var keyboard = scene.GetComponent<LetterKeyboard>();
+            scene.transform.Find("inputKeyPrefab").gameObject.AddComponent<TextMeshProUGUI>();
+            Text shown = new GameObject("entered").AddComponent<Text>();
+            keyboard.InitializeInputKeys(new[] { "A", "B", "C", "D" }, key => shown.text += ((LetterInputKey)key).KeyFace.text);
+            keyboard.InitializeCommandKeys(false, false, true, input => Debug.Log("Submitted: " + shown.text));
+            keyboard.GetInputKeyGameObjects().ForEach(k => k.name = k.GetComponent<LetterInputKey>().KeyFace.text);
+            OpenKeyboard(keyboard);
+        }
+
+        /// <summary>
+        /// Leaves the key prefabs out of the screen, names the command keys made from them after
+        /// their use, and opens the keyboard.
+        /// </summary>
+        private static void OpenKeyboard(GenericKeyboard keyboard)
+        {
+            foreach (string key in new[] { "backspace", "clear", "submit" })
+            {
+                keyboard.transform.Find(key + "KeyPrefab").gameObject.SetActive(false);
+                GameObject made = GameObject.Find(key + "KeyPrefab(Clone)");
+                if (made != null)
+                {
+                    made.name = key;
+                }
+            }
+            keyboard.transform.Find("inputKeyPrefab").gameObject.SetActive(false);
+            keyboard.SetOpen(true);
         }
     }
 }

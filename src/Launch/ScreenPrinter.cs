@@ -60,7 +60,7 @@ namespace Launch
                 case TMP_Text text when text.text.Length > 0:
                     return Quote(text.text);
                 case Image image:
-                    return image.sprite != null ? $"[image {image.sprite.name}]" : $"[image #{ColorUtility.ToHtmlStringRGBA(image.color)}]";
+                    return image.sprite != null ? $"[image {image.sprite.name}{Drawn(image.sprite.texture)}]" : $"[image #{ColorUtility.ToHtmlStringRGBA(image.color)}]";
                 case Button button:
                     return button.interactable ? "[button]" : "[button, not interactable]";
                 case InputField field:
@@ -69,6 +69,12 @@ namespace Launch
                     return null;
             }
         }
+
+        /// <summary>
+        /// What is drawn on a texture: its pixels that are not clear, counted by colour.
+        /// </summary>
+        private static string Drawn(Texture2D texture) => texture == null ? "" : string.Concat(texture.GetPixels()
+            .Where(c => c.a > 0).GroupBy(ColorUtility.ToHtmlStringRGBA).Select(g => $", {g.Count()} px #{g.Key}"));
 
         private static string Quote(string text) => "\"" + text.Replace("\n", "\\n") + "\"";
     }

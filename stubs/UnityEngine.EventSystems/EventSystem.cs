@@ -1,6 +1,7 @@
 // Stand-in for Unity's UnityEngine.EventSystems: the current EventSystem, input modules and the
 // pointer handler interfaces. Nothing raycasts here: the start's input script calls a handler
-// (for a click, IPointerClickHandler.OnPointerClick) on the object it names.
+// (for a click, IPointerClickHandler.OnPointerClick; for a drag, the drag handlers at each
+// point) on the object it names.
 using System.Collections.Generic;
 
 namespace UnityEngine.EventSystems
@@ -19,7 +20,10 @@ namespace UnityEngine.EventSystems
 
     public abstract class BaseInputModule : MonoBehaviour { }
 
-    public class PointerEventData { }
+    public class PointerEventData
+    {
+        public Vector2 position { get; set; }
+    }
 
     public interface IPointerClickHandler
     {
@@ -44,5 +48,20 @@ namespace UnityEngine.EventSystems
     public interface IPointerExitHandler
     {
         void OnPointerExit(PointerEventData eventData);
+    }
+
+    public interface IBeginDragHandler
+    {
+        void OnBeginDrag(PointerEventData eventData);
+    }
+
+    public interface IDragHandler
+    {
+        void OnDrag(PointerEventData eventData);
+    }
+
+    public interface IEndDragHandler
+    {
+        void OnEndDrag(PointerEventData eventData);
     }
 }

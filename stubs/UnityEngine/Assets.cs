@@ -50,6 +50,21 @@ namespace UnityEngine
             return true;
         }
 
+        private Color[] _pixels;
+
+        /// <summary>Pixels are kept once one is set; until then each reads clear.</summary>
+        public void SetPixel(int x, int y, Color color)
+        {
+            _pixels ??= new Color[width * height];
+            _pixels[y * width + x] = color;
+        }
+
+        public Color GetPixel(int x, int y) => _pixels?[y * width + x] ?? Color.clear;
+
+        public Color[] GetPixels() => _pixels?.Clone() as Color[] ?? new Color[width * height];
+
+        public void SetPixels(Color[] colors) => _pixels = (Color[])colors.Clone();
+
         public void Apply() { }
     }
 

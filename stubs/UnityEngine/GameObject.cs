@@ -207,6 +207,12 @@ namespace UnityEngine
                     {
                         field.SetValue(c, mapped);
                     }
+                    // A copy's events start without the listeners added at run time, which the
+                    // engine does not copy.
+                    else if (field.GetValue(c) is object e && (e is Events.UnityEvent || e.GetType().BaseType?.Namespace == "UnityEngine.Events"))
+                    {
+                        field.SetValue(c, Activator.CreateInstance(e.GetType(), true));
+                    }
                 }
             }
         }

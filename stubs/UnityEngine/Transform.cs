@@ -9,7 +9,7 @@ namespace UnityEngine
     public class Transform : Component, IEnumerable
     {
         private Transform _parent;
-        private readonly List<Transform> _children = new List<Transform>();
+        private List<Transform> _children = new List<Transform>();
 
         public Vector3 localPosition { get; set; }
         public Quaternion localRotation { get; set; } = Quaternion.identity;
@@ -17,9 +17,12 @@ namespace UnityEngine
 
         internal IEnumerable<Transform> Children => _children;
 
+        /// <summary>
+        /// A new list, as a copy made from another transform shares the other's list till then.
+        /// </summary>
         internal void ClearHierarchy()
         {
-            _children.Clear();
+            _children = new List<Transform>();
             _parent = null;
         }
 

@@ -1,0 +1,11 @@
+using UnityEngine;
+
+namespace DorbeDex.UI
+{
+    /// <summary>
+    /// The mesh effect on a Popz button's images, as the HUD bar panels expose it.
+    /// </summary>
+    public class PopzButtonMeshEffect : MonoBehaviour
+    {
+    }
+}
