@@ -105,7 +105,6 @@ namespace Stimuli.CustomCalibration { internal static class NamespaceAnchor { } 
 namespace Stimuli.Input { internal static class NamespaceAnchor { } }
 namespace Stimuli.Pod { internal static class NamespaceAnchor { } }
 namespace Stimuli.Presentation { internal static class NamespaceAnchor { } }
-namespace Stimuli.REABXTask { internal static class NamespaceAnchor { } }
 namespace Stimuli.Serialization.Migration { internal static class NamespaceAnchor { } }
 namespace Stimuli.StimulusData { internal static class NamespaceAnchor { } }
 namespace Stimuli.Synthesized { internal static class NamespaceAnchor { } }

@@ -11,7 +11,7 @@ namespace Tests
 {
     public class StimulusParameterTests
     {
-        private static T Read<T>(string json) where T : IPropertyGroup, new()
+        internal static T Read<T>(string json) where T : IPropertyGroup, new()
         {
             var group = new T();
             group.Deserialize(JsonValue.Parse(json).AsJsonObject);

@@ -10,6 +10,7 @@ using BGC.Mathematics;
 using BGC.MonoUtility;
 using NVorbis;
 using UnityEngine;
+using Windowing = BGC.Audio.Windowing;
 
 namespace ACT
 {

@@ -3,15 +3,11 @@
 // written.
 namespace BGC.Audio.Audiometry { internal static class NamespaceAnchor { } }
 namespace BGC.Audio.FM { internal static class NamespaceAnchor { } }
-namespace BGC.Audio.Filters { internal static class NamespaceAnchor { } }
 namespace BGC.Audio.Music { internal static class NamespaceAnchor { } }
-namespace BGC.Audio.Synthesis { internal static class NamespaceAnchor { } }
 namespace BGC.Audio.Visualization { internal static class NamespaceAnchor { } }
 namespace BGC.Core { internal static class NamespaceAnchor { } }
-namespace BGC.DataStructures.Generic { internal static class NamespaceAnchor { } }
 namespace BGC.EventHandling { internal static class NamespaceAnchor { } }
 namespace BGC.Extending { internal static class NamespaceAnchor { } }
-namespace BGC.Extensions { internal static class NamespaceAnchor { } }
 namespace BGC.Files.JSON { internal static class NamespaceAnchor { } }
 namespace BGC.Formatting { internal static class NamespaceAnchor { } }
 namespace BGC.IO.NetworkCommunication { internal static class NamespaceAnchor { } }
@@ -37,7 +33,6 @@ namespace BGC.MonoBehaviours.UI.Widgets { internal static class NamespaceAnchor 
 namespace BGC.MonoUtility { internal static class NamespaceAnchor { } }
 namespace BGC.Parameters.ClassInfo { internal static class NamespaceAnchor { } }
 namespace BGC.Parameters.Criteria { internal static class NamespaceAnchor { } }
-namespace BGC.Parameters.View { internal static class NamespaceAnchor { } }
 namespace BGC.Performance { internal static class NamespaceAnchor { } }
 namespace BGC.Random { internal static class NamespaceAnchor { } }
 namespace BGC.Scene.Management { internal static class NamespaceAnchor { } }

@@ -11,7 +11,7 @@ namespace Stimuli
     /// whose serialization string picks it in a battery file, and declares its fields with
     /// display attributes on the class.
     /// </summary>
-    public abstract class GeneralBatteryStageInfo : CommonPropertyGroup
+    public abstract class GeneralBatteryStageInfo : BatteryStageInfo
     {
         /// <summary>
         /// The stage's type, as a battery lists it.

@@ -63,13 +63,19 @@ namespace BGC.Parameters
             IPropertyGroup parent = group.GetParent();
             if (parent == null)
             {
-                var choice = group.GetType().GetCustomAttributes(typeof(PropertyChoiceTitleAttribute), true)
-                    .Cast<PropertyChoiceTitleAttribute>().FirstOrDefault();
-                return serializationKeys || choice == null ? PropertyGroupLayout.SerializationString(group.GetType()) : choice.title;
+                return serializationKeys ? PropertyGroupLayout.SerializationString(group.GetType()) : group.GetSelectionTitle();
             }
             var step = PropertyGroupLayout.Of(parent.GetType()).groups.First(g => g.property.GetValue(parent) == group);
             return parent.GetGroupPath(serializationKeys) + "/" + (serializationKeys ? step.key : step.title);
         }
+
+        /// <summary>
+        /// The title the group's class is chosen by, or its serialization string where it has no
+        /// choice title.
+        /// </summary>
+        public static string GetSelectionTitle(this IPropertyGroup group) =>
+            group.GetType().GetCustomAttributes(typeof(PropertyChoiceTitleAttribute), true)
+                .Cast<PropertyChoiceTitleAttribute>().FirstOrDefault()?.title ?? PropertyGroupLayout.SerializationString(group.GetType());
 
         /// <summary>
         /// Publishes each output of this group and its nested groups to the context, under the

@@ -6,6 +6,7 @@ using BGC.Audio;
 using BGC.Jobs;
 using Downloadable;
 using BGC.Audio.Filters;
+using Windowing = BGC.Audio.Windowing;
 
 namespace Stimuli.DigitSequence
 {

@@ -2,6 +2,7 @@ using UnityEngine;
 using BGC.Audio;
 using BGC.Audio.Filters;
 using BGC.Audio.Synthesis;
+using AudioChannel = Stimuli.FM.AudioChannel;
 
 namespace Stimuli.PreBuiltNoise
 {

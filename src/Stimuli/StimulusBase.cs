@@ -1,0 +1,29 @@
+using BGC.Parameters;
+
+namespace Stimuli
+{
+    /// <summary>
+    /// The settings of an audio stimulus; ConstructSound makes the renderer that builds its
+    /// sounds.
+    /// </summary>
+    public abstract class StimulusBase : StimulusPropertyGroup
+    {
+        /// <summary>
+        /// Samples per second of the sounds the stimulus builds.
+        /// </summary>
+        public int SamplingRate => 44100;
+
+        public abstract SoundBase ConstructSound();
+
+        /// <summary>
+        /// Whether the downloaded modules the stimulus reads are on disk; one that reads none has
+        /// them.
+        /// </summary>
+        public virtual bool GetHasRequiredModules() => true;
+
+        /// <summary>
+        /// Where the stimulus sits in its stage's settings, by titles.
+        /// </summary>
+        public string GetGroupPath() => PropertyGroupExtensions.GetGroupPath(this);
+    }
+}
