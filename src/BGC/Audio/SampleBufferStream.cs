@@ -9,24 +9,24 @@ namespace BGC.Audio
     /// </summary>
     public class SampleBufferStream : IBGCStream
     {
-        protected readonly float[] samples;
+        private readonly float[] _samples;
         private int _position;
 
         public int Channels { get; }
-        public int ChannelSamples => samples.Length / Channels;
+        public int ChannelSamples => _samples.Length / Channels;
         public int SamplingRate { get; }
 
         public SampleBufferStream(float[] samples, int channels, int samplingRate)
         {
-            this.samples = samples;
+            _samples = samples;
             Channels = channels;
             SamplingRate = samplingRate;
         }
 
         public int Read(float[] data, int offset, int count)
         {
-            int read = Math.Min(count, samples.Length - _position);
-            Array.Copy(samples, _position, data, offset, read);
+            int read = Math.Min(count, _samples.Length - _position);
+            Array.Copy(_samples, _position, data, offset, read);
             _position += read;
             return read;
         }
@@ -37,9 +37,9 @@ namespace BGC.Audio
             Enumerable.Range(0, Channels).Select(channel =>
             {
                 double sum = 0.0;
-                for (int i = channel; i < samples.Length; i += Channels)
+                for (int i = channel; i < _samples.Length; i += Channels)
                 {
-                    sum += samples[i] * samples[i];
+                    sum += _samples[i] * _samples[i];
                 }
                 return ChannelSamples == 0 ? 0.0 : Math.Sqrt(sum / ChannelSamples);
             }).ToArray();

@@ -12,5 +12,4 @@ namespace BGC.Parameters
         /// </summary>
         string GetSourcePathDisplayName(int index);
     }
-
 }
