@@ -75,10 +75,10 @@ public class DalbeViaTaskModePanel : SquaredTaskModePanel
             {
                 keyboardInputObject = new NewGeneralTaskResponseKeyboardInput
                 {
-                    keysEnabled = StageInfo.UsingKeyboardInputs,
-                    keyString = StageInfo.KeyboardInputs
+                    keysEnabled = StageInfo?.UsingKeyboardInputs ?? false,
+                    keyString = StageInfo?.KeyboardInputs
                 },
-                keyLabelsEnabled = StageInfo.UsingKeyboardTextLabels
+                keyLabelsEnabled = StageInfo?.UsingKeyboardTextLabels ?? false
             },
             fixedTrials = muriHubStageInfo.FlankerTrials,
             fixedPracticeTrials = muriHubStageInfo.FlankerPracticeTrials,

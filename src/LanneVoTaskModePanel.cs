@@ -45,8 +45,8 @@ public class LanneVoTaskModePanel : SquaredTaskModePanel
                 enableRemedial = StageInfo.EnableRemedial,
                 TimingConfig = new LanneVo.LanneVoTimingConfig
                 {
-                    itiDuration = StageInfo.ITIDuration,
-                    trialTimeoutTime = StageInfo.TrialTimeoutTime
+                    itiDuration = (float)StageInfo.ITIDuration,
+                    trialTimeoutTime = (float)StageInfo.TrialTimeoutTime
                 },
                 KeyboardConfig = new JALVOTIA.Core.NewGeneralTaskResponseKeyboardInputConfig
                 {
@@ -85,17 +85,17 @@ public class LanneVoTaskModePanel : SquaredTaskModePanel
             enableRemedial = hubManagedStageInfo.SimonSquaredEnableRemedial,
             TimingConfig = new LanneVo.LanneVoTimingConfig
             {
-                itiDuration = hubManagedStageInfo.ITIDuration,
-                trialTimeoutTime = hubManagedStageInfo.TrialTimeoutTime
+                itiDuration = (float)hubManagedStageInfo.ITIDuration,
+                trialTimeoutTime = (float)hubManagedStageInfo.TrialTimeoutTime
             },
             KeyboardConfig = new JALVOTIA.Core.NewGeneralTaskResponseKeyboardInputConfig
             {
                 keyboardInputObject = new JALVOTIA.Core.NewGeneralTaskResponseKeyboardInput
                 {
-                    keysEnabled = StageInfo.UsingKeyboardInputs,
-                    keyString = StageInfo.KeyboardInputs
+                    keysEnabled = StageInfo?.UsingKeyboardInputs ?? false,
+                    keyString = StageInfo?.KeyboardInputs
                 },
-                keyLabelsEnabled = StageInfo.UsingKeyboardTextLabels
+                keyLabelsEnabled = StageInfo?.UsingKeyboardTextLabels ?? false
             },
             fixedTrials = hubManagedStageInfo.SimonSquaredTrials,
             fixedPracticeTrials = hubManagedStageInfo.SimonSquaredPracticeTrials,

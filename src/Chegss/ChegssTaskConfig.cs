@@ -8,6 +8,7 @@ using Algorithm.ItemSelector;
 using Algorithm.StreakAlgorithm;
 using NewMuri;
 using NewMuri.Core;
+using GeneralTaskResponseKeyboardInputConfig = NewMuri.Core.GeneralTaskResponseKeyboardInputConfig;
 using NewMuri.Timing;
 using SimpleStimulusResponse.PART.StageInfoOptions.StimOptions;
 using SimpleStimulusResponse.PART.StageInfoOptions.ResponseOptions;

@@ -1,7 +1,8 @@
 /*
  * Builds the ordered list of flanker task parts. It first creates one data source from the task
  * config. If taskOnly is set, it builds a single task-only part. Otherwise it builds the tutorial
- * and practice parts when their flags are on, and then always builds the assessment part. Each
+ * and practice parts when their flags are on, the remedial part after the practice when its flag
+ * is on too, and then always builds the assessment part. Each
  * builder receives the same data source, a clone of the task config and the view elements.
  */
 using System.Collections.Generic;
@@ -46,6 +47,7 @@ namespace DalbeVia
             }
             if (_taskConfig.enablePractice) {
                 BuildPractice();
+                if (_taskConfig.enableRemedial) { BuildRemedial(); }
             }
             BuildAssessment();
         }

@@ -1,10 +1,12 @@
 /*
  * The shared parts of the squared tasks, which lay out their stimulus and two response rows in
  * boxes: the compressed layout their stage can ask for, the config, trial, view elements and
- * timing they build on. The build copies this file into the NewMuri namespace.
+ * timing they build on, and their task views. The build copies this file into the NewMuri
+ * namespace.
  */
 using JALVOTIA.Core;
 using TaskPattern;
+using UnityEngine;
 
 namespace JALVOTIA {
   /// <summary>
@@ -55,4 +57,29 @@ namespace JALVOTIA {
     public float itiDuration;
     public float responseTimeoutTime;
   }
+
+  /// <summary>
+  /// The frame of a squared task's trials: its view elements are shown from the task's start to
+  /// its end. It gives no feedback of its own.
+  /// </summary>
+  public class SolvirelTaskView : GeneralTaskView
+  {
+    protected override bool DoPresent()
+    {
+      (Elements as Component)?.gameObject.SetActive(true);
+      return false;
+    }
+
+    protected override bool DoDismiss()
+    {
+      (Elements as Component)?.gameObject.SetActive(false);
+      return false;
+    }
+  }
+
+  /// <summary>
+  /// The frame of a squared task's tutorial phase, which runs no trials: its tutorial screens are
+  /// all it shows.
+  /// </summary>
+  public class SolvirelTutorialTaskView : GeneralTaskView { }
 }

@@ -6,7 +6,6 @@ using UnityEngine;
 using TaskPattern;
 using TextService;
 using CoreTP;
-using Task.Module.Feedback;
 
 namespace LanneVo
 {

@@ -1,7 +1,8 @@
 /*
  * Builds the ordered list of task runs. BuildTasks first creates one shared data source from the
  * task config and the controller view elements. It then builds either the single task-only run, or
- * tutorial and practice when they are enabled, followed always by the assessment. Each builder
+ * tutorial, practice and its remedial run when they are enabled, followed always by the
+ * assessment. Each builder
  * gets the shared data source, the provider's view elements and its own ShallowCloneConfig result.
  */
 using System.Collections.Generic;
@@ -50,6 +51,7 @@ namespace LanneVo
             if (_taskConfig.enablePractice)
             {
                 BuildPractice();
+                if (_taskConfig.enableRemedial) { BuildRemedial(); }
             }
 
             BuildAssessment();

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using TaskPattern;
 using UnityEngine;
 
@@ -36,6 +37,21 @@ namespace Launch
                 typeof(NewDmccAxCpt.DmccAxCptTaskControllerViewElements), typeof(NewDmccAxCpt.DmccAxCptTaskViewElements),
                 typeof(NewDmccAxCpt.DmccAxCptStimulusViewElements), typeof(NewDmccAxCpt.DmccAxCptResponseViewElements),
             }, FillNewDmccAxCpt),
+            ["DalbeViaTaskModePanel"] = (new[]
+            {
+                typeof(DalbeVia.DalbeViaTaskControllerViewElements), typeof(DalbeVia.DalbeViaTaskViewElements),
+                typeof(DalbeVia.DalbeViaStimulusViewElements), typeof(DalbeVia.DalbeViaResponseViewElements),
+            }, FillDalbeVia),
+            ["LanneVoTaskModePanel"] = (new[]
+            {
+                typeof(LanneVo.LanneVoTaskControllerViewElements), typeof(LanneVo.LanneVoTaskViewElements),
+                typeof(LanneVo.LanneVoStimulusViewElements), typeof(LanneVo.LanneVoResponseViewElements),
+            }, FillLanneVo),
+            ["NewLanneVoTaskModePanel"] = (new[]
+            {
+                typeof(NewLanneVo.LanneVoTaskControllerViewElements), typeof(NewLanneVo.LanneVoTaskViewElements),
+                typeof(NewLanneVo.LanneVoStimulusViewElements), typeof(NewLanneVo.LanneVoResponseViewElements),
+            }, FillNewLanneVo),
         };
 
         /// <summary>
@@ -44,6 +60,11 @@ namespace Launch
         private static readonly (string cue, Color color)[] HubCues = { ("red", Color.red), ("blue", Color.blue) };
         private static readonly string[] HubProbes = { "scene1", "face1", "face2" };
         private static readonly (string type, string label)[] HubLabels = { ("NA", "NA"), ("non_match", "Non-match"), ("match", "Match") };
+
+        /// <summary>
+        /// The left and right stimuli of the Simon task's data file.
+        /// </summary>
+        private static readonly string[] SimonStimuli = { "red", "blue" };
 
         /// <summary>
         /// Makes the panel as a scene object, with its serialized fields filled, holding what the
@@ -104,6 +125,40 @@ namespace Launch
             var elements = scene.GetComponentInChildren<NewDmccAxCpt.DmccAxCptTaskControllerViewElements>(true);
             elements.stimulusSets.Add(ScriptableObject.CreateInstance<NewDmccAxCpt.DmccAxCptStimulusSet>());
             elements.datasetSourceAssetSet.datasets.AddRange(Resources.LoadAll<TextAsset>("DmccAxCpt"));
+        }
+
+        /// <summary>
+        /// The flanker's arrow images (blank, named after their characters) and its data files.
+        /// </summary>
+        private static void FillDalbeVia(GameObject scene)
+        {
+            var elements = scene.GetComponentInChildren<DalbeVia.DalbeViaTaskControllerViewElements>(true);
+            var stimuli = ScriptableObject.CreateInstance<DalbeVia.DalbeViaStimulusSet>();
+            stimuli.arrows.AddRange(new[] { "<", ">" }.Select(a => new Sprite { name = a }));
+            elements.stimulusSets.Add(stimuli);
+            elements.datasetSourceAssetSet.datasets.AddRange(Resources.LoadAll<TextAsset>("DalbeVia"));
+        }
+
+        /// <summary>
+        /// The Simon task's stimulus images (blank, named as its data file names them) and its
+        /// data files, which the new Simon task reads as well.
+        /// </summary>
+        private static void FillLanneVo(GameObject scene)
+        {
+            var elements = scene.GetComponentInChildren<LanneVo.LanneVoTaskControllerViewElements>(true);
+            var stimuli = ScriptableObject.CreateInstance<LanneVo.LanneVoStimulusSet>();
+            stimuli.stimuli.AddRange(SimonStimuli.Select(s => new Sprite { name = s }));
+            elements.stimulusSets.Add(stimuli);
+            elements.datasetSourceAssetSet.datasets.AddRange(Resources.LoadAll<TextAsset>("LanneVo"));
+        }
+
+        private static void FillNewLanneVo(GameObject scene)
+        {
+            var elements = scene.GetComponentInChildren<NewLanneVo.LanneVoTaskControllerViewElements>(true);
+            var stimuli = ScriptableObject.CreateInstance<NewLanneVo.LanneVoStimulusSet>();
+            stimuli.stimuli.AddRange(SimonStimuli.Select(s => new Sprite { name = s }));
+            elements.stimulusSets.Add(stimuli);
+            elements.datasetSourceAssetSet.datasets.AddRange(Resources.LoadAll<TextAsset>("LanneVo"));
         }
 
         /// <summary>

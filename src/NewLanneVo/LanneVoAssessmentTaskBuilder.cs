@@ -6,6 +6,7 @@
 using CoreSequence;
 using CoreTP;
 using NewMuri;
+using NewMuri.Core;
 using TaskPattern;
 
 namespace NewLanneVo

@@ -4,6 +4,7 @@
  */
 using CoreTP;
 using NewMuri;
+using NewMuri.Core;
 using TaskPattern;
 
 namespace NewLanneVo

@@ -7,6 +7,7 @@
  * and a null builder config.
  */
 using System.Collections.Generic;
+using CoreTP;
 using OWAS;
 using UnityEngine;
 using TaskPattern;

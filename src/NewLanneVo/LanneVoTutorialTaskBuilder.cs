@@ -3,6 +3,7 @@
  * the "tutorial" dataset, and passes five tutorial keys to the Tros config.
  */
 using NewMuri;
+using NewMuri.Core;
 using CoreTP;
 using TaskPattern;
 

@@ -8,10 +8,11 @@ using NewMuri;
 using NewMuri.Core;
 using TaskPattern;
 using UnityEngine;
+using GeneralTaskResponseKeyboardInputConfig = NewMuri.Core.GeneralTaskResponseKeyboardInputConfig;
 
 namespace NewVelveTor
 {
-    public class VelveTorTaskConfig : CoreTaskConfig, ISquaredTaskConfig
+    public class VelveTorTaskConfig : CoreTaskConfig, ISquaredTaskConfig, ITaskTimingConfigSource
     {
         public ICoreTaskLoggingMeta LoggingMeta { get; set; }
         public int PracticeErrorsForRemedial { get; set; }

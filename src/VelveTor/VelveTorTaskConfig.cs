@@ -10,6 +10,7 @@ using Algorithm.AlgorithmTimeConstraints;
 
 using JALVOTIA;
 using JALVOTIA.Core;
+using TaskPattern;
 
 namespace VelveTor
 {
@@ -20,6 +21,7 @@ namespace VelveTor
     public class VelveTorTaskConfig: 
     CoreTaskConfig, // the Core Framework's base task config class
     ICoreTaskLoggingMetaSource,
+    ITaskTimingConfigSource,
     ISquaredTaskConfig
     {
         

@@ -8,6 +8,7 @@ using RSG;
 using CoreTP;
 
 using JALVOTIA;
+using TaskPattern;
 
 using Core.Task;
 using Core.TaskView;
