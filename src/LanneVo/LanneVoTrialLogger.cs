@@ -1,6 +1,8 @@
 /*
- * Writes one JSON row per trial, between Start and End events, to a part log named after logName.
- * The build compiles this file into the new Simon task too.
+ * Writes one JSON row per trial, between Start and End events, to a part log named after logName:
+ * the trial's item, whose fields the task's part of this class beside its item configurator
+ * writes, and its outcome. The build compiles this file into the flanker task and the new Simon
+ * task too.
  */
 using BGC.Utility;
 using EFMat;
@@ -9,10 +11,12 @@ using TaskPattern;
 
 namespace LanneVo
 {
-    public class LanneVoTrialLogger : EFMatTrialLogger
+    public partial class LanneVoTrialLogger : EFMatTrialLogger
     {
         private GeneralPartLog _trialLog;
         private LanneVoItemConfigurator _itemConfigurator;
+
+        partial void AddItem(JsonObject row);
 
         public override void BeginTrialLogger()
         {
@@ -31,16 +35,9 @@ namespace LanneVo
                 BeginTrialLogger();
             }
             LanneVoTaskTrialResult result = taskTrialResult as LanneVoTaskTrialResult;
-            LanneVoDatasetItem trial = _itemConfigurator.TrialConfig;
-            _trialLog.LogJsonObject(new JsonObject().Add("Event", "Trial")
-                .Add("TrialN", trial.trialN)
-                .Add("StimLeft", trial.stimLeft)
-                .Add("StimRight", trial.stimRight)
-                .Add("Response1", trial.resp1)
-                .Add("Response2", trial.resp2)
-                .Add("TrialType", trial.trialType)
-                .Add("TrialSwitch", trial.trialSwitch)
-                .Add("CorrectResponse", trial.correct)
+            JsonObject row = new JsonObject().Add("Event", "Trial");
+            AddItem(row);
+            _trialLog.LogJsonObject(row
                 .Add("Response", result.response)
                 .Add("IsCorrect", result.isCorrect)
                 .Add("TimedOut", result.timedOut)
