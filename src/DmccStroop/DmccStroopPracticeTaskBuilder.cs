@@ -8,7 +8,6 @@ using UnityEngine;
 using JALVOTIA;
 using JALVOTIA.Core;
 using TaskPattern;
-using CoreTP = CoreTP;
 using CTP = CoreTP;
 
 namespace DmccStroop

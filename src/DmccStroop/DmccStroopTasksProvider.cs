@@ -33,8 +33,11 @@ namespace DmccStroop
                 BuildTutorial();
             }
 
+            // The remedial round follows its practice; the runner runs it only after a failed
+            // practice.
             if (_taskConfig.enablePractice) {
                 BuildPractice();
+                if (_taskConfig.enableRemedial) { BuildRemedial(); }
             }
 
             // When not task-only, the assessment is always added and always comes last.

@@ -7,7 +7,6 @@ using UnityEngine;
 using JALVOTIA;
 using JALVOTIA.Core;
 using TaskPattern;
-using CoreTP = CoreTP;
 using CTP = CoreTP;
 
 namespace DmccStroop

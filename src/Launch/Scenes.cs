@@ -36,6 +36,11 @@ namespace Launch
                 typeof(NewDmccAxCpt.DmccAxCptTaskControllerViewElements), typeof(NewDmccAxCpt.DmccAxCptTaskViewElements),
                 typeof(NewDmccAxCpt.DmccAxCptStimulusViewElements), typeof(NewDmccAxCpt.DmccAxCptResponseViewElements),
             }, FillNewDmccAxCpt),
+            ["DmccStroopTaskModePanel"] = (new[]
+            {
+                typeof(DmccStroop.DmccStroopTaskControllerViewElements), typeof(DmccStroop.DmccStroopStimulusViewElements),
+                typeof(DmccStroop.DmccStroopResponseViewElements),
+            }, FillDmccStroop),
         };
 
         /// <summary>
@@ -118,6 +123,36 @@ namespace Launch
             {
                 item.button.transform.SetParent(item.container, false);
                 item.buttonLabel.transform.SetParent(item.button.transform, false);
+            }
+        }
+
+        /// <summary>
+        /// The Stroop's stimulus set, which holds nothing the task reads, its data files, and its
+        /// colour buttons, hidden until a trial shows them.
+        /// </summary>
+        private static void FillDmccStroop(GameObject scene)
+        {
+            var elements = scene.GetComponentInChildren<DmccStroop.DmccStroopTaskControllerViewElements>(true);
+            elements.stimulusSets.Add(ScriptableObject.CreateInstance<DmccStroop.DmccStroopStimulusSet>());
+            elements.datasetSourceAssetSet.datasets.AddRange(Resources.LoadAll<TextAsset>("DmccStroop"));
+            var responses = scene.GetComponentInChildren<DmccStroop.DmccStroopResponseViewElements>(true);
+            AddStroopButtons(responses.container, responses.responses);
+            responses.container.gameObject.SetActive(false);
+        }
+
+        /// <summary>
+        /// Four colour buttons, response1 to response4, one for each colour of the Stroop's data
+        /// file, each inside its container with its label on it.
+        /// </summary>
+        private static void AddStroopButtons(Transform container, List<GeneralTaskResponseViewElements> buttons)
+        {
+            for (int i = 1; i <= 4; i++)
+            {
+                var item = SceneObjects.Create<GeneralTaskResponseViewElements>("response" + i);
+                item.transform.SetParent(container, false);
+                item.button.transform.SetParent(item.container, false);
+                item.buttonLabel.transform.SetParent(item.button.transform, false);
+                buttons.Add(item);
             }
         }
     }
