@@ -32,19 +32,21 @@ namespace Tests
         }
 
         /// <summary>
-        /// The task from its own stage and hub-managed from a MURI hub stage: the practice and the
-        /// remedial round that follows it, then the assessment: GREEN in blue and BLUE in blue
-        /// answered right, YELLOW in red answered yellow, and GREEN in green let time out.
+        /// The old task from its own stage and hub-managed from a MURI hub stage, and the new one
+        /// from its stage: the practice and the remedial round that follows it, then the
+        /// assessment: GREEN in blue and BLUE in blue answered right, YELLOW in red answered
+        /// yellow, and GREEN in green let time out.
         /// </summary>
         [Theory]
-        [InlineData("dmcc-stroop", "", "1:1/0/0 1:1/0/0 4:2/1/1")]
-        [InlineData("dmcc-stroop-hub", "MuriHubTaskStageInfo=DmccStroopTaskModePanel", "3:3/0/0 3:3/0/0 4:2/1/1")]
-        public void EachPathRunsItsStagesAndLogsTheAssessment(string example, string panel, string summaries)
+        [InlineData("dmcc-stroop", "", "1:1/0/0 1:1/0/0 4:2/1/1", "DmccStroop_3.json")]
+        [InlineData("dmcc-stroop-hub", "MuriHubTaskStageInfo=DmccStroopTaskModePanel", "3:3/0/0 3:3/0/0 4:2/1/1", "DmccStroop_3.json")]
+        [InlineData("new-dmcc-stroop", "", "1:1/0/0 1:1/0/0 4:2/1/1", "NewDmccStroop_3.json")]
+        public void EachVariantRunsItsStagesAndLogsTheAssessment(string example, string panel, string summaries, string assessment)
         {
             string session = Run(Example(example + ".json"), Example(example + ".txt"), panel == "" ? new string[0] : new[] { "--panel", panel });
 
             Assert.Equal(summaries, Summaries(session));
-            JsonValue[] trials = Trials(session, "DmccStroop_3.json");
+            JsonValue[] trials = Trials(session, assessment);
             Assert.Equal("GREEN/blue BLUE/blue YELLOW/red GREEN/green", string.Join(" ", trials.Select(t => t["StimLabel"].AsString + "/" + t["StimColor"].AsString)));
             Assert.Equal("blue blue yellow ", string.Join(" ", trials.Select(t => t["ResponseColor"].AsString)));
             Assert.Equal(new[] { true, true, false, false }, trials.Select(t => t["IsCorrect"].AsBoolean));

@@ -81,7 +81,7 @@ namespace DmccStroop
 
         protected override void TappedButton(int index)
         {
-            Debug.Log($"[DmccStroopResponseView] TappedButton: {index}\n");
+            Debug.Log($"[DmccStroopResponseView] TappedButton: {index}");
             _responseTime = Epoch.Time;
             base.TappedButton(index);
         }

@@ -41,6 +41,11 @@ namespace Launch
                 typeof(DmccStroop.DmccStroopTaskControllerViewElements), typeof(DmccStroop.DmccStroopStimulusViewElements),
                 typeof(DmccStroop.DmccStroopResponseViewElements),
             }, FillDmccStroop),
+            ["NewDmccStroopTaskModePanel"] = (new[]
+            {
+                typeof(NewDmccStroop.DmccStroopTaskControllerViewElements), typeof(NewDmccStroop.DmccStroopStimulusViewElements),
+                typeof(NewDmccStroop.DmccStroopResponseViewElements),
+            }, FillNewDmccStroop),
         };
 
         /// <summary>
@@ -136,6 +141,19 @@ namespace Launch
             elements.stimulusSets.Add(ScriptableObject.CreateInstance<DmccStroop.DmccStroopStimulusSet>());
             elements.datasetSourceAssetSet.datasets.AddRange(Resources.LoadAll<TextAsset>("DmccStroop"));
             var responses = scene.GetComponentInChildren<DmccStroop.DmccStroopResponseViewElements>(true);
+            AddStroopButtons(responses.container, responses.responses);
+            responses.container.gameObject.SetActive(false);
+        }
+
+        /// <summary>
+        /// The same for the new Stroop, which reads the old one's data files.
+        /// </summary>
+        private static void FillNewDmccStroop(GameObject scene)
+        {
+            var elements = scene.GetComponentInChildren<NewDmccStroop.DmccStroopTaskControllerViewElements>(true);
+            elements.stimulusSets.Add(ScriptableObject.CreateInstance<NewDmccStroop.DmccStroopStimulusSet>());
+            elements.datasetSourceAssetSet.datasets.AddRange(Resources.LoadAll<TextAsset>("DmccStroop"));
+            var responses = scene.GetComponentInChildren<NewDmccStroop.DmccStroopResponseViewElements>(true);
             AddStroopButtons(responses.container, responses.responses);
             responses.container.gameObject.SetActive(false);
         }

@@ -41,9 +41,12 @@ namespace NewDmccStroop
                 BuildTutorial();
             }
 
+            // The remedial round follows its practice; the runner runs it only after a failed
+            // practice.
             if (_taskConfig.enablePractice)
             {
                 BuildPractice();
+                if (_taskConfig.enableRemedial) { BuildRemedial(); }
             }
 
             // The scored block is always added last, so with both flags on the order is tutorial,
