@@ -56,6 +56,16 @@ namespace Launch
                 typeof(NewLanneVo.LanneVoTaskControllerViewElements), typeof(NewLanneVo.LanneVoTaskViewElements),
                 typeof(NewLanneVo.LanneVoStimulusViewElements), typeof(NewLanneVo.LanneVoResponseViewElements),
             }, FillNewLanneVo),
+            ["DmccStroopTaskModePanel"] = (new[]
+            {
+                typeof(DmccStroop.DmccStroopTaskControllerViewElements), typeof(DmccStroop.DmccStroopStimulusViewElements),
+                typeof(DmccStroop.DmccStroopResponseViewElements),
+            }, FillDmccStroop),
+            ["NewDmccStroopTaskModePanel"] = (new[]
+            {
+                typeof(NewDmccStroop.DmccStroopTaskControllerViewElements), typeof(NewDmccStroop.DmccStroopStimulusViewElements),
+                typeof(NewDmccStroop.DmccStroopResponseViewElements),
+            }, FillNewDmccStroop),
         };
 
         /// <summary>
@@ -232,6 +242,49 @@ namespace Launch
             }
             keyboard.transform.Find("inputKeyPrefab").gameObject.SetActive(false);
             keyboard.SetOpen(true);
+        }
+
+        /// <summary>
+        /// The Stroop's stimulus set, which holds nothing the task reads, its data files, and its
+        /// colour buttons, hidden until a trial shows them.
+        /// </summary>
+        private static void FillDmccStroop(GameObject scene)
+        {
+            var elements = scene.GetComponentInChildren<DmccStroop.DmccStroopTaskControllerViewElements>(true);
+            elements.stimulusSets.Add(ScriptableObject.CreateInstance<DmccStroop.DmccStroopStimulusSet>());
+            elements.datasetSourceAssetSet.datasets.AddRange(Resources.LoadAll<TextAsset>("DmccStroop"));
+            var responses = scene.GetComponentInChildren<DmccStroop.DmccStroopResponseViewElements>(true);
+            AddStroopButtons(responses.container, responses.responses);
+            responses.container.gameObject.SetActive(false);
+        }
+
+        /// <summary>
+        /// The same for the new Stroop, which reads the old one's data files.
+        /// </summary>
+        private static void FillNewDmccStroop(GameObject scene)
+        {
+            var elements = scene.GetComponentInChildren<NewDmccStroop.DmccStroopTaskControllerViewElements>(true);
+            elements.stimulusSets.Add(ScriptableObject.CreateInstance<NewDmccStroop.DmccStroopStimulusSet>());
+            elements.datasetSourceAssetSet.datasets.AddRange(Resources.LoadAll<TextAsset>("DmccStroop"));
+            var responses = scene.GetComponentInChildren<NewDmccStroop.DmccStroopResponseViewElements>(true);
+            AddStroopButtons(responses.container, responses.responses);
+            responses.container.gameObject.SetActive(false);
+        }
+
+        /// <summary>
+        /// Four colour buttons, response1 to response4, one for each colour of the Stroop's data
+        /// file, each inside its container with its label on it.
+        /// </summary>
+        private static void AddStroopButtons(Transform container, List<GeneralTaskResponseViewElements> buttons)
+        {
+            for (int i = 1; i <= 4; i++)
+            {
+                var item = SceneObjects.Create<GeneralTaskResponseViewElements>("response" + i);
+                item.transform.SetParent(container, false);
+                item.button.transform.SetParent(item.container, false);
+                item.buttonLabel.transform.SetParent(item.button.transform, false);
+                buttons.Add(item);
+            }
         }
     }
 }
