@@ -7,6 +7,7 @@
  * reports that practice did not fail.
  */
 using System;
+using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
 using Cysharp.Threading.Tasks;
@@ -19,6 +20,103 @@ using Stimuli;
 
 namespace GoNoGo
 {
+    #region Task
+    /// <summary>
+    /// Readies each trial from the item configurator and gives its response view the trial's item
+    /// and rule; the view reports the collectible, tapped or let pass, and the directions entered
+    /// for the trial's nav stimulus, if it showed one. The collectible is right when it was tapped
+    /// exactly if it was to be collected, the nav stimulus when its directions were entered in
+    /// order. The task ends after its dataset's last trial, or once the errors of a performance
+    /// termination rule are reached.
+    /// </summary>
+    public class GoNoGoTask : GeneralTask
+    {
+        protected GoNoGoTaskConfig _taskConfig => Config as GoNoGoTaskConfig;
+        protected GoNoGoTaskItemConfigurator _itemConfigurator => ItemConfigurator as GoNoGoTaskItemConfigurator;
+
+        protected override ITaskTrial NextTrial(ITaskTrial currentTrial, ITaskAlgorithmValue algorithmValue)
+        {
+            _itemConfigurator.UpdateConfiguration(new GoNoGoTaskItemConfiguratorParams(TrialResult as GoNoGoTaskTrialResult));
+            if (_itemConfigurator.CurrentTrial == null)
+            {
+                return null;
+            }
+            var trial = (GoNoGoTaskTrial)currentTrial;
+            trial.TrialNumber = _itemConfigurator.CurrentTrial.TrialNumber;
+            return trial;
+        }
+
+        protected override void DoPretrial(ITaskTrial trial)
+        {
+            trial.ResponseView().SetConfig(NextResponseViewConfig(_itemConfigurator.CurrentTrial));
+            PretrialDone(trial);
+        }
+
+        protected virtual GoNoGoTaskResponseViewConfig NextResponseViewConfig(GoNoGoTaskDatasetItem nextItem)
+        {
+            return new GoNoGoTaskResponseViewConfig { Item = nextItem, RuleText = _itemConfigurator.ViewItemConfig.GetRuleText() };
+        }
+
+        protected override bool ShouldAbortTask()
+        {
+            var output = TaskAccumulator.Output() as GoNoGoTaskAccumulatorOutput;
+            return output != null && (_taskConfig.StageInfo.TerminationRulesCollectibles.IsReached(output.TotalIncorrectCollectibles) ||
+                                      _taskConfig.StageInfo.TerminationRulesNav.IsReached(output.TotalIncorrectNavs));
+        }
+
+        protected override ITaskTrialResult EvaluateTrial(ITaskTrial trial, ITaskTrialOutput trialOutput)
+        {
+            var output = (GoNoGoTaskResponderOutput)ResponderOutput(trialOutput);
+            GoNoGoTaskDatasetItem item = _itemConfigurator.CurrentTrial;
+            GoNoGoNavResponse nav = output.NavResponse;
+            bool collected = output.CollectibleResponse.ResponseTimeEpoch >= 0;
+            var evaluation = new GoNoGoTaskTrialEvaluatorOutput
+            {
+                HasCollectibleResponse = true,
+                ShouldCollect = item.ShouldCollect,
+                CollectibleCorrect = collected == item.ShouldCollect,
+                ResponseTimeMS = collected ? output.CollectibleResponse.ResponseTimeEpoch - output.CollectibleResponse.AppearTimeEpoch : -1,
+                HasNavResponse = nav != null,
+                NavCorrect = nav != null && nav.Directions.SequenceEqual(item.SharedNavStimuli[nav.Index].Directions)
+            };
+            return new GoNoGoTaskTrialResult
+            {
+                TrialNumber = item.TrialNumber,
+                EvaluatorOutput = evaluation,
+                collectibleResponse = output.CollectibleResponse,
+                navResponse = nav,
+                isCorrect = evaluation.CollectibleCorrect && (nav == null || evaluation.NavCorrect),
+                timedOut = !collected
+            };
+        }
+
+        protected override ITaskTrialFeedbackProperties CreateTrialFeedbackProperties(ITaskTrialOutput trialOutput, ITaskTrialResult trialResult)
+        {
+            GoNoGoTaskTrialEvaluatorOutput evaluation = ((GoNoGoTaskTrialResult)trialResult).EvaluatorOutput;
+            return new GoNoGoTaskFeedbackProperties
+            {
+                HasCollectibleResult = evaluation.HasCollectibleResponse,
+                CollectibleCorrect = evaluation.CollectibleCorrect,
+                HasNavResult = evaluation.HasNavResponse,
+                NavCorrect = evaluation.NavCorrect,
+                ShouldCollect = evaluation.ShouldCollect
+            };
+        }
+
+        /// <summary>
+        /// The trial log is opened by the first trial, so only a task that ran one closes it.
+        /// </summary>
+        protected override void FinalizeLoggers()
+        {
+            if (TrialOutput != null)
+            {
+                ((GoNoGoTaskTrialLogger)TrialLogger).EndTrialLogger();
+            }
+            base.FinalizeLoggers();
+        }
+    }
+    #endregion
+
     #region Practice
     public class GoNoGoPracticeTask : GoNoGoTask, IPracticeTask, IAbortablePracticeTask
     {

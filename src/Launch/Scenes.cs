@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Reflection;
 using TaskPattern;
 using UnityEngine;
 
@@ -36,6 +37,8 @@ namespace Launch
                 typeof(NewDmccAxCpt.DmccAxCptTaskControllerViewElements), typeof(NewDmccAxCpt.DmccAxCptTaskViewElements),
                 typeof(NewDmccAxCpt.DmccAxCptStimulusViewElements), typeof(NewDmccAxCpt.DmccAxCptResponseViewElements),
             }, FillNewDmccAxCpt),
+            ["GoNoGoTaskBootstrapper"] = (new[] { typeof(GoNoGo.GoNoGoTaskControllerViewElements) }, FillGoNoGo),
+            ["PolyRulesTaskBootstrapper"] = (new[] { typeof(PolyRules.PolyRulesTaskControllerViewElements) }, FillPolyRules),
         };
 
         /// <summary>
@@ -104,6 +107,33 @@ namespace Launch
             var elements = scene.GetComponentInChildren<NewDmccAxCpt.DmccAxCptTaskControllerViewElements>(true);
             elements.stimulusSets.Add(ScriptableObject.CreateInstance<NewDmccAxCpt.DmccAxCptStimulusSet>());
             elements.datasetSourceAssetSet.datasets.AddRange(Resources.LoadAll<TextAsset>("DmccAxCpt"));
+        }
+
+        /// <summary>
+        /// The go/no-go's data files, and its remedial splash: hidden, with its ready button on it.
+        /// </summary>
+        private static void FillGoNoGo(GameObject scene)
+        {
+            var elements = scene.GetComponentInChildren<GoNoGo.GoNoGoTaskControllerViewElements>(true);
+            elements.datasetSourceAssetSet.datasets.AddRange(Resources.LoadAll<TextAsset>("GoNoGo"));
+            EFMat.EFMatRemedialSplashViewElements splash = elements.taskViewElements.remedialSplashViewElements;
+            splash.readyButton.transform.SetParent(splash.container, false);
+            splash.container.gameObject.SetActive(false);
+        }
+
+        /// <summary>
+        /// The PolyRules data files, the feedback's fading, and the intro's texts and start button
+        /// on the intro; the stimulus shows from the first trial on.
+        /// </summary>
+        private static void FillPolyRules(GameObject scene)
+        {
+            var elements = scene.GetComponentInChildren<PolyRules.PolyRulesTaskControllerViewElements>(true);
+            elements.dataSourceAsset.datasets.AddRange(Resources.LoadAll<TextAsset>("PolyRules"));
+            typeof(PolyRules.PolyRulesTaskFeedbackAnimator).GetField("alphaCurve", BindingFlags.Instance | BindingFlags.NonPublic)
+                .SetValue(elements.feedbackAnimator, AnimationCurve.Linear(0f, 1f, 1f, 0f));
+            PolyRules.PolyRulesTaskIntroViewElements intro = elements.introViewElements;
+            Array.ForEach(new Component[] { intro.text1, intro.text2, intro.startButton }, c => c.transform.SetParent(intro.container, false));
+            elements.stimulus.gameObject.SetActive(false);
         }
 
         /// <summary>

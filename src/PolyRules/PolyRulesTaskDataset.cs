@@ -122,3 +122,110 @@ namespace PolyRules {
         }
     }
 }
+
+namespace PolyRules {
+    /// <summary>
+    /// Hands out the task's trials: the data's trials in order, until they run out, or trials made
+    /// at random from its randomisation lists, made again (up to 100 times) while no rule fits. A
+    /// trial's missing rule set and stimulus properties come from the default trial data, then the
+    /// stimulus's from the default shape. The two answers keep their places for a number of trials
+    /// between the min and max trials between swaps, then trade places.
+    /// </summary>
+    public class PolyRulesTaskDataset {
+        private readonly PolyRulesTrialDataConfigSet _data;
+        private readonly bool _random;
+        private readonly int _minTrialsBetweenSwaps;
+        private readonly int _maxTrialsBetweenSwaps;
+        private int _next;
+        private int _trialsSinceSwap;
+        private int _trialsUntilSwap;
+        private bool _swapped;
+
+        public PolyRulesTaskDataset(PolyRulesTrialDataConfigSet data, PolyRulesTaskConfig config) {
+            _data = data;
+            _random = config.TrialGenerationProps is RandomTrialGenerationProperties;
+            _minTrialsBetweenSwaps = config.MinTrialsBetweenSwaps;
+            _maxTrialsBetweenSwaps = config.MaxTrialsBetweenSwaps;
+            _trialsUntilSwap = TrialsUntilSwap();
+        }
+
+        public PolyRulesTaskDatasetItem NextTrial() {
+            if (!_random && _next == _data.trialData.Count) { return null; }
+            PolyRulesTrialDataConfig trial = _random ? Generate() : _data.trialData[_next];
+            _next++;
+
+            bool swap = _trialsSinceSwap++ == _trialsUntilSwap;
+            if (swap) {
+                _swapped = !_swapped;
+                _trialsSinceSwap = 1;
+                _trialsUntilSwap = TrialsUntilSwap();
+            }
+            PolyRulesRuleSet ruleSet = RuleSet(trial);
+            ShapeBuildInstructions stimulus = Stimulus(trial);
+            int correctIndex = ruleSet.AnswerFor(stimulus);
+            ShapeBuildInstructions first = ShapeBuildInstructions.From(ruleSet.answers[0], _data.defaultShape);
+            ShapeBuildInstructions second = ShapeBuildInstructions.From(ruleSet.answers[1], _data.defaultShape);
+            return new PolyRulesTaskDatasetItem {
+                ruleSet = ruleSet,
+                stimulus = stimulus,
+                answer1 = _swapped ? second : first,
+                answer2 = _swapped ? first : second,
+                correctIndex = _swapped && correctIndex >= 0 ? 1 - correctIndex : correctIndex,
+                swapped = swap
+            };
+        }
+
+        private int TrialsUntilSwap() => UnityEngine.Random.Range(_minTrialsBetweenSwaps, _maxTrialsBetweenSwaps + 1);
+
+        private PolyRulesRuleSet RuleSet(PolyRulesTrialDataConfig trial) => _data.ruleSets[trial.ruleSetId ?? _data.defaultTrialData?.ruleSetId];
+
+        private ShapeBuildInstructions Stimulus(PolyRulesTrialDataConfig trial) =>
+            ShapeBuildInstructions.From(trial.stimulus, _data.defaultTrialData?.stimulus, _data.defaultShape);
+
+        private PolyRulesTrialDataConfig Generate() {
+            PolyRulesTrialGeneratorConfig generator = _data.generatorConfig;
+            PolyRulesTrialDataConfig trial;
+            int attempts = 0;
+            do {
+                trial = new PolyRulesTrialDataConfig {
+                    ruleSetId = generator.ruleSetIds?[UnityEngine.Random.Range(0, generator.ruleSetIds.Count)],
+                    stimulus = new PolyRulesPropertySet {
+                        Shape = Pick(generator.shapes),
+                        InnerColor = Pick(generator.colors),
+                        Texture = Pick(generator.textures),
+                        SizeMultiplier = Pick(generator.sizes)
+                    }
+                };
+            } while (RuleSet(trial).AnswerFor(Stimulus(trial)) < 0 && ++attempts < 100);
+            return trial;
+        }
+
+        private static T? Pick<T>(List<T> values) where T : struct {
+            return values == null || values.Count == 0 ? (T?) null : values[UnityEngine.Random.Range(0, values.Count)];
+        }
+    }
+
+    /// <summary>
+    /// A trial as shown: its rule set, stimulus, the answers in their places (answer1 first) and
+    /// the index of the right one (-1: none), and whether the answers swapped places before it.
+    /// </summary>
+    public class PolyRulesTaskDatasetItem {
+        public PolyRulesRuleSet ruleSet;
+        public ShapeBuildInstructions stimulus;
+        public ShapeBuildInstructions answer1;
+        public ShapeBuildInstructions answer2;
+        public int correctIndex;
+        public bool swapped;
+
+        public JsonObject ToJson() {
+            return new JsonObject {
+                {"RuleSet", ruleSet.Id},
+                {"Stimulus", stimulus.ToJson()},
+                {"Answer1", answer1.ToJson()},
+                {"Answer2", answer2.ToJson()},
+                {"CorrectIndex", correctIndex},
+                {"Swapped", swapped}
+            };
+        }
+    }
+}

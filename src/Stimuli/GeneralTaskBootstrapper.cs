@@ -18,8 +18,15 @@ namespace Stimuli
         [SerializeField]
         protected MonoBehaviour viewElements;
 
+        /// <summary>
+        /// The panel of the stage's scene, whose confirmed quit a game scene calls.
+        /// </summary>
+        [SerializeField]
+        protected TaskModePanel modePanel;
+
         protected GeneralBatteryStageInfo stageInfo;
         protected GlobalRuntimeContext scriptContext;
+        protected AssessmentInfo assessmentInfo;
         protected ITaskController controller;
 
         // The names that bootstrappers of other generations read the stage and view elements by.
@@ -34,6 +41,7 @@ namespace Stimuli
         {
             this.stageInfo = stageInfo;
             this.scriptContext = scriptContext;
+            assessmentInfo = new AssessmentInfo();
             SetContextResources(stageInfo);
             BeforeCreateController();
             controller = CreateController();
