@@ -22,8 +22,9 @@ namespace Tests
         /// <summary>
         /// The example: the plain stage's practice, failed by a false alarm, its remedial round and
         /// its assessment, then the gamified stage, whose summary carries the practice's median hit
-        /// response time in the script context. The assessment's rows: a hit, a correct rejection, a
-        /// false alarm and a miss, with the two nav stimuli answered right.
+        /// response time in the script context; accuracy counts hits and correct rejections. The
+        /// assessment's rows: a hit, a correct rejection, a false alarm and a miss, with the two nav
+        /// stimuli answered right.
         /// </summary>
         [Fact]
         public void EachStageRunsItsTasksAndLogsTheirTrials()
@@ -31,6 +32,7 @@ namespace Tests
             string session = Run(Example("go-no-go.json"), Example("go-no-go.txt"));
 
             Assert.Equal("2:1/0/1/0/1 2:1/0/0/1/1 4:1/1/1/1/2 2:1/0/0/1/1", Summaries(session));
+            Assert.Equal("0.5 1 0.5 1", string.Join(" ", DmccAxCptTests.Data(session, "Battery.json").Select(e => e["Data"]["TotalAccuracy"].AsNumber)));
             JsonValue[] rows = DmccAxCptTests.Data(session, "GoNoGoTrial_3.json").Where(r => r["Trial"].IsInteger).ToArray();
             Assert.Equal("Circle Square Circle Circle", string.Join(" ", rows.Select(r => r["CollectibleTrial"]["Collectible"]["Shape"].AsString)));
             Assert.Equal(new[] { true, true, false, false }, rows.Select(r => r["CollectibleResponse"]["IsCorrect"].AsBoolean));

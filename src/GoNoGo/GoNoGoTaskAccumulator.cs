@@ -87,8 +87,8 @@ namespace GoNoGo
         }
 
         /// <summary>
-        /// Correct rejections are also counted in the correct collectibles. For example, 10 trials
-        /// with 7 correct, 2 of which timed out (so 2 correct rejections), give (7 + 2) / 10 = 0.9.
+        /// Hits and correct rejections over all collectible trials. For example, 10 trials with 7
+        /// correct, 2 of which timed out (so 5 hits and 2 correct rejections), give (5 + 2) / 10 = 0.7.
         /// </summary>
         private double CalculateTotalAccuracy()
         {
@@ -97,8 +97,7 @@ namespace GoNoGo
             if (gle.TotalCollectibleTrials <= 0)
                 return 0;
 
-            // True Positive (TP) is treated as "CorrectCollectibles" even if timed out
-            return (double)(gle.TotalCorrectCollectibles + gle.TotalCorrectRejections) / gle.TotalCollectibleTrials;
+            return (double)(gle.TotalHits + gle.TotalCorrectRejections) / gle.TotalCollectibleTrials;
         }
 
         /// <summary>
