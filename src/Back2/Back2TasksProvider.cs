@@ -7,6 +7,7 @@
 using MuriHub;
 using JALVOTIA.Core;
 using TaskPattern;
+using CoreTP;
 
 namespace Back2
 {
@@ -16,8 +17,8 @@ namespace Back2
 		public Back2DataSource DataSource { get; set; }
 
 		/// <summary>
-		/// Order sets run order: tutorial, practice, then assessment, which is always built unless
-		/// taskOnly is set.
+		/// Order sets run order: tutorial, practice and its remedial round, then assessment, which
+		/// is always built unless taskOnly is set.
 		/// </summary>
 		public override void BuildTasks()
 		{
@@ -42,6 +43,7 @@ namespace Back2
 			if (_taskConfig.enablePractice)
 			{
 				BuildPractice();
+				if (_taskConfig.enableRemedial) { BuildRemedial(); }
 			}
 
 			BuildAssessment();

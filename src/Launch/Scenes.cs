@@ -36,6 +36,16 @@ namespace Launch
                 typeof(NewDmccAxCpt.DmccAxCptTaskControllerViewElements), typeof(NewDmccAxCpt.DmccAxCptTaskViewElements),
                 typeof(NewDmccAxCpt.DmccAxCptStimulusViewElements), typeof(NewDmccAxCpt.DmccAxCptResponseViewElements),
             }, FillNewDmccAxCpt),
+            ["Back2TaskModePanel"] = (new[]
+            {
+                typeof(Back2.Back2TaskControllerViewElements), typeof(MuriHub.MuriHubTaskViewElements),
+                typeof(MuriHub.MuriHubStimulusViewElements), typeof(MuriHub.MuriHubResponseViewElements),
+            }, FillBack2),
+            ["NewBack2TaskModePanel"] = (new[]
+            {
+                typeof(NewBack2.Back2TaskControllerViewElements), typeof(NewMuriHub.MuriHubTaskViewElements),
+                typeof(NewMuriHub.MuriHubStimulusViewElements), typeof(NewMuriHub.MuriHubResponseViewElements),
+            }, FillNewBack2),
         };
 
         /// <summary>
@@ -104,6 +114,36 @@ namespace Launch
             var elements = scene.GetComponentInChildren<NewDmccAxCpt.DmccAxCptTaskControllerViewElements>(true);
             elements.stimulusSets.Add(ScriptableObject.CreateInstance<NewDmccAxCpt.DmccAxCptStimulusSet>());
             elements.datasetSourceAssetSet.datasets.AddRange(Resources.LoadAll<TextAsset>("DmccAxCpt"));
+        }
+
+        /// <summary>
+        /// The 2-back's stimulus set, the hub's, and its data files, which the new 2-back reads as
+        /// well.
+        /// </summary>
+        private static void FillBack2(GameObject scene)
+        {
+            var elements = scene.GetComponentInChildren<Back2.Back2TaskControllerViewElements>(true);
+            var stimuli = ScriptableObject.CreateInstance<Back2.Back2StimulusSet>();
+            stimuli.responseTypes = new MuriHub.MuriHubStimulusSet.KeyedResponseTypes();
+            stimuli.cueColors = new MuriHub.MuriHubStimulusSet.KeyedColors();
+            stimuli.probes = new MuriHub.MuriHubStimulusSet.KeyedProbes();
+            Array.ForEach(HubLabels, l => stimuli.responseTypes.Add(l.type, new MuriHub.MuriHubStimulusSet.KeyedResponse { label = l.label }));
+            FillHub(scene, stimuli.cueColors, stimuli.probes);
+            elements.stimulusSets.Add(stimuli);
+            elements.datasetSourceAssetSet.datasets.AddRange(Resources.LoadAll<TextAsset>("Back2"));
+        }
+
+        private static void FillNewBack2(GameObject scene)
+        {
+            var elements = scene.GetComponentInChildren<NewBack2.Back2TaskControllerViewElements>(true);
+            var stimuli = ScriptableObject.CreateInstance<NewBack2.Back2StimulusSet>();
+            stimuli.responseTypes = new NewMuriHub.MuriHubStimulusSet.KeyedResponseTypes();
+            stimuli.cueColors = new NewMuriHub.MuriHubStimulusSet.KeyedColors();
+            stimuli.probes = new NewMuriHub.MuriHubStimulusSet.KeyedProbes();
+            Array.ForEach(HubLabels, l => stimuli.responseTypes.Add(l.type, new NewMuriHub.MuriHubStimulusSet.KeyedResponse { label = l.label }));
+            FillHub(scene, stimuli.cueColors, stimuli.probes);
+            elements.stimulusSets.Add(stimuli);
+            elements.datasetSourceAssetSet.datasets.AddRange(Resources.LoadAll<TextAsset>("Back2"));
         }
 
         /// <summary>

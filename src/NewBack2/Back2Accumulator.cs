@@ -1,5 +1,4 @@
 using EFMat;
-using TaskPattern = NewMuri.Core;
 
 namespace NewBack2 {
 /// <summary>

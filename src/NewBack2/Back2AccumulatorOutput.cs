@@ -1,6 +1,5 @@
 using EFMat;
 using NewMuri;
-using TaskPattern = NewMuri.Core;
 
 namespace NewBack2 {
 /// <summary>

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using TaskPattern = NewMuri.Core;
 using MuriDSDatasetConfigLoader = NewMuri.DatasetConfigLoader;
 using UnityEngine;
 

@@ -1,5 +1,4 @@
 using NewMuri;
-using TaskPattern = NewMuri.Core;
 
 namespace NewBack2 {
 public class Back2DataSourceConfig : TaskPattern.ITaskDataSourceConfig {

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using BGC.Random;
 using UnityEngine;
-using TaskPattern = NewMuri.Core;
 
 namespace NewBack2 {
 public class Back2Dataset {

@@ -1,6 +1,5 @@
 using NewMuri;
 using NewMuri.Core;
-using TaskPattern = NewMuri.Core;
 
 namespace NewBack2 {
 /// <summary>

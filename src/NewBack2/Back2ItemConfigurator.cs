@@ -1,6 +1,5 @@
 using System;
 using System.Linq;
-using TaskPattern = NewMuri.Core;
 using UnityEngine;
 using BGC.Random;
 

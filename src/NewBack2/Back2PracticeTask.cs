@@ -1,5 +1,4 @@
 using UnityEngine;
-using TaskPattern = NewMuri.Core;
 using EFMat;
 
 namespace NewBack2 {

@@ -1,8 +1,6 @@
 using NewMuri;
 using NewMuri.Core;
 using NewMuriHub;
-using CoreTP  = NewMuri.Core;
-using TaskPattern = NewMuri.Core;
 
 namespace NewBack2 {
 /// <summary>

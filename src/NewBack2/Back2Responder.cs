@@ -1,4 +1,3 @@
-using TaskPattern = NewMuri.Core;
 using UnityEngine;
 
 namespace NewBack2 {

@@ -1,4 +1,3 @@
-using TaskPattern = NewMuri.Core;
 
 namespace NewBack2 {
 /// <summary>

@@ -3,7 +3,6 @@ using EFMat;
 using LightJson;
 using NewMuri;
 using BGC.Utility;
-using TaskPattern = NewMuri.Core;
 
 namespace NewBack2 {
 public class Back2SummaryLogger : EFMatSummaryLogger {

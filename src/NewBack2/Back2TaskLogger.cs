@@ -1,5 +1,3 @@
-using TaskPattern = NewMuri.Core;
-using CoreTP = NewMuri.Core;
 using EFMat;
 
 namespace NewBack2 {
@@ -7,16 +5,16 @@ namespace NewBack2 {
 /// Most members are empty virtual hooks. Only AddTrialOutputToAccumulator acts, and it does nothing
 /// while TaskAccumulator is unset.
 /// </summary>
-public class Back2TaskLogger : CoreTP.ICoreTaskLogger {
+public class Back2TaskLogger : NewMuri.Core.ICoreTaskLogger {
   public TaskPattern.ITaskTrialLogger TrialLogger { get; set; }
   public TaskPattern.ITaskSummaryLogger TaskSummaryLogger { get; set; }
   public TaskPattern.ITaskAccumulator TaskAccumulator { get; set; }
-  public CoreTP.ICoreTaskLoggingMeta LoggingMeta { get; set; }
+  public NewMuri.Core.ICoreTaskLoggingMeta LoggingMeta { get; set; }
 
   /// <summary>
   /// Returns this so the call can be chained.
   /// </summary>
-  public CoreTP.ICoreTaskLogger SetLoggingMeta(CoreTP.ICoreTaskLoggingMeta loggingMeta) {
+  public NewMuri.Core.ICoreTaskLogger SetLoggingMeta(NewMuri.Core.ICoreTaskLoggingMeta loggingMeta) {
     LoggingMeta = loggingMeta;
     return this;
   }

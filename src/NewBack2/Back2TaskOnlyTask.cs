@@ -1,5 +1,4 @@
 using UnityEngine;
-using TaskPattern = NewMuri.Core;
 
 namespace NewBack2 {
 /// <summary>

@@ -1,6 +1,4 @@
 using NewMuri;
-using CoreTP = NewMuri.Core;
-using TaskPattern = NewMuri.Core;
 
 namespace NewBack2 {
 public class Back2TaskOnlyTaskBuilder : Back2AssessmentTaskBuilder {

@@ -2,7 +2,6 @@ using EFMat;
 using LightJson;
 using NewMuri;
 using NewMuriHub;
-using TaskPattern = NewMuri.Core;
 using BGC.Log;
 using BGC.Metrics;
 using BGC.Utility;

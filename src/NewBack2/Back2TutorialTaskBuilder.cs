@@ -1,7 +1,5 @@
 using NewMuri;
 using NewMuri.Core;
-using CoreTP = NewMuri.Core;
-using TaskPattern = NewMuri.Core;
 
 namespace NewBack2 {
 /// <summary>
