@@ -1,6 +1,8 @@
 using System.Collections.Generic;
 using System.Linq;
 
+using BGC.Utility;
+
 using EFMat;
 using EFMatCongruency;
 using EFMatFlanker;

@@ -24,17 +24,18 @@ namespace EFMatMagnitude
 
         protected override void PreparePresent()
         {
-            // The presenter is created on the first present and reused after that.
+            // The presenter is created on the first present and reused after that; it takes each
+            // trial's items.
             if (_subviewsPresenter is null)
             {
                 _subviewsPresenter = new EFMatMagnitudeStimulusItemViewPresenter
                 {
                     stimElementsLeft = _elements.stimAViewElements,
-                    stimElementsRight = _elements.stimBViewElements,
-                    stimConfigLeft = _config.stimConfigLeft,
-                    stimConfigRight = _config.stimConfigRight
+                    stimElementsRight = _elements.stimBViewElements
                 };
             }
+            _subviewsPresenter.stimConfigLeft = _config.stimConfigLeft;
+            _subviewsPresenter.stimConfigRight = _config.stimConfigRight;
         }
 
         protected override bool DoPresent()

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using TaskPattern;
 using UnityEngine;
 
@@ -36,6 +37,11 @@ namespace Launch
                 typeof(NewDmccAxCpt.DmccAxCptTaskControllerViewElements), typeof(NewDmccAxCpt.DmccAxCptTaskViewElements),
                 typeof(NewDmccAxCpt.DmccAxCptStimulusViewElements), typeof(NewDmccAxCpt.DmccAxCptResponseViewElements),
             }, FillNewDmccAxCpt),
+            ["EFMatComparisonTaskModePanel"] = (EFMatComparisonParts, FillEFMatComparison),
+            ["MagnitudeComparisonTaskModePanel"] = (EFMatComparisonParts, FillEFMatComparison),
+            ["NumericalStroopTaskModePanel"] = (EFMatComparisonParts, FillEFMatComparison),
+            ["EFMatCongruencyTaskModePanel"] = (Type.EmptyTypes, FillEFMatCongruency),
+            ["EFMatCountermandingTaskModePanel"] = (new[] { typeof(EFMatCountermanding.EFMatCountermandingTaskControllerViewElements) }, FillEFMatCongruency),
         };
 
         /// <summary>
@@ -104,6 +110,84 @@ namespace Launch
             var elements = scene.GetComponentInChildren<NewDmccAxCpt.DmccAxCptTaskControllerViewElements>(true);
             elements.stimulusSets.Add(ScriptableObject.CreateInstance<NewDmccAxCpt.DmccAxCptStimulusSet>());
             elements.datasetSourceAssetSet.datasets.AddRange(Resources.LoadAll<TextAsset>("DmccAxCpt"));
+        }
+
+        /// <summary>
+        /// The view elements of the comparison tasks, where the comparison panels name their bases.
+        /// </summary>
+        private static Type[] EFMatComparisonParts => new[]
+        {
+            typeof(EFMatMagnitude.EFMatMagnitudeStimulusViewElements), typeof(EFMatMagnitude.EFMatMagnitudeResponseViewElements),
+            typeof(EFMatMagnitude.EFMatMagnitudeTutorialViewElements),
+        };
+
+        /// <summary>
+        /// The comparison's items and tutorial: its sequence acts out choosing the larger of two
+        /// number sets; the confirm button named apart from the items' buttons.
+        /// </summary>
+        private static void FillEFMatComparison(GameObject scene)
+        {
+            var elements = scene.GetComponentInChildren<EFMatComparison.EFMatComparisonTaskControllerViewElements>(true);
+            elements.responseViewElements.button.name = "confirmButton";
+            AddSequence(elements.tutorialViewElements, Event("numberset-1"), new ZENTANOR.TKeyframeSequenceNode { duration = 1 },
+                Event("press-left"), Event("numberset-2"), new ZENTANOR.TKeyframeSequenceNode { duration = 1 }, Event("press-right"));
+            EFMatLayout(scene, elements, "outline", "outlineA", "outlineB");
+        }
+
+        private static void FillEFMatCongruency(GameObject scene)
+        {
+            var elements = scene.GetComponentInChildren<EFMatCongruency.EFMatCongruencyTaskControllerViewElements>(true);
+            AddSequence(elements.tutorialViewElements, new ZENTANOR.TKeyframeSequenceNode { duration = 1 });
+            EFMatLayout(scene, elements);
+        }
+
+        private static ZENTANOR.TKeyframeSequenceEventNode Event(string name) => new ZENTANOR.TKeyframeSequenceEventNode { eventName = name };
+
+        private static void AddSequence(EFMatTutorialViewElements tutorial, params ZENTANOR.TKeyframeSequenceNode[] nodes)
+        {
+            var sequence = new GameObject("sequence").AddComponent<ZENTANOR.TKeyframeSequence>();
+            sequence.transform.SetParent(tutorial.transform, false);
+            sequence.nodes.AddRange(nodes);
+            tutorial.sequences.Add(sequence);
+        }
+
+        private static readonly string[] ShownByTheirViews =
+        {
+            "taskViewElements", "remedialSplashViewElements", "stimulusViewElements", "responseViewElements",
+            "practiceFeedbackElements", "tutorialViewElements",
+        };
+
+        /// <summary>
+        /// An EFMat panel's layout: the parts of each view element inside its container; hidden
+        /// until a view shows them, the containers of the views and the named objects; and the
+        /// SkinProvider the panels look for, whose EFMat skin holds the panel's view elements.
+        /// </summary>
+        private static void EFMatLayout(GameObject scene, Component viewElements, params string[] hidden)
+        {
+            foreach (MonoBehaviour elements in scene.GetComponentsInChildren<MonoBehaviour>(true))
+            {
+                if (elements.GetType().GetField("container")?.GetValue(elements) is Transform container)
+                {
+                    foreach (Transform part in Enumerable.Range(0, elements.transform.childCount).Select(elements.transform.GetChild).ToList())
+                    {
+                        if (part != container)
+                        {
+                            part.SetParent(container, false);
+                        }
+                    }
+                }
+            }
+            foreach (Transform part in scene.GetComponentsInChildren<Transform>(true))
+            {
+                if (hidden.Contains(part.name) || part.name == "container" && ShownByTheirViews.Contains(part.parent.name))
+                {
+                    part.gameObject.SetActive(false);
+                }
+            }
+            var skin = SceneObjects.Create<SkinEFMat>("SkinProvider");
+            skin.controllerViewElements = viewElements.gameObject;
+            skin.gameObject.AddComponent<Skin.SkinProvider>();
+            skin.transform.SetParent(scene.transform, false);
         }
 
         /// <summary>

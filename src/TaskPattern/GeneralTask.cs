@@ -1,5 +1,6 @@
 /*
- * The trial loop. Begin presents the task view, sets up the loggers and starts the first trial.
+ * The trial loop. Begin runs the task's intro, if it has one, then presents the task view, sets up
+ * the loggers and starts the first trial.
  * Each trial: NextTrial gets the algorithm's value and readies the trial from the item
  * configurator, DoPretrial (an inter-trial wait, a splash) calls PretrialDone, and the trial runs.
  * Its output is scored by EvaluateTrial, logged, added to the accumulator and turned into feedback
@@ -30,6 +31,11 @@ namespace TaskPattern
         public ITaskAccumulator TaskAccumulator { get; set; }
 
         /// <summary>
+        /// The activity run before the first trial, such as a tutorial; null for none.
+        /// </summary>
+        public ITaskActivity TaskIntro { get; set; }
+
+        /// <summary>
         /// The last trial's output and result, null until the first trial has run.
         /// </summary>
         public ITaskTrialOutput TrialOutput { get; private set; }
@@ -45,6 +51,16 @@ namespace TaskPattern
         public void Begin(Action<ITask> taskDone)
         {
             _taskDone = taskDone;
+            if (TaskIntro != null)
+            {
+                TaskIntro.Begin(_ => BeginTrials());
+                return;
+            }
+            BeginTrials();
+        }
+
+        private void BeginTrials()
+        {
             OldEFMatPresentationTime = Epoch.Time;
             TaskViewPresenter?.Present();
             SetupLoggers();

@@ -2,7 +2,7 @@
  * Puts a GeneralTask together from its parts. Each Set call returns the builder; Build gives each
  * view its config and elements, configures the algorithm and the item configurator, hands the
  * views, the responder and the trial sequence controller to the trial, and sets everything on the
- * task.
+ * task, with its intro.
  */
 using CoreSequence;
 
@@ -30,6 +30,7 @@ namespace TaskPattern
         private ITaskTrialLogger _trialLogger;
         private ITaskSummaryLogger _summaryLogger;
         private ITaskAccumulator _accumulator;
+        private ITaskActivity _taskIntro;
 
         public GeneralTaskBuilder SetTask(GeneralTask task) { _task = task; return this; }
         public GeneralTaskBuilder SetAlgorithm(SimpleSequenceAlgorithm algorithm) { _algorithm = algorithm; return this; }
@@ -51,6 +52,7 @@ namespace TaskPattern
         public GeneralTaskBuilder SetTrialLogger(ITaskTrialLogger logger) { _trialLogger = logger; return this; }
         public GeneralTaskBuilder SetSummaryLogger(ITaskSummaryLogger logger) { _summaryLogger = logger; return this; }
         public GeneralTaskBuilder SetAccumulator(ITaskAccumulator accumulator) { _accumulator = accumulator; return this; }
+        public GeneralTaskBuilder SetTaskIntro(ITaskActivity intro) { _taskIntro = intro; return this; }
 
         public GeneralTask Build()
         {
@@ -68,6 +70,7 @@ namespace TaskPattern
             _task.TrialLogger = _trialLogger;
             _task.TaskSummaryLogger = _summaryLogger;
             _task.TaskAccumulator = _accumulator;
+            _task.TaskIntro = _taskIntro;
             return _task;
         }
     }

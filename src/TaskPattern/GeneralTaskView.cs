@@ -6,6 +6,7 @@
  * OnSequenceResponseNeeded do nothing unless a view overrides them.
  */
 using System;
+using System.Threading;
 using CoreSequence;
 using Cysharp.Threading.Tasks;
 
@@ -14,6 +15,7 @@ namespace TaskPattern
     public class GeneralTaskView : ITaskView, ISequenceEventHandler
     {
         private Action<ITaskView> _presentDone;
+        private CancellationTokenSource _delays = new CancellationTokenSource();
 
         public ITaskViewConfig Config { get; private set; }
         public ITaskViewElements Elements { get; private set; }
@@ -78,12 +80,30 @@ namespace TaskPattern
         }
 
         /// <summary>
-        /// Runs action after the given seconds of the player loop's clock.
+        /// Runs action after the given seconds of the player loop's clock, unless CancelCoroutines
+        /// is called first.
         /// </summary>
         protected async UniTaskVoid RunAfterDelay(float seconds, Action action)
         {
-            await UniTask.Delay(TimeSpan.FromSeconds(seconds));
+            CancellationToken token = _delays.Token;
+            try
+            {
+                await UniTask.Delay(TimeSpan.FromSeconds(seconds), cancellationToken: token);
+            }
+            catch (OperationCanceledException)
+            {
+                return;
+            }
             action();
+        }
+
+        /// <summary>
+        /// Drops the actions that RunAfterDelay is still waiting to run.
+        /// </summary>
+        protected void CancelCoroutines()
+        {
+            _delays.Cancel();
+            _delays = new CancellationTokenSource();
         }
 
         public virtual void ShowElement(string key, object content = null) { }

@@ -1,6 +1,7 @@
 /*
  * The contracts of a task as a whole: the task that runs trials until it ends, the controller
- * that runs a stage's tasks, and the markers of the practice and remedial tasks.
+ * that runs a stage's tasks, the activity a task runs before its trials, and the markers of the
+ * practice and remedial tasks.
  */
 using System;
 
@@ -41,7 +42,15 @@ namespace TaskPattern
 
     public interface IRemedialTask { }
 
-    public interface ITaskActivity { }
+    /// <summary>
+    /// What a task runs before its trials, such as a tutorial. Configure returns the activity, so
+    /// the call can be chained; done is called once when the activity has ended.
+    /// </summary>
+    public interface ITaskActivity
+    {
+        ITaskActivity Configure(ITaskActivityConfig config);
+        void Begin(Action<ITaskActivity> done);
+    }
 
     public interface ITaskActivityConfig { }
 }
