@@ -1,9 +1,7 @@
 /*
  * The standalone magnitude comparison stage's controller. With no engine of its own, it runs the
- * EFMat magnitude tasks, configured from its stage as the EFMat magnitude panel configures them,
- * and reports once they are done; End reports only once.
+ * EFMat magnitude tasks, configured from its stage as the EFMat magnitude panel configures them.
  */
-using System;
 using BGC.Scripting;
 using EFMat;
 using EFMatComparison;
@@ -11,21 +9,19 @@ using Stimuli;
 
 namespace EFMatMagnitude
 {
-    public class MagnitudeComparisonController
+    public class MagnitudeComparisonController : EFMatStandaloneController
     {
         private readonly MagnitudeComparisonControllerConfig _config;
-        private Action _controllerDone;
 
         public MagnitudeComparisonController(MagnitudeComparisonControllerConfig config)
         {
             _config = config;
         }
 
-        public void Begin(Action controllerDone)
+        protected override EFMatGeneralTaskController CreateController()
         {
-            _controllerDone = controllerDone;
             MagnitudeComparisonTaskStageInfo info = _config.baseStageInfo;
-            new EFMatMagnitudeController().Configure(new EFMatComparisonTaskControllerConfig
+            return new EFMatMagnitudeController().Configure(new EFMatComparisonTaskControllerConfig
             {
                 viewElements = _config.viewElements,
                 taskConfg = new EFMatComparisonTaskConfig
@@ -34,12 +30,7 @@ namespace EFMatMagnitude
                     enableTutorial = info.EnableTutorial,
                     enablePractice = info.EnablePractice,
                     enableRemedial = info.EnableRemedial,
-                    LoggingMeta = new EFMatLoggingMeta
-                    {
-                        serializedBatteryStageInfo = info.Serialize(),
-                        serializedScriptingContext = _config.scriptContext.Serialize(),
-                        includeFeedbackTimeInReactionTime = info.IncludeFeedbackTimeInReactionTime
-                    },
+                    LoggingMeta = LoggingMeta(info, _config.scriptContext, info.IncludeFeedbackTimeInReactionTime),
                     stimType = EFMatComparisonDatasetItem.StimType.Numbers,
                     numberSetLabel = info.NumberType,
                     TimingConfig = new EFMatMagnitudeTimingConfig
@@ -52,13 +43,7 @@ namespace EFMatMagnitude
                     usingRemedial = info.UsingRemedial,
                     practiceErrorsForRemedial = info.PracticeErrorsForRemedial
                 }
-            }).Begin(_ => End());
-        }
-
-        public void End()
-        {
-            _controllerDone?.Invoke();
-            _controllerDone = null;
+            });
         }
     }
 

@@ -1,9 +1,7 @@
 /*
  * The standalone numerical Stroop stage's controller. With no engine of its own, it runs the EFMat
- * Stroop tasks, configured from its stage as the EFMat Stroop panel configures them, and reports
- * once they are done; End reports only once.
+ * Stroop tasks, configured from its stage as the EFMat Stroop panel configures them.
  */
-using System;
 using BGC.Scripting;
 using EFMat;
 using EFMatComparison;
@@ -12,21 +10,19 @@ using Stimuli;
 
 namespace NumericalStroop
 {
-    public class NumericalStroopController
+    public class NumericalStroopController : EFMatStandaloneController
     {
         private readonly NumericalStroopControllerConfig _config;
-        private Action _controllerDone;
 
         public NumericalStroopController(NumericalStroopControllerConfig config)
         {
             _config = config;
         }
 
-        public void Begin(Action controllerDone)
+        protected override EFMatGeneralTaskController CreateController()
         {
-            _controllerDone = controllerDone;
             NumericalStroopTaskStageInfo info = _config.baseStageInfo;
-            new EFMatStroopController().Configure(new EFMatComparisonTaskControllerConfig
+            return new EFMatStroopController().Configure(new EFMatComparisonTaskControllerConfig
             {
                 viewElements = _config.viewElements,
                 taskConfg = new EFMatStroopTaskConfig
@@ -35,12 +31,7 @@ namespace NumericalStroop
                     enableTutorial = info.EnableTutorial,
                     enablePractice = info.EnablePractice,
                     enableRemedial = info.EnableRemedial,
-                    LoggingMeta = new EFMatLoggingMeta
-                    {
-                        serializedBatteryStageInfo = info.Serialize(),
-                        serializedScriptingContext = _config.scriptContext.Serialize(),
-                        includeFeedbackTimeInReactionTime = info.IncludeFeedbackTimeInReactionTime
-                    },
+                    LoggingMeta = LoggingMeta(info, _config.scriptContext, info.IncludeFeedbackTimeInReactionTime),
                     stimType = info.StimType,
                     TimingConfig = new EFMatStroopTimingConfig
                     {
@@ -57,13 +48,7 @@ namespace NumericalStroop
                     practiceErrorsForRemedial = info.PracticeErrorsForRemedial,
                     useSubmit = info.UseSubmitButton
                 }
-            }).Begin(_ => End());
-        }
-
-        public void End()
-        {
-            _controllerDone?.Invoke();
-            _controllerDone = null;
+            });
         }
     }
 
