@@ -1,5 +1,4 @@
 using EFMat;
-using EFMatMagnitude;
 using TaskPattern;
 using UnityEngine;
 
