@@ -127,16 +127,16 @@ namespace DmccSternberg
 			RemoveKeyboardListeners();
 
 			NewGeneralTaskResponseKeyboardInput keyboardInput = _config?.keyboardInputConfig?.keyboardInputObject;
-			if (keyboardInput.keysEnabled)
+			if (keyboardInput != null && keyboardInput.keysEnabled)
 			{
 				keyboardInput.InitializeKeys();
 
 				keyboardInput.onKeyDownEvents = new System.Collections.Generic.List<UnityEngine.Events.UnityEvent>(keyboardInput.keys.Count);
 				for (int i = 0; i < keyboardInput.keys.Count; i++)
 				{
-					int keyIndexInc = i+1;
+					int keyIndex = i;
 					keyboardInput.onKeyDownEvents.Add(new UnityEngine.Events.UnityEvent());
-					keyboardInput.onKeyDownEvents[i].AddListener(() => { TappedButton(keyIndexInc); });
+					keyboardInput.onKeyDownEvents[i].AddListener(() => { TappedButton(keyIndex); });
 				}
 
 				if (_config.keyboardInputConfig.keyLabelsEnabled)
@@ -152,8 +152,8 @@ namespace DmccSternberg
 
 		protected override void RemoveKeyboardListeners()
 		{
-			NewGeneralTaskResponseKeyboardInput keyboardInput = _config?.keyboardInputConfig.keyboardInputObject;
-			if (keyboardInput.keysEnabled && keyboardInput.onKeyDownEvents != null)
+			NewGeneralTaskResponseKeyboardInput keyboardInput = _config?.keyboardInputConfig?.keyboardInputObject;
+			if (keyboardInput != null && keyboardInput.keysEnabled && keyboardInput.onKeyDownEvents != null)
 			{
 				for (int i = 0; i < keyboardInput.keys.Count; i++)
 				{

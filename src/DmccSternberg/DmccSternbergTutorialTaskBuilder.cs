@@ -3,7 +3,6 @@ using JALVOTIA.Core;
 using EFMat;
 using JALVOTIA;
 using TaskPattern;
-using CoreTP = JALVOTIA.Core.TP;
 
 namespace DmccSternberg
 {

@@ -36,6 +36,16 @@ namespace Launch
                 typeof(NewDmccAxCpt.DmccAxCptTaskControllerViewElements), typeof(NewDmccAxCpt.DmccAxCptTaskViewElements),
                 typeof(NewDmccAxCpt.DmccAxCptStimulusViewElements), typeof(NewDmccAxCpt.DmccAxCptResponseViewElements),
             }, FillNewDmccAxCpt),
+            ["DmccSternbergTaskModePanel"] = (new[]
+            {
+                typeof(DmccSternberg.DmccSternbergTaskControllerViewElements),
+                typeof(DmccSternberg.DmccSternbergStimulusItemViewElements), typeof(DmccSternberg.DmccSternbergResponseViewElements),
+            }, FillDmccSternberg),
+            ["NewDmccSternbergTaskModePanel"] = (new[]
+            {
+                typeof(NewDmccSternberg.DmccSternbergTaskControllerViewElements),
+                typeof(NewDmccSternberg.DmccSternbergStimulusItemViewElements), typeof(NewDmccSternberg.DmccSternbergResponseViewElements),
+            }, FillNewDmccSternberg),
         };
 
         /// <summary>
@@ -104,6 +114,46 @@ namespace Launch
             var elements = scene.GetComponentInChildren<NewDmccAxCpt.DmccAxCptTaskControllerViewElements>(true);
             elements.stimulusSets.Add(ScriptableObject.CreateInstance<NewDmccAxCpt.DmccAxCptStimulusSet>());
             elements.datasetSourceAssetSet.datasets.AddRange(Resources.LoadAll<TextAsset>("DmccAxCpt"));
+        }
+
+        /// <summary>
+        /// The Sternberg's stimulus set, which holds nothing the task reads, and its data files,
+        /// which the new Sternberg reads as well; the words' label inside the stimulus container,
+        /// and each answer button inside its item's container, with its label on it.
+        /// </summary>
+        private static void FillDmccSternberg(GameObject scene)
+        {
+            var elements = scene.GetComponentInChildren<DmccSternberg.DmccSternbergTaskControllerViewElements>(true);
+            elements.stimulusSets.Add(ScriptableObject.CreateInstance<DmccSternberg.DmccSternbergStimulusSet>());
+            elements.datasetSourceAssetSet.datasets.AddRange(Resources.LoadAll<TextAsset>("DmccSternberg"));
+            var stimulus = scene.GetComponentInChildren<DmccSternberg.DmccSternbergStimulusItemViewElements>(true);
+            stimulus.label.transform.SetParent(stimulus.container, false);
+            foreach (GeneralTaskResponseViewElements item in scene.GetComponentsInChildren<GeneralTaskResponseViewElements>(true))
+            {
+                item.button.transform.SetParent(item.container, false);
+                item.buttonLabel.transform.SetParent(item.button.transform, false);
+            }
+        }
+
+        /// <summary>
+        /// The new Sternberg's buttons inside the response container, hidden until the first
+        /// probe, each with its labels on it.
+        /// </summary>
+        private static void FillNewDmccSternberg(GameObject scene)
+        {
+            var elements = scene.GetComponentInChildren<NewDmccSternberg.DmccSternbergTaskControllerViewElements>(true);
+            elements.stimulusSets.Add(ScriptableObject.CreateInstance<NewDmccSternberg.DmccSternbergStimulusSet>());
+            elements.datasetSourceAssetSet.datasets.AddRange(Resources.LoadAll<TextAsset>("DmccSternberg"));
+            var stimulus = scene.GetComponentInChildren<NewDmccSternberg.DmccSternbergStimulusItemViewElements>(true);
+            stimulus.label.transform.SetParent(stimulus.container, false);
+            var response = scene.GetComponentInChildren<NewDmccSternberg.DmccSternbergResponseViewElements>(true);
+            foreach (NewMuri.MuriButton button in new[] { response.buttonA, response.buttonB })
+            {
+                button.transform.SetParent(response.container, false);
+                button.labelText.transform.SetParent(button.transform, false);
+                button.keyLabelText.transform.SetParent(button.transform, false);
+            }
+            response.container.gameObject.SetActive(false);
         }
 
         /// <summary>

@@ -2,6 +2,7 @@ using UnityEngine;
 using TaskPattern;
 using NewMuri.Core;
 using EFMat;
+using GeneralTaskResponseKeyboardInputConfig = NewMuri.Core.GeneralTaskResponseKeyboardInputConfig;
 
 namespace NewDmccSternberg
 {

@@ -130,16 +130,16 @@ namespace LightJson
         public static implicit operator JsonValue(JsonObject value) => new JsonValue(value);
         public static implicit operator JsonValue(JsonArray value) => new JsonValue(value);
 
-        public static explicit operator int(JsonValue value) => value.IsInteger ? value.AsInteger : throw new InvalidCastException("This value does not represent an integer.");
+        public static implicit operator int(JsonValue value) => value.IsInteger ? value.AsInteger : throw new InvalidCastException("This value does not represent an integer.");
         public static explicit operator int?(JsonValue value) => value.IsNull ? (int?)null : (int)value;
         public static explicit operator bool(JsonValue value) => value.IsBoolean ? value.AsBoolean : throw new InvalidCastException("This value does not represent a boolean.");
         public static explicit operator bool?(JsonValue value) => value.IsNull ? (bool?)null : (bool)value;
         public static explicit operator double(JsonValue value) => value.IsNumber ? value.AsNumber : throw new InvalidCastException("This value does not represent a number.");
         public static explicit operator double?(JsonValue value) => value.IsNull ? (double?)null : (double)value;
         public static explicit operator float(JsonValue value) => (float)(double)value;
-        public static explicit operator string(JsonValue value) => value.IsString || value.IsNull ? value.AsString : throw new InvalidCastException("This value does not represent a string.");
+        public static implicit operator string(JsonValue value) => value.IsString || value.IsNull ? value.AsString : throw new InvalidCastException("This value does not represent a string.");
         public static explicit operator JsonObject(JsonValue value) => value.IsJsonObject || value.IsNull ? value.AsJsonObject : throw new InvalidCastException("This value does not represent a JsonObject.");
-        public static explicit operator JsonArray(JsonValue value) => value.IsJsonArray || value.IsNull ? value.AsJsonArray : throw new InvalidCastException("This value does not represent a JsonArray.");
+        public static implicit operator JsonArray(JsonValue value) => value.IsJsonArray || value.IsNull ? value.AsJsonArray : throw new InvalidCastException("This value does not represent a JsonArray.");
 
         public static bool operator ==(JsonValue a, JsonValue b) =>
             a._type == b._type && a._number == b._number && Equals(a._reference, b._reference);
