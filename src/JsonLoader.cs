@@ -1,5 +1,6 @@
 using System;
 using BGC.UI.Dialogs;
+using BGC.Utility;
 using UnityEngine;
 
 public class JsonLoader

@@ -52,7 +52,6 @@ namespace GamifiedRunnerTask { internal static class NamespaceAnchor { } }
 namespace GamifiedRunnerTask.Configuration { internal static class NamespaceAnchor { } }
 namespace GamifiedRunnerTask.Events { internal static class NamespaceAnchor { } }
 namespace HardwareInput { internal static class NamespaceAnchor { } }
-namespace Integrations.SLM { internal static class NamespaceAnchor { } }
 namespace JALVOTIA.Core.ContextPort { internal static class NamespaceAnchor { } }
 namespace JaltanexTaskProducts { internal static class NamespaceAnchor { } }
 namespace JaltanexVisualData.TaskTemplates.LanneVo.BaseImpl { internal static class NamespaceAnchor { } }
@@ -75,7 +74,6 @@ namespace NewMuri.VR { internal static class NamespaceAnchor { } }
 namespace NewRatColumnTask { internal static class NamespaceAnchor { } }
 namespace NewSolvirel { internal static class NamespaceAnchor { } }
 namespace OWAS { internal static class NamespaceAnchor { } }
-namespace Pod { internal static class NamespaceAnchor { } }
 namespace PolyRulesGamified { internal static class NamespaceAnchor { } }
 namespace PolyRulesGoNoGo { internal static class NamespaceAnchor { } }
 namespace PolyRulesGoNoGo.Shared { internal static class NamespaceAnchor { } }
@@ -100,14 +98,11 @@ namespace SimpleStimulusResponse.Task.DataSource.DataAccessor { internal static 
 namespace SimpleStimulusResponse.Task.Feedback.Config { internal static class NamespaceAnchor { } }
 namespace SimpleStimulusResponse.Task.Logging.Instructions { internal static class NamespaceAnchor { } }
 namespace Skin { internal static class NamespaceAnchor { } }
-namespace Stimuli.CustomCalibration { internal static class NamespaceAnchor { } }
 namespace Stimuli.Input { internal static class NamespaceAnchor { } }
-namespace Stimuli.Pod { internal static class NamespaceAnchor { } }
 namespace Stimuli.Presentation { internal static class NamespaceAnchor { } }
 namespace Stimuli.Serialization.Migration { internal static class NamespaceAnchor { } }
 namespace Stimuli.StimulusData { internal static class NamespaceAnchor { } }
 namespace Stimuli.Synthesized { internal static class NamespaceAnchor { } }
-namespace Stimuli.Transforms { internal static class NamespaceAnchor { } }
 namespace TaskCore { internal static class NamespaceAnchor { } }
 namespace TaskCore.Tasks { internal static class NamespaceAnchor { } }
 namespace TaskPattern.CommonTasks { internal static class NamespaceAnchor { } }

@@ -1,10 +1,8 @@
 // Namespaces of BGC that src/ names in using lines but that hold no type yet: each holds one
 // empty type, so that the namespace exists. A namespace leaves this list when its first type is
 // written.
-namespace BGC.Audio.Audiometry { internal static class NamespaceAnchor { } }
 namespace BGC.Audio.FM { internal static class NamespaceAnchor { } }
 namespace BGC.Audio.Music { internal static class NamespaceAnchor { } }
-namespace BGC.Audio.Visualization { internal static class NamespaceAnchor { } }
 namespace BGC.Core { internal static class NamespaceAnchor { } }
 namespace BGC.EventHandling { internal static class NamespaceAnchor { } }
 namespace BGC.Extending { internal static class NamespaceAnchor { } }
@@ -41,7 +39,6 @@ namespace BGC.Scripting.Info { internal static class NamespaceAnchor { } }
 namespace BGC.Scripting.Parsing { internal static class NamespaceAnchor { } }
 namespace BGC.Scripting.Task { internal static class NamespaceAnchor { } }
 namespace BGC.Sessions.Data { internal static class NamespaceAnchor { } }
-namespace BGC.Settings { internal static class NamespaceAnchor { } }
 namespace BGC.Snap { internal static class NamespaceAnchor { } }
 namespace BGC.Sound { internal static class NamespaceAnchor { } }
 namespace BGC.StateMachine { internal static class NamespaceAnchor { } }
@@ -54,7 +51,6 @@ namespace BGC.Tobii { internal static class NamespaceAnchor { } }
 namespace BGC.Tools { internal static class NamespaceAnchor { } }
 namespace BGC.Tween { internal static class NamespaceAnchor { } }
 namespace BGC.UI { internal static class NamespaceAnchor { } }
-namespace BGC.UI.Dialogs { internal static class NamespaceAnchor { } }
 namespace BGC.UI.Effect { internal static class NamespaceAnchor { } }
 namespace BGC.UI.Instantiator { internal static class NamespaceAnchor { } }
 namespace BGC.UI.Panel { internal static class NamespaceAnchor { } }

@@ -77,6 +77,7 @@ namespace Launch
             var screen = new ScreenPrinter();
             SoundLevelDialog soundLevelDialog = SceneObjects.Create<SoundLevelDialog>();
             soundLevelDialog.gameObject.SetActive(false);
+            Scenes.Create(typeof(BGC.UI.Dialogs.ModalDialog)).gameObject.SetActive(false);
             script.Advance();
             PlayerLoop.AddFrameCallback(script.Advance);
             if (open != null)
@@ -104,8 +105,9 @@ namespace Launch
         }
 
         /// <summary>
-        /// Makes the scene object of that type name, as the scene holds it, and runs the player
-        /// loop until the input script has ended.
+        /// Makes the scene object of that type name, as the scene holds it, gives it the focus if
+        /// it is a frame of the settings menu, and runs the player loop until the input script has
+        /// ended.
         /// </summary>
         private static int Open(string name, InputScript script, ScreenPrinter screen)
         {
@@ -115,7 +117,10 @@ namespace Launch
                 Console.Error.WriteLine($"Cannot begin: no scene object {name} in the build.");
                 return 2;
             }
-            Scenes.Create(type);
+            if (Scenes.Create(type) is SubFrame frame)
+            {
+                frame.FocusAcquired();
+            }
             do
             {
                 screen?.Print();

@@ -79,6 +79,9 @@ namespace Launch
                 typeof(NewBack2.Back2TaskControllerViewElements), typeof(NewMuriHub.MuriHubTaskViewElements),
                 typeof(NewMuriHub.MuriHubStimulusViewElements), typeof(NewMuriHub.MuriHubResponseViewElements),
             }, FillNewBack2),
+            ["ModalDialog"] = (Type.EmptyTypes, FillModalDialog),
+            ["PodCalibrationPanel"] = (Type.EmptyTypes, FillPodCalibrationPanel),
+            ["SoundVerificationPanel"] = (Type.EmptyTypes, FillSoundVerificationPanel),
         };
 
         /// <summary>
@@ -355,6 +358,75 @@ namespace Launch
                 item.buttonLabel.transform.SetParent(item.button.transform, false);
                 buttons.Add(item);
             }
+        }
+
+        /// <summary>
+        /// The modal dialog's buttons, each with its label on it.
+        /// </summary>
+        private static void FillModalDialog(GameObject scene)
+        {
+            Array.ForEach(scene.GetComponentsInChildren<Button>(true), b => Label(b.transform, ""));
+        }
+
+        /// <summary>
+        /// The Pod calibration screen: each input, and each text the screen shows or hides, on a
+        /// row of its own; the button texts and labels on their buttons; the microphone's
+        /// calibration types; and the settings menu it opens its views on, with the calibration
+        /// view as its window.
+        /// </summary>
+        private static void FillPodCalibrationPanel(GameObject scene)
+        {
+            Rows(scene.transform, "slmChannelDropdown", "ipInputField", "userNameInputField", "passwordInputField", "calibrationChannelText",
+                "micCalibrationInputField", "micCalibrationTypeDropdown", "calibrationErrorInputField", "calibrationFileDropdown",
+                "calibrationCompareFileDropdown", "calibrationErrorText", "comparisonErrorText", "validationErrorText");
+            scene.transform.Find("continueButtonText").SetParent(scene.transform.Find("continueButton"), false);
+            scene.transform.Find("cancelButtonText").SetParent(scene.transform.Find("cancelButton"), false);
+            Array.ForEach(new[] { ("micCalibrateButton", "Mic Calibrate"), ("viewCalibrationButton", "View"), ("viewComparisonButton", "View"), ("viewValidationButton", "View") },
+                b => Label(scene.transform.Find(b.Item1), b.Item2));
+            scene.GetComponentsInChildren<Dropdown>(true).First(d => d.name == "micCalibrationTypeDropdown").AddOptions(new List<string> { "Average", "Maximum" });
+            var menu = SceneObjects.Create<BGC.Settings.MenuManager>();
+            var window = SceneObjects.Create<Pod.ViewPodCalibrationPanel>();
+            window.transform.SetParent(menu.transform, false);
+            window.gameObject.SetActive(false);
+            typeof(BGC.Settings.MenuManager).GetField("windows", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(menu, new List<GameObject> { window.gameObject });
+            scene.GetComponent<PodCalibrationPanel>().Initialize(menu);
+        }
+
+        /// <summary>
+        /// The sound verification screen: the calibration's source, its limits and the oscillator's
+        /// adjustment on rows of their own; labels on the buttons; the please-wait panel hidden.
+        /// The panel hid itself as the adjustment's parent as it woke: it shows again, the
+        /// adjustment's row hidden.
+        /// </summary>
+        private static void FillSoundVerificationPanel(GameObject scene)
+        {
+            Rows(scene.transform, "calibrationSourceText", "recommendedLimitText", "oscillatorFrequencyAdjustementField");
+            scene.transform.Find("pureToneCeilingText").SetParent(scene.transform.Find("recommendedLimitTextRow"), false);
+            Array.ForEach(new[] { ("playButton", ""), ("saveCalibrationButton", "Save"), ("clearCalibrationButton", "") },
+                b => Label(scene.transform.Find(b.Item1), b.Item2));
+            scene.transform.Find("pleaseWaitPanel").gameObject.SetActive(false);
+            scene.SetActive(true);
+            scene.transform.Find("oscillatorFrequencyAdjustementFieldRow").gameObject.SetActive(false);
+        }
+
+        /// <summary>
+        /// Each named child of the screen moved onto a row of its own, named after it.
+        /// </summary>
+        private static void Rows(Transform screen, params string[] names)
+        {
+            foreach (string name in names)
+            {
+                Transform row = new GameObject(name + "Row").transform;
+                row.SetParent(screen, false);
+                screen.Find(name).SetParent(row, false);
+            }
+        }
+
+        private static void Label(Transform button, string text)
+        {
+            Text label = new GameObject("label").AddComponent<Text>();
+            label.transform.SetParent(button, false);
+            label.text = text;
         }
     }
 }

@@ -9,8 +9,9 @@ using Object = UnityEngine.Object;
 namespace Launch
 {
     /// <summary>
-    /// Prints what the screen shows whenever it changes: the active texts, images, buttons and
-    /// input fields, each under its parents, indented by depth.
+    /// Prints what the screen shows whenever it changes: the active texts, images, buttons, input
+    /// fields, dropdowns and sliders, and the sounds playing, each under its parents, indented by
+    /// depth.
     /// </summary>
     public class ScreenPrinter
     {
@@ -65,6 +66,12 @@ namespace Launch
                     return button.interactable ? "[button]" : "[button, not interactable]";
                 case InputField field:
                     return $"[input {Quote(field.text)}]";
+                case Dropdown dropdown when dropdown.options.Count > 0:
+                    return $"[dropdown {Quote(dropdown.options[dropdown.value].text)}]";
+                case Slider slider:
+                    return $"[slider {slider.value}]";
+                case AudioSource source when source.isPlaying:
+                    return $"[playing {source.clip.length:0.##} s, {source.clip.channels} channels]";
                 default:
                     return null;
             }

@@ -13,6 +13,16 @@ namespace Stimuli
         /// </summary>
         public int SamplingRate => 44100;
 
+        /// <summary>
+        /// Whether the transforms apply to the target interval's sound.
+        /// </summary>
+        public bool ApplyToTargetInterval { get; set; }
+
+        /// <summary>
+        /// The transforms applied to the stimulus's sound.
+        /// </summary>
+        public Transforms.TransformCollection TransformCollection { get; set; }
+
         public abstract SoundBase ConstructSound();
 
         /// <summary>

@@ -68,7 +68,15 @@ namespace BGC.Audio
                 {
                     Clear();
                 }
+                OnPlaybackEnded();
             }
+        }
+
+        /// <summary>
+        /// Called once a played stream has reached its end.
+        /// </summary>
+        protected virtual void OnPlaybackEnded()
+        {
         }
     }
 }
