@@ -22,7 +22,6 @@ namespace BGC.Localization.Internal { internal static class NamespaceAnchor { } 
 namespace BGC.Log { internal static class NamespaceAnchor { } }
 namespace BGC.Logging { internal static class NamespaceAnchor { } }
 namespace BGC.MUI { internal static class NamespaceAnchor { } }
-namespace BGC.Mathematics { internal static class NamespaceAnchor { } }
 namespace BGC.Metrics { internal static class NamespaceAnchor { } }
 namespace BGC.Modes.GameModeSystem { internal static class NamespaceAnchor { } }
 namespace BGC.Mono.Extensions { internal static class NamespaceAnchor { } }
@@ -38,7 +37,6 @@ namespace BGC.Random { internal static class NamespaceAnchor { } }
 namespace BGC.Scene.Management { internal static class NamespaceAnchor { } }
 namespace BGC.Scoring { internal static class NamespaceAnchor { } }
 namespace BGC.Scripting.Info { internal static class NamespaceAnchor { } }
-namespace BGC.Scripting.Parsing { internal static class NamespaceAnchor { } }
 namespace BGC.Scripting.Task { internal static class NamespaceAnchor { } }
 namespace BGC.Sessions.Data { internal static class NamespaceAnchor { } }
 namespace BGC.Settings { internal static class NamespaceAnchor { } }

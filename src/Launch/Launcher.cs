@@ -74,6 +74,8 @@ namespace Launch
             }
 
             Application.persistentDataPath = Path.GetFullPath(output);
+            ModulesInitializer.Instance.InitializeModules();
+            PartScriptingRegistrar.RegisterPartClasses();
             var screen = new ScreenPrinter();
             SoundLevelDialog soundLevelDialog = SceneObjects.Create<SoundLevelDialog>();
             soundLevelDialog.gameObject.SetActive(false);
