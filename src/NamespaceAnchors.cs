@@ -48,16 +48,11 @@ namespace Framework.Modules.Runtime { internal static class NamespaceAnchor { } 
 namespace GameLogging { internal static class NamespaceAnchor { } }
 namespace GameUI { internal static class NamespaceAnchor { } }
 namespace Game_Core { internal static class NamespaceAnchor { } }
-namespace GamifiedRunnerTask { internal static class NamespaceAnchor { } }
-namespace GamifiedRunnerTask.Configuration { internal static class NamespaceAnchor { } }
-namespace GamifiedRunnerTask.Events { internal static class NamespaceAnchor { } }
 namespace HardwareInput { internal static class NamespaceAnchor { } }
 namespace Integrations.SLM { internal static class NamespaceAnchor { } }
 namespace JALVOTIA.Core.ContextPort { internal static class NamespaceAnchor { } }
 namespace JaltanexTaskProducts { internal static class NamespaceAnchor { } }
 namespace JaltanexVisualData.TaskTemplates.LanneVo.BaseImpl { internal static class NamespaceAnchor { } }
-namespace Listen { internal static class NamespaceAnchor { } }
-namespace Listen.Environment { internal static class NamespaceAnchor { } }
 namespace Logging { internal static class NamespaceAnchor { } }
 namespace LogicBlock { internal static class NamespaceAnchor { } }
 namespace LowPowerDisplay { internal static class NamespaceAnchor { } }

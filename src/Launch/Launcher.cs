@@ -111,7 +111,7 @@ namespace Launch
         /// </summary>
         private static int Open(string name, InputScript script, ScreenPrinter screen)
         {
-            Type type = typeof(Launcher).Assembly.GetTypes().FirstOrDefault(t => t.Name == name && typeof(MonoBehaviour).IsAssignableFrom(t));
+            Type type = typeof(Launcher).Assembly.GetTypes().Concat(RunnerScene.Assembly.GetTypes()).FirstOrDefault(t => t.Name == name && typeof(MonoBehaviour).IsAssignableFrom(t));
             if (type == null)
             {
                 Console.Error.WriteLine($"Cannot begin: no scene object {name} in the build.");

@@ -79,6 +79,7 @@ namespace Launch
                 typeof(NewBack2.Back2TaskControllerViewElements), typeof(NewMuriHub.MuriHubTaskViewElements),
                 typeof(NewMuriHub.MuriHubStimulusViewElements), typeof(NewMuriHub.MuriHubResponseViewElements),
             }, FillNewBack2),
+            ["LevelManager"] = (Type.EmptyTypes, RunnerScene.Fill),
         };
 
         /// <summary>

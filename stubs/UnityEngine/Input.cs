@@ -1,5 +1,6 @@
 // Stand-in for the Unity engine's Input. There is no device: the start's input script presses
-// keys and buttons through Press, and a press is down for one frame and released the next.
+// keys and buttons through Press, and a press is down for one frame and released the next. A named
+// button is down while its key is.
 using System.Collections.Generic;
 using System.Linq;
 
@@ -49,9 +50,12 @@ namespace UnityEngine
         public static bool GetMouseButton(int button) => GetKey(KeyCode.Mouse0 + button);
         public static bool GetMouseButtonDown(int button) => GetKeyDown(KeyCode.Mouse0 + button);
         public static bool GetMouseButtonUp(int button) => GetKeyUp(KeyCode.Mouse0 + button);
-        public static bool GetButton(string buttonName) => false;
-        public static bool GetButtonDown(string buttonName) => false;
-        public static bool GetButtonUp(string buttonName) => false;
+        /// <summary>The key of each named button of the project's input settings; the start sets them.</summary>
+        public static readonly Dictionary<string, KeyCode> Buttons = new Dictionary<string, KeyCode>();
+
+        public static bool GetButton(string buttonName) => Buttons.TryGetValue(buttonName, out KeyCode key) && GetKey(key);
+        public static bool GetButtonDown(string buttonName) => Buttons.TryGetValue(buttonName, out KeyCode key) && GetKeyDown(key);
+        public static bool GetButtonUp(string buttonName) => Buttons.TryGetValue(buttonName, out KeyCode key) && GetKeyUp(key);
         public static float GetAxis(string axisName) => 0f;
         public static bool anyKey => _held.Count > 0;
         public static bool anyKeyDown => _down.Count > 0;

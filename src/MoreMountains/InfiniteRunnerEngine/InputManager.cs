@@ -91,9 +91,9 @@ namespace MoreMountains.InfiniteRunnerEngine
 		 */
 		public virtual void MainActionButtonDown()
 		{
-			// Only the OnClick and Swipe schemes send this button to the screens. Under any other
+			// Only the SingleButton and Swipe schemes send this button to the screens. Under any other
 			// scheme, characters get MainActionStart even on game over or life lost.
-			if ((LevelManager.Instance.ControlScheme == LevelManager.Controls.OnClick) || (LevelManager.Instance.ControlScheme == LevelManager.Controls.Swipe))
+			if ((LevelManager.Instance.ControlScheme == LevelManager.Controls.SingleButton) || (LevelManager.Instance.ControlScheme == LevelManager.Controls.Swipe))
 			{
 				// if we're in On click or Swipe controls, on gameover or life lost the main action button 
 				// routes to the matching action instead of the characters
