@@ -8,8 +8,8 @@ namespace GamifiedRunnerTask.Configuration
     /// The runner game's settings: its streaks of trials and its game options.
     /// </summary>
     [PropertyChoiceTitle("Runner Gamified Properties", "RunnerGamifiedPropertyGroup")]
-    [IntFieldDisplay("Streaks", "Streaks", 3, 0, int.MaxValue)]
-    [IntFieldDisplay("TrialsPerStreak", "Trials Per Streak", 5, 1, int.MaxValue)]
+    [IntFieldDisplay("Streaks", "Streaks", 0, 0, int.MaxValue)]
+    [IntFieldDisplay("TrialsPerStreak", "Trials Per Streak", 1, 1, int.MaxValue)]
     public class RunnerGamifiedPropertyGroup : CommonPropertyGroup
     {
         [DisplayInputField("Streaks")]
