@@ -74,6 +74,8 @@ namespace Launch
             }
 
             Application.persistentDataPath = Path.GetFullPath(output);
+            ModulesInitializer.Instance.InitializeModules();
+            PartScriptingRegistrar.RegisterPartClasses();
             var screen = new ScreenPrinter();
             SoundLevelDialog soundLevelDialog = SceneObjects.Create<SoundLevelDialog>();
             soundLevelDialog.gameObject.SetActive(false);
@@ -111,7 +113,7 @@ namespace Launch
         /// </summary>
         private static int Open(string name, InputScript script, ScreenPrinter screen)
         {
-            Type type = typeof(Launcher).Assembly.GetTypes().FirstOrDefault(t => t.Name == name && typeof(MonoBehaviour).IsAssignableFrom(t));
+            Type type = typeof(Launcher).Assembly.GetTypes().Concat(RunnerScene.Assembly.GetTypes()).FirstOrDefault(t => t.Name == name && typeof(MonoBehaviour).IsAssignableFrom(t));
             if (type == null)
             {
                 Console.Error.WriteLine($"Cannot begin: no scene object {name} in the build.");

@@ -97,6 +97,7 @@ namespace Launch
             ["ModalDialog"] = (Type.EmptyTypes, FillModalDialog),
             ["PodCalibrationPanel"] = (Type.EmptyTypes, FillPodCalibrationPanel),
             ["SoundVerificationPanel"] = (Type.EmptyTypes, FillSoundVerificationPanel),
+            ["LevelManager"] = (Type.EmptyTypes, RunnerScene.Fill),
         };
 
         /// <summary>
