@@ -6,7 +6,7 @@ using System.Collections.Generic;
 /// parts of a stage that run in parallel (a task and the tutorial that drives it) find the same
 /// context.
 /// </summary>
-public static class GlobalServiceProvider
+public static partial class GlobalServiceProvider
 {
     private static readonly Dictionary<Type, Guid> _contextIds = new Dictionary<Type, Guid>();
 

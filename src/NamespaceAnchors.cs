@@ -118,9 +118,4 @@ namespace TextileTask { internal static class NamespaceAnchor { } }
 namespace Toof { internal static class NamespaceAnchor { } }
 namespace Utilities.LogString { internal static class NamespaceAnchor { } }
 namespace View { internal static class NamespaceAnchor { } }
-namespace XRPsys { internal static class NamespaceAnchor { } }
-namespace XRPsysAcuity { internal static class NamespaceAnchor { } }
-namespace XRPsysCSF { internal static class NamespaceAnchor { } }
-namespace XRPsysFixationStability { internal static class NamespaceAnchor { } }
-namespace XRPsysGlobalMotion { internal static class NamespaceAnchor { } }
 namespace _Tasks._EFMat.Shared.GTP { internal static class NamespaceAnchor { } }

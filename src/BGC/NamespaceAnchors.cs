@@ -38,7 +38,6 @@ namespace BGC.Random { internal static class NamespaceAnchor { } }
 namespace BGC.Scene.Management { internal static class NamespaceAnchor { } }
 namespace BGC.Scoring { internal static class NamespaceAnchor { } }
 namespace BGC.Scripting.Info { internal static class NamespaceAnchor { } }
-namespace BGC.Scripting.Parsing { internal static class NamespaceAnchor { } }
 namespace BGC.Scripting.Task { internal static class NamespaceAnchor { } }
 namespace BGC.Sessions.Data { internal static class NamespaceAnchor { } }
 namespace BGC.Settings { internal static class NamespaceAnchor { } }

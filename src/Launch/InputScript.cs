@@ -12,8 +12,8 @@ namespace Launch
     /// <summary>
     /// Feeds a run the actions of an input script, one a line, in order: wait &lt;seconds&gt;,
     /// click &lt;object name&gt;, key &lt;KeyCode&gt;, type &lt;object name&gt; &lt;text&gt;,
-    /// volume &lt;0 to 1&gt; and drag &lt;object name&gt; &lt;x,y&gt; &lt;x,y&gt;... (from, through,
-    /// to, in screen points). A click or a type waits until an active object of that name can take
+    /// volume &lt;0 to 1&gt;, drag &lt;object name&gt; &lt;x,y&gt; &lt;x,y&gt;... (from, through,
+    /// to, in screen points) and mouse &lt;x,y&gt; (moves the pointer there). A click or a type waits until an active object of that name can take
     /// it, a drag until one is active; a click's name may begin with the name of one of the
     /// object's parents and a slash (itemB/button). Blank lines and lines that begin with # are skipped.
     /// </summary>
@@ -59,6 +59,10 @@ namespace Launch
                     return true;
                 case "volume":
                     NativeMethods.Volume = float.Parse(argument, CultureInfo.InvariantCulture);
+                    return true;
+                case "mouse":
+                    string[] xy = argument.Split(',');
+                    Input.mousePosition = new Vector3(float.Parse(xy[0], CultureInfo.InvariantCulture), float.Parse(xy[1], CultureInfo.InvariantCulture), 0f);
                     return true;
                 case "click":
                     string[] names = argument.Split('/', 2);

@@ -79,6 +79,11 @@ namespace Launch
                 typeof(NewBack2.Back2TaskControllerViewElements), typeof(NewMuriHub.MuriHubTaskViewElements),
                 typeof(NewMuriHub.MuriHubStimulusViewElements), typeof(NewMuriHub.MuriHubResponseViewElements),
             }, FillNewBack2),
+            ["XRPsysBaseBootstrapper"] = (new[] { typeof(XRPsys.XRPsysBaseTaskControllerViewElements) }, FillXRPsys),
+            ["XRPsysAcuityTaskBootstrapper"] = (new[] { typeof(XRPsysAcuity.XRPsysAcuityTaskControllerViewElements) }, FillXRPsys),
+            ["XRPsysCSFTaskBootstrapper"] = (new[] { typeof(XRPsysCSF.XRPsysCSFTaskControllerViewElements) }, FillXRPsys),
+            ["XRPsysFixationStabilityTaskBootstrapper"] = (new[] { typeof(XRPsysFixationStability.XRPsysFixationStabilityTaskControllerViewElements) }, FillXRPsys),
+            ["XRPsysGlobalMotionTaskBootstrapper"] = (new[] { typeof(XRPsysGlobalMotion.XRPsysGlobalMotionTaskControllerViewElements) }, FillXRPsys),
         };
 
         /// <summary>
@@ -355,6 +360,27 @@ namespace Launch
                 item.buttonLabel.transform.SetParent(item.button.transform, false);
                 buttons.Add(item);
             }
+        }
+
+        /// <summary>
+        /// Where an XRPsys task's trials wait for a fixation: its eye tracker in mouse mode, the
+        /// pointer standing for the gaze (the input script's mouse action moves it), shared with
+        /// the fixation tracker, whose target is a box 5 units ahead of the camera, in line with
+        /// the pointer at 0,0.
+        /// </summary>
+        private static void FillXRPsys(GameObject scene)
+        {
+            var tracking = scene.GetComponentInChildren<XRPsys.XRPsysEyeTrackingTaskViewElements>(true);
+            if (tracking == null)
+            {
+                return;
+            }
+            EyeFixationTracker tracker = tracking.eyeFixationTracker;
+            UnityEngine.Object.DestroyImmediate(tracker.eyeTracker.gameObject);
+            tracker.eyeTracker = tracking.eyeTrackerProxy;
+            tracking.eyeTrackerProxy.SetDebugMode(true);
+            tracker.fixationTarget.AddComponent<Collider>();
+            tracker.fixationTarget.transform.position = new Vector3(0f, 0f, 5f);
         }
     }
 }

@@ -372,6 +372,11 @@ namespace UnityEngine
                     StopCoroutine(c);
                     return;
                 }
+                if (c.done)
+                {
+                    // Stopped while it ran, as when it deactivated its own object.
+                    return;
+                }
                 if (!more)
                 {
                     c.stack.Pop();
