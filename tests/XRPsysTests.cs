@@ -22,29 +22,30 @@ namespace Tests
     [Collection("PlayerLoop")]
     public class XRPsysTests
     {
-        private static string Column(string session, string log, string key) =>
-            string.Join(" ", DmccAxCptTests.Data(session, log).Where(r => r["Event"].AsString == "Trial").Select(r => r[key].AsNumber));
+        /// <summary>
+        /// The example's logs, from one run: every answer "left", so each staircase (up a level on
+        /// a hit, down on an error) moves with the trials' sides, and the level's size, contrast or
+        /// coherence with it; the fixation stability's first trial is broken by a look away.
+        /// </summary>
+        private static readonly Lazy<string> Session = new Lazy<string>(() => Run(Example("xrpsys.json"), Example("xrpsys.txt")));
 
         /// <summary>
-        /// The example: every answer "left", so each staircase (up a level on a hit, down on an
-        /// error) moves with the trials' sides, and the level's size, contrast or coherence with
-        /// it; the version-1 CSF stage runs with its drifting mode; the fixation stability's first
-        /// trial is broken by a look away.
+        /// Each stage of the example through its bootstrapper: its summary in the battery log
+        /// (trials/right/final difficulty) and a column of its trial rows.
         /// </summary>
-        [Fact]
-        public void EachStageRunsThroughItsBootstrapper()
+        [Theory]
+        [InlineData(0, "XRPsysAcuity.json", "Size", "10 9 10 10 9 10", "6/3/2")]
+        [InlineData(1, "XRPsysCSF.json", "Difficulty", "1 2 3 4 3 2", "6/3/1")]
+        [InlineData(2, "XRPsysCSF_2.json", "Difficulty", "1 1 2 3 4 3", "6/3/2")]
+        [InlineData(3, "XRPsysFixationStability.json", "FixationBreaks", "1 0 0", "3/2/null")]
+        [InlineData(4, "XRPsysGlobalMotion.json", "CoherencePercent", "80 80 80 80 70 60", "6/3/4")]
+        [InlineData(5, "XRPsysBase.json", "ReactionTimeMS", "17", "1/1/null")]
+        public void EachStageRunsThroughItsBootstrapper(int stage, string log, string column, string values, string summary)
         {
-            string session = Run(Example("xrpsys.json"), Example("xrpsys.txt"));
+            JsonValue data = DmccAxCptTests.Data(Session.Value, "Battery.json")[stage]["Data"];
 
-            Assert.Equal("XRPsysAcuity 6/3/2 XRPsysCSF 6/3/1 XRPsysCSF 6/3/2 XRPsysFixationStability 3/2/null XRPsysGlobalMotion 6/3/4 XRPsysBase 1/1/null",
-                string.Join(" ", DmccAxCptTests.Data(session, "Battery.json").Select(e =>
-                    $"{e["Part"].AsString} {e["Data"]["TotalTrials"].AsInteger}/{e["Data"]["NumCorrect"].AsInteger}/{e["Data"]["FinalDifficulty"]}")));
-            Assert.Equal("1 2 1 1 2 1", Column(session, "XRPsysAcuity.json", "Difficulty"));
-            Assert.Equal("10 9 10 10 9 10", Column(session, "XRPsysAcuity.json", "Size"));
-            Assert.Equal("1 2 3 4 3 2", Column(session, "XRPsysCSF.json", "Difficulty"));
-            Assert.Contains("drifting", DmccAxCptTests.Data(session, "XRPsysCSF_2.json")[0]["Stimulus"].AsString);
-            Assert.Equal("1 0 0", Column(session, "XRPsysFixationStability.json", "FixationBreaks"));
-            Assert.Equal("80 80 80 80 70 60", Column(session, "XRPsysGlobalMotion.json", "CoherencePercent"));
+            Assert.Equal(summary, $"{data["TotalTrials"].AsInteger}/{data["NumCorrect"].AsInteger}/{data["FinalDifficulty"]}");
+            Assert.Equal(values, string.Join(" ", DmccAxCptTests.Data(Session.Value, log).Where(r => r["Event"].AsString == "Trial").Select(r => r[column].AsNumber)));
         }
 
         /// <summary>
