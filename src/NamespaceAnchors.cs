@@ -94,11 +94,6 @@ namespace Scripting.Builders { internal static class NamespaceAnchor { } }
 namespace Sequences { internal static class NamespaceAnchor { } }
 namespace Serialization.Migration { internal static class NamespaceAnchor { } }
 namespace SimpleStimulusResponse.PART { internal static class NamespaceAnchor { } }
-namespace SimpleStimulusResponse.PART.StageInfoOptions.ResponseOptions { internal static class NamespaceAnchor { } }
-namespace SimpleStimulusResponse.PART.StageInfoOptions.StimOptions { internal static class NamespaceAnchor { } }
-namespace SimpleStimulusResponse.Task.DataSource.DataAccessor { internal static class NamespaceAnchor { } }
-namespace SimpleStimulusResponse.Task.Feedback.Config { internal static class NamespaceAnchor { } }
-namespace SimpleStimulusResponse.Task.Logging.Instructions { internal static class NamespaceAnchor { } }
 namespace Skin { internal static class NamespaceAnchor { } }
 namespace Stimuli.CustomCalibration { internal static class NamespaceAnchor { } }
 namespace Stimuli.Input { internal static class NamespaceAnchor { } }

@@ -16,7 +16,7 @@ namespace Tests
     [Collection("PlayerLoop")]
     public class KeyboardTests
     {
-        private static string Console(Action run)
+        internal static string Console(Action run)
         {
             TextWriter standard = System.Console.Out;
             var output = new StringWriter();

@@ -1,13 +1,14 @@
 /*
  * Counts the trials' outcomes: each trial is correct, incorrect or, when it timed out, without a
- * response. The build compiles this file into the flanker task and the new Simon task too.
+ * response. The build compiles this file into the flanker task, the new Simon task, the listening
+ * task and the match-to-sample task too (the last two add their part of the class).
  */
 using EFMat;
 using TaskPattern;
 
 namespace LanneVo
 {
-    public class LanneVoAccumulator : EFMatAccumulator
+    public partial class LanneVoAccumulator : EFMatAccumulator
     {
         private LanneVoTaskConfig _taskConfig;
         private LanneVoAccumulatorOutput _output => AccumulatorOutput as LanneVoAccumulatorOutput;

@@ -1,7 +1,8 @@
 /*
  * Writes a task's summary to the battery log, under the task's log name: the stage's parameters,
  * the accumulator's counts and the task's start and end (Epoch times). The build compiles this
- * file into the flanker task and the new Simon task too.
+ * file into the flanker task, the new Simon task, the listening task and the match-to-sample task
+ * too.
  */
 using BGC.Utility;
 using EFMat;

@@ -79,6 +79,16 @@ namespace Launch
                 typeof(NewBack2.Back2TaskControllerViewElements), typeof(NewMuriHub.MuriHubTaskViewElements),
                 typeof(NewMuriHub.MuriHubStimulusViewElements), typeof(NewMuriHub.MuriHubResponseViewElements),
             }, FillNewBack2),
+            ["ChegssTaskModePanel"] = (new[]
+            {
+                typeof(Chegss.ChegssTaskControllerViewElements), typeof(Chegss.ChegssTaskViewElements),
+                typeof(Chegss.ChegssStimulusViewElements), typeof(Chegss.ChegssResponseViewElements),
+            }, FillChegss),
+            ["MatchToSampleTaskModePanel"] = (new[]
+            {
+                typeof(MatchToSample.MatchToSampleTaskControllerViewElements), typeof(MatchToSample.MatchToSampleTaskViewElements),
+                typeof(MatchToSample.MatchToSampleStimulusViewElements), typeof(MatchToSample.MatchToSampleResponseViewElements),
+            }, FillMatchToSample),
         };
 
         /// <summary>
@@ -355,6 +365,53 @@ namespace Launch
                 item.buttonLabel.transform.SetParent(item.button.transform, false);
                 buttons.Add(item);
             }
+        }
+
+        /// <summary>
+        /// The listening task's words, the pictures and the spoken words of its data file, named
+        /// alike, and its background noise.
+        /// </summary>
+        private static readonly string[] ChegssWords = { "cat", "hat", "bat", "dog", "log", "frog", "sun", "bun" };
+
+        /// <summary>
+        /// The listening task's dataset source asset: its data file, the words' pictures and the
+        /// words' and the noise's clips (blank, one second, named after their files); in the
+        /// stimulus view's container, its cue and four pictures in its image container; four
+        /// choice buttons, hidden until a trial shows them.
+        /// </summary>
+        private static void FillChegss(GameObject scene)
+        {
+            var elements = scene.GetComponentInChildren<Chegss.ChegssTaskControllerViewElements>(true);
+            elements.datasetSourceAsset.trials = Resources.Load<TextAsset>("Chegss/default");
+            elements.datasetSourceAsset.images.AddRange(ChegssWords.Select(w => new Sprite { name = w }));
+            elements.datasetSourceAsset.clips.AddRange(ChegssWords.Append("babble").Select(w => AudioClip.Create(w, 44100, 1, 44100, false)));
+            var stimulus = scene.GetComponentInChildren<Chegss.ChegssStimulusViewElements>(true);
+            stimulus.images = Enumerable.Range(1, 4).Select(i => new GameObject("image" + i).AddComponent<Image>()).ToArray();
+            Array.ForEach(stimulus.images, image => image.transform.SetParent(stimulus.imageContainer, false));
+            stimulus.imageContainer.SetParent(stimulus.container, false);
+            stimulus.stim.transform.SetParent(stimulus.container, false);
+            var responses = scene.GetComponentInChildren<Chegss.ChegssResponseViewElements>(true);
+            AddStroopButtons(responses.container, responses.responses);
+            responses.container.gameObject.SetActive(false);
+        }
+
+        /// <summary>
+        /// The match-to-sample's dataset source asset: its data file and the shapes' pictures
+        /// (blank, named after their files); two sample pictures in the stimulus view's container
+        /// and four choice buttons, each hidden until a trial shows it.
+        /// </summary>
+        private static void FillMatchToSample(GameObject scene)
+        {
+            var elements = scene.GetComponentInChildren<MatchToSample.MatchToSampleTaskControllerViewElements>(true);
+            elements.datasetSourceAsset.trials = Resources.Load<TextAsset>("MatchToSample/default");
+            elements.datasetSourceAsset.images.AddRange(new[] { "circle", "square", "triangle", "star", "heart" }.Select(s => new Sprite { name = s }));
+            var stimulus = scene.GetComponentInChildren<MatchToSample.MatchToSampleStimulusViewElements>(true);
+            stimulus.samples = Enumerable.Range(1, 2).Select(i => new GameObject("sample" + i).AddComponent<Image>()).ToArray();
+            Array.ForEach(stimulus.samples, sample => sample.transform.SetParent(stimulus.container, false));
+            stimulus.container.gameObject.SetActive(false);
+            var responses = scene.GetComponentInChildren<MatchToSample.MatchToSampleResponseViewElements>(true);
+            AddStroopButtons(responses.container, responses.responses);
+            responses.container.gameObject.SetActive(false);
         }
     }
 }
