@@ -16,7 +16,7 @@ namespace Tests
     [Collection("PlayerLoop")]
     public class DmccAxCptTests
     {
-        private static string Run(string battery, string input, params string[] options)
+        internal static string Run(string battery, string input, params string[] options)
         {
             PlayerLoop.Reset();
             string folder = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
@@ -24,7 +24,7 @@ namespace Tests
             return Directory.GetDirectories(Path.Combine(folder, "Logs")).Single();
         }
 
-        private static string Example(string file)
+        internal static string Example(string file)
         {
             string dir = AppContext.BaseDirectory;
             while (!File.Exists(Path.Combine(dir, "Program.slnx")))
@@ -34,12 +34,12 @@ namespace Tests
             return Path.Combine(dir, "src", "Launch", "examples", file);
         }
 
-        private static JsonArray Data(string session, string log)
+        internal static JsonArray Data(string session, string log)
         {
             return JsonValue.Parse(File.ReadAllText(Path.Combine(session, log)))["Data"].AsJsonArray;
         }
 
-        private static string Summaries(string session)
+        internal static string Summaries(string session)
         {
             return string.Join(" ", Data(session, "Battery.json").Select(e => e["Data"]).Select(d =>
                 $"{d["TotalTrials"].AsInteger}:{d["NumCorrect"].AsInteger}/{d["NumIncorrect"].AsInteger}/{d["NoResponse"].AsInteger}"));

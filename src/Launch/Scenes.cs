@@ -36,6 +36,11 @@ namespace Launch
                 typeof(NewDmccAxCpt.DmccAxCptTaskControllerViewElements), typeof(NewDmccAxCpt.DmccAxCptTaskViewElements),
                 typeof(NewDmccAxCpt.DmccAxCptStimulusViewElements), typeof(NewDmccAxCpt.DmccAxCptResponseViewElements),
             }, FillNewDmccAxCpt),
+            ["DmccCuedTaskSwitchingTaskModePanel"] = (new[]
+            {
+                typeof(DmccCuedTaskSwitching.DmccCuedTaskSwitchingTaskControllerViewElements),
+                typeof(DmccCuedTaskSwitching.DmccCuedTaskSwitchingStimulusViewElements), typeof(DmccCuedTaskSwitching.DmccCuedTaskSwitchingResponseViewElements),
+            }, FillDmccCuedTaskSwitching),
         };
 
         /// <summary>
@@ -104,6 +109,19 @@ namespace Launch
             var elements = scene.GetComponentInChildren<NewDmccAxCpt.DmccAxCptTaskControllerViewElements>(true);
             elements.stimulusSets.Add(ScriptableObject.CreateInstance<NewDmccAxCpt.DmccAxCptStimulusSet>());
             elements.datasetSourceAssetSet.datasets.AddRange(Resources.LoadAll<TextAsset>("DmccAxCpt"));
+        }
+
+        /// <summary>
+        /// The cued task switching's cue and probe colours, named as its data files name them, and
+        /// its data files.
+        /// </summary>
+        private static void FillDmccCuedTaskSwitching(GameObject scene)
+        {
+            var elements = scene.GetComponentInChildren<DmccCuedTaskSwitching.DmccCuedTaskSwitchingTaskControllerViewElements>(true);
+            var stimuli = ScriptableObject.CreateInstance<DmccCuedTaskSwitching.DmccCuedTaskSwitchingStimulusSet>();
+            stimuli.colors = new DmccCuedTaskSwitching.DmccCuedTaskSwitchingStimulusSet.KeyedColors { { "blue", Color.blue }, { "red", Color.red } };
+            elements.stimulusSets.Add(stimuli);
+            elements.datasetSourceAssetSet.datasets.AddRange(Resources.LoadAll<TextAsset>("DmccCuedTaskSwitching"));
         }
 
         /// <summary>

@@ -1,7 +1,7 @@
 namespace NewDmccCuedTaskSwitching
 {
     /// <summary>
-    /// Practice-style builder that runs the Remedial2 task on the "remedial2" dataset, with the
+    /// Practice-style builder that runs the Remedial2 task on the "remedial3" dataset, with the
     /// tutorial Tros limited to the "remedial" tutorial key.
     /// </summary>
     public class DmccCuedTaskSwitchingRemedial3TaskBuilder : DmccCuedTaskSwitchingPracticeTaskBuilder
@@ -12,7 +12,7 @@ namespace NewDmccCuedTaskSwitching
         }
         protected override DmccCuedTaskSwitchingDataset UseDataset(DmccCuedTaskSwitchingDataSource dataSource)
         {
-            return dataSource.DatasetWithKey("remedial2");
+            return dataSource.DatasetWithKey("remedial3");
         }
 
         protected override CoreTP.ICoreTaskTros UseCoreTaskTros()
