@@ -1,6 +1,10 @@
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using CoreSequence;
 using LightJson;
+using NewDmccCuedTaskSwitching;
+using UnityEngine;
 using Xunit;
 using static Tests.DmccAxCptTests;
 
@@ -14,13 +18,15 @@ namespace Tests
     public class DmccCuedTaskSwitchingTests
     {
         /// <summary>
-        /// The old task through its panel, from its own stage with three rounds and hub-managed
-        /// from a MURI hub stage with one. The assessment: G2 and U9 answered right, B6 wrong, and
-        /// I8's answer window, which opens with the probe, timed out.
+        /// Each variant through its panel: the old task from its own stage with three rounds and
+        /// hub-managed from a MURI hub stage with one, the new one from its stage. The assessment:
+        /// G2 and U9 answered right, B6 wrong, and I8's answer window, which opens with the probe,
+        /// timed out.
         /// </summary>
         [Theory]
         [InlineData("dmcc-cued-task-switching", "", "1:1/0/0 1:1/0/0 1:1/0/0 1:1/0/0 1:1/0/0 1:1/0/0 4:2/1/1", "DmccCuedTaskSwitching_7.json")]
         [InlineData("dmcc-cued-task-switching-hub", "MuriHubTaskStageInfo=DmccCuedTaskSwitchingTaskModePanel", "1:1/0/0 1:1/0/0 4:2/1/1", "DmccCuedTaskSwitching_3.json")]
+        [InlineData("new-dmcc-cued-task-switching", "", "1:1/0/0 1:1/0/0 1:1/0/0 1:1/0/0 1:1/0/0 1:1/0/0 4:2/1/1", "NewDmccCuedTaskSwitching_7.json")]
         public void EachPathRunsItsStagesAndLogsTheAssessment(string example, string panel, string summaries, string assessment)
         {
             string session = Run(Example(example + ".json"), Example(example + ".txt"), panel == "" ? new string[0] : new[] { "--panel", panel });
@@ -60,6 +66,63 @@ namespace Tests
             Assert.Equal(probes, string.Join(" ", Directory.GetFiles(session, "DmccCuedTaskSwitching*.json")
                 .OrderBy(f => f.Length).ThenBy(f => f)
                 .Select(f => DmccAxCptTests.Data(session, f).First(r => r["Event"].AsString == "Trial")["Probe"].AsString)));
+        }
+    
+        private class RecordingView : ISequenceEventHandler
+        {
+            public readonly List<(float time, string step)> log = new List<(float, string)>();
+            public ISequenceResponseHandle<int> handle;
+
+            public void ShowElement(string key, object content = null) => log.Add((Time.time, "show " + key));
+
+            public void HideElement(string key) => log.Add((Time.time, "hide " + key));
+
+            public void HandleSequenceEvent(ISequenceEvent e) { }
+
+            public void OnSequenceResponseNeeded<T>(string key, ISequenceResponseHandle<T> responseHandle)
+            {
+                handle = (ISequenceResponseHandle<int>)responseHandle;
+            }
+        }
+
+        /// <summary>
+        /// The new task's trial sequences, answered 0.5 s after the probe's onset: with fixed
+        /// stimulus durations the probe stays up its 2 s and the trial lasts the 3 s answer window;
+        /// without, the probe goes and the trial ends with the answer.
+        /// </summary>
+        [Theory]
+        [InlineData(true, 2f, 3f)]
+        [InlineData(false, 0.5f, 0.5f)]
+        public void TheProbeStaysUpOnlyWithFixedDurations(bool fixedStimDuration, float probeShown, float trialAfterProbe)
+        {
+            PlayerLoop.Reset();
+            var view = new RecordingView();
+            var controller = new DmccCuedTaskSwitchingTrialSequenceController();
+            controller.Build(new GeneralTrialSequenceControllerConfig
+            {
+                TrialConfig = new DmccCuedTaskSwitchingTaskTrialConfig
+                {
+                    timingConfig = new DmccCuedTaskSwitchingTimingConfig
+                    {
+                        itiDuration = 0.5f, cueDuration = 0.5f, delayDuration = 0.5f, probeDuration = 2f,
+                        responseTimeoutTime = 3f, fixedStimDuration = fixedStimDuration
+                    }
+                },
+                StimulusView = view,
+                ResponseView = view
+            });
+            ITrialSequenceOutput output = null;
+            controller.Run(o => output = o);
+
+            Assert.True(PlayerLoop.RunUntil(() => view.handle != null, 2f));
+            float probe = view.log.Single(e => e.step == "show Probe").time;
+            PlayerLoop.RunFor(0.5f);
+            view.handle.Respond(2);
+            Assert.True(PlayerLoop.RunUntil(() => output != null, 3f));
+
+            Assert.Equal(2, ((SimpleResponseTrialSequenceOutput<int>)output).Response.Value);
+            Assert.InRange(view.log.Single(e => e.step == "hide Probe").time - probe, probeShown - 0.01f, probeShown + 0.1f);
+            Assert.InRange(Time.time - probe, trialAfterProbe - 0.01f, trialAfterProbe + 0.1f);
         }
     }
 }

@@ -56,7 +56,6 @@ namespace BGC.Tasks { internal static class NamespaceAnchor { } }
 namespace BGC.Tasks.ITI { internal static class NamespaceAnchor { } }
 namespace BGC.Timing.Utility { internal static class NamespaceAnchor { } }
 namespace BGC.Tobii { internal static class NamespaceAnchor { } }
-namespace BGC.Tools { internal static class NamespaceAnchor { } }
 namespace BGC.Tween { internal static class NamespaceAnchor { } }
 namespace BGC.UI { internal static class NamespaceAnchor { } }
 namespace BGC.UI.Dialogs { internal static class NamespaceAnchor { } }

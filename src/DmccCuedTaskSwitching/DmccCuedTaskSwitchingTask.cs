@@ -3,7 +3,8 @@
  * the item's inter-trial interval. It then hands the stimulus and response views the item
  * configurator's current item, and the stimulus view tells the response view when the probe is
  * up, which opens the answer buttons. After the trial it scores the answer through the dataset's
- * evaluator, and the result feeds feedback, the trial logger and the accumulator.
+ * evaluator, and the result feeds feedback and, through the part beside this one, the trial logger
+ * and the accumulator.
  */
 using JALVOTIA.Core;
 using TaskPattern;
@@ -11,15 +12,14 @@ using CoreTP;
 
 namespace DmccCuedTaskSwitching
 {
-	public class DmccCuedTaskSwitchingTask : CoreTask
+	public partial class DmccCuedTaskSwitchingTask : CoreTask
 	{
 		/// <summary>
 		/// Created on first use and reused by every later pretrial wait.
 		/// </summary>
 		private CoreTimer _itiTimer;
 
-		private DmccCuedTaskSwitchingItemConfigurator _itemConfigurator => ItemConfigurator as DmccCuedTaskSwitchingItemConfigurator;
-		private DmccCuedTaskSwitchingTaskConfig _taskConfig => Config as DmccCuedTaskSwitchingTaskConfig;
+		private const string LogName = "DmccCuedTaskSwitching";
 
 		protected override void DoPretrial(ITaskTrial trial)
 		{
@@ -96,43 +96,6 @@ namespace DmccCuedTaskSwitching
 				isTimeout = result.timedOut,
 				timingConfig = _itemConfigurator.StimConfig.timingConfig
 			};
-		}
-
-		/// <summary>
-		/// The trial log opens with the task; stage and scripting info are added only when the
-		/// config carries PartLoggingMeta.
-		/// </summary>
-		protected override void SetupLoggers()
-		{
-			TrialLogger.startTime = OldEFMatPresentationTime;
-			TaskSummaryLogger.startTime = OldEFMatPresentationTime;
-			TaskSummaryLogger.logName = "DmccCuedTaskSwitching";
-
-			if (_taskConfig.LoggingMeta is PartLoggingMeta meta)
-			{
-				TrialLogger.serializedStageInfo = meta.serializedBatteryStageInfo;
-				TrialLogger.serializedScriptContext = meta.serializedScriptingContext;
-				TaskSummaryLogger.serializedScriptContext = meta.serializedScriptingContext;
-			}
-			TrialLogger.BeginTrialLogger();
-		}
-
-		protected override void LogTrialOutput(ITaskTrialOutput trialOutput)
-		{
-			(TrialLogger as DmccCuedTaskSwitchingTrialLogger).SetItemAndTaskConfigurator(_itemConfigurator, _taskConfig);
-			TrialLogger.AddResults(TrialResult, trialOutput);
-		}
-
-		protected override void AddResultsToAccumulator(ITaskTrialResult taskTrialResult, ITaskTrialOutput trialOutput)
-		{
-			(TaskAccumulator as DmccCuedTaskSwitchingAccumulator).SetTaskConfig(_taskConfig);
-			TaskAccumulator.AddResults(taskTrialResult, trialOutput);
-		}
-
-		protected override void FinalizeLoggers()
-		{
-			TrialLogger.EndTrialLogger();
-			TaskSummaryLogger.Finalize(TaskAccumulator.Output());
 		}
 	}
 }

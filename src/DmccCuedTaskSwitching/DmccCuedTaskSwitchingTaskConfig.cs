@@ -1,16 +1,15 @@
 /*
  * Settings for one cued task-switching run: the dataset and its trial file, which of the three
  * rounds of tutorial, practice and remedial to build, the fixed trial picks of the assessment and
- * the practice rounds, the buttons' opacities and keys, and the timing and logging meta the task
- * hands to its views and loggers. The stage builders write the data source, dataset and stimulus
- * set into their copy.
+ * the practice rounds, and the timing and logging meta the task hands to its views and loggers.
+ * The stage builders write the data source, dataset and stimulus set into their copy.
  */
 using JALVOTIA.Core;
 using TaskPattern;
 
 namespace DmccCuedTaskSwitching
 {
-	public class DmccCuedTaskSwitchingTaskConfig : CoreTaskConfig, ITaskConfig, ITaskTimingConfigSource, ICoreTaskLoggingMetaSource
+	public partial class DmccCuedTaskSwitchingTaskConfig : CoreTaskConfig, ITaskConfig, ITaskTimingConfigSource, ICoreTaskLoggingMetaSource
 	{
 		public string datasetId;
 		public string trialJsonFile;
@@ -37,14 +36,10 @@ namespace DmccCuedTaskSwitching
 		public string fixedPracticeTrials2;
 		public string fixedPracticeTrials3;
 
-		public double enabledResponseButtonOpacity;
-		public double disabledResponseButtonOpacity;
-
 		public ICoreTaskLoggingMeta LoggingMeta { get; set; }
 		/// <summary>
 		/// A DmccCuedTaskSwitchingTimingConfig.
 		/// </summary>
 		public ITaskTimingConfig TimingConfig { get; set; }
-		public NewGeneralTaskResponseKeyboardInputConfig KeyboardConfig { get; set; }
 	}
 }

@@ -41,6 +41,11 @@ namespace Launch
                 typeof(DmccCuedTaskSwitching.DmccCuedTaskSwitchingTaskControllerViewElements),
                 typeof(DmccCuedTaskSwitching.DmccCuedTaskSwitchingStimulusViewElements), typeof(DmccCuedTaskSwitching.DmccCuedTaskSwitchingResponseViewElements),
             }, FillDmccCuedTaskSwitching),
+            ["NewDmccCuedTaskSwitchingTaskModePanel"] = (new[]
+            {
+                typeof(NewDmccCuedTaskSwitching.DmccCuedTaskSwitchingTaskControllerViewElements),
+                typeof(NewDmccCuedTaskSwitching.DmccCuedTaskSwitchingStimulusViewElements), typeof(NewDmccCuedTaskSwitching.DmccCuedTaskSwitchingResponseViewElements),
+            }, FillNewDmccCuedTaskSwitching),
         };
 
         /// <summary>
@@ -120,6 +125,15 @@ namespace Launch
             var elements = scene.GetComponentInChildren<DmccCuedTaskSwitching.DmccCuedTaskSwitchingTaskControllerViewElements>(true);
             var stimuli = ScriptableObject.CreateInstance<DmccCuedTaskSwitching.DmccCuedTaskSwitchingStimulusSet>();
             stimuli.colors = new DmccCuedTaskSwitching.DmccCuedTaskSwitchingStimulusSet.KeyedColors { { "blue", Color.blue }, { "red", Color.red } };
+            elements.stimulusSets.Add(stimuli);
+            elements.datasetSourceAssetSet.datasets.AddRange(Resources.LoadAll<TextAsset>("DmccCuedTaskSwitching"));
+        }
+
+        private static void FillNewDmccCuedTaskSwitching(GameObject scene)
+        {
+            var elements = scene.GetComponentInChildren<NewDmccCuedTaskSwitching.DmccCuedTaskSwitchingTaskControllerViewElements>(true);
+            var stimuli = ScriptableObject.CreateInstance<NewDmccCuedTaskSwitching.DmccCuedTaskSwitchingStimulusSet>();
+            stimuli.colors = new NewDmccCuedTaskSwitching.DmccCuedTaskSwitchingStimulusSet.KeyedColors { { "blue", Color.blue }, { "red", Color.red } };
             elements.stimulusSets.Add(stimuli);
             elements.datasetSourceAssetSet.datasets.AddRange(Resources.LoadAll<TextAsset>("DmccCuedTaskSwitching"));
         }

@@ -1,0 +1,91 @@
+/*
+ * The two answer buttons, labelled from the trial's item: the left one (VOWEL/EVEN) answers 1 and
+ * the right one (CONSONANT/ODD) 2. They take a tap while the response sequence shows them, from
+ * the probe's onset, and a tap answers its response step.
+ */
+using CoreSequence;
+using NewMuri.Core;
+using TaskPattern;
+using TMPro;
+using UnityEngine;
+using UnityEngine.UI;
+
+namespace NewDmccCuedTaskSwitching
+{
+    public class DmccCuedTaskSwitchingResponseViewConfig : ITaskViewConfig
+    {
+        public DmccCuedTaskSwitchingItemConfig itemConfig;
+    }
+
+    public class DmccCuedTaskSwitchingResponseViewElements : CoreResponseViewElements
+    {
+        public Button leftButton;
+        public Button rightButton;
+        public TMP_Text leftLabel;
+        public TMP_Text rightLabel;
+    }
+
+    public class DmccCuedTaskSwitchingResponseView : GeneralTaskResponseView
+    {
+        private DmccCuedTaskSwitchingResponseViewElements _elements => Elements as DmccCuedTaskSwitchingResponseViewElements;
+        private DmccCuedTaskSwitchingResponseViewConfig _config => Config as DmccCuedTaskSwitchingResponseViewConfig;
+        private ISequenceResponseHandle<int> _responseHandle;
+
+        protected override bool DoPresent()
+        {
+            _elements.container.gameObject.SetActive(true);
+            _elements.leftLabel.text = _config.itemConfig.button1Label;
+            _elements.rightLabel.text = _config.itemConfig.button2Label;
+            EnableButtons(false);
+            return false;
+        }
+
+        protected override bool DoDismiss()
+        {
+            _elements.container.gameObject.SetActive(false);
+            return false;
+        }
+
+        protected override void AddListeners()
+        {
+            RemoveListeners();
+            _elements.leftButton.onClick.AddListener(() => TappedButton(1));
+            _elements.rightButton.onClick.AddListener(() => TappedButton(2));
+        }
+
+        protected override void RemoveListeners()
+        {
+            _elements.leftButton.onClick.RemoveAllListeners();
+            _elements.rightButton.onClick.RemoveAllListeners();
+        }
+
+        public override void ShowElement(string key, object content = null)
+        {
+            EnableButtons(true);
+        }
+
+        public override void HideElement(string key)
+        {
+            EnableButtons(false);
+        }
+
+        public override void OnSequenceResponseNeeded<T>(string key, ISequenceResponseHandle<T> responseHandle)
+        {
+            _responseHandle = responseHandle as ISequenceResponseHandle<int>;
+        }
+
+        protected override void TappedButton(int index)
+        {
+            Debug.Log($"[DmccCuedTaskSwitchingResponseView] TappedButton: {index}\n");
+            _responseHandle?.Respond(index);
+            _responseHandle = null;
+            EnableButtons(false);
+        }
+
+        private void EnableButtons(bool enable)
+        {
+            _elements.leftButton.interactable = enable;
+            _elements.rightButton.interactable = enable;
+        }
+    }
+}
