@@ -113,6 +113,16 @@ namespace Launch
                 typeof(MatchToSample.MatchToSampleTaskControllerViewElements), typeof(MatchToSample.MatchToSampleTaskViewElements),
                 typeof(MatchToSample.MatchToSampleStimulusViewElements), typeof(MatchToSample.MatchToSampleResponseViewElements),
             }, FillMatchToSample),
+            ["DmccCuedTaskSwitchingTaskModePanel"] = (new[]
+            {
+                typeof(DmccCuedTaskSwitching.DmccCuedTaskSwitchingTaskControllerViewElements),
+                typeof(DmccCuedTaskSwitching.DmccCuedTaskSwitchingStimulusViewElements), typeof(DmccCuedTaskSwitching.DmccCuedTaskSwitchingResponseViewElements),
+            }, FillDmccCuedTaskSwitching),
+            ["NewDmccCuedTaskSwitchingTaskModePanel"] = (new[]
+            {
+                typeof(NewDmccCuedTaskSwitching.DmccCuedTaskSwitchingTaskControllerViewElements),
+                typeof(NewDmccCuedTaskSwitching.DmccCuedTaskSwitchingStimulusViewElements), typeof(NewDmccCuedTaskSwitching.DmccCuedTaskSwitchingResponseViewElements),
+            }, FillNewDmccCuedTaskSwitching),
         };
 
         /// <summary>
@@ -395,6 +405,28 @@ namespace Launch
                 button.keyLabelText.transform.SetParent(button.transform, false);
             }
             response.container.gameObject.SetActive(false);
+        }
+
+        /// <summary>
+        /// The cued task switching's cue and probe colours, named as its data files name them, and
+        /// its data files.
+        /// </summary>
+        private static void FillDmccCuedTaskSwitching(GameObject scene)
+        {
+            var elements = scene.GetComponentInChildren<DmccCuedTaskSwitching.DmccCuedTaskSwitchingTaskControllerViewElements>(true);
+            var stimuli = ScriptableObject.CreateInstance<DmccCuedTaskSwitching.DmccCuedTaskSwitchingStimulusSet>();
+            stimuli.colors = new DmccCuedTaskSwitching.DmccCuedTaskSwitchingStimulusSet.KeyedColors { { "blue", Color.blue }, { "red", Color.red } };
+            elements.stimulusSets.Add(stimuli);
+            elements.datasetSourceAssetSet.datasets.AddRange(Resources.LoadAll<TextAsset>("DmccCuedTaskSwitching"));
+        }
+
+        private static void FillNewDmccCuedTaskSwitching(GameObject scene)
+        {
+            var elements = scene.GetComponentInChildren<NewDmccCuedTaskSwitching.DmccCuedTaskSwitchingTaskControllerViewElements>(true);
+            var stimuli = ScriptableObject.CreateInstance<NewDmccCuedTaskSwitching.DmccCuedTaskSwitchingStimulusSet>();
+            stimuli.colors = new NewDmccCuedTaskSwitching.DmccCuedTaskSwitchingStimulusSet.KeyedColors { { "blue", Color.blue }, { "red", Color.red } };
+            elements.stimulusSets.Add(stimuli);
+            elements.datasetSourceAssetSet.datasets.AddRange(Resources.LoadAll<TextAsset>("DmccCuedTaskSwitching"));
         }
 
         /// <summary>
