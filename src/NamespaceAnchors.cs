@@ -35,7 +35,6 @@ namespace DorbeDex.Popz.Span.Scene { internal static class NamespaceAnchor { } }
 namespace DorbeDex.Popz.UI { internal static class NamespaceAnchor { } }
 namespace EF.Storage { internal static class NamespaceAnchor { } }
 namespace EFMat.log { internal static class NamespaceAnchor { } }
-namespace EFMatCancellation { internal static class NamespaceAnchor { } }
 namespace EFMatComparison { internal static class NamespaceAnchor { } }
 namespace EFMatCongruency { internal static class NamespaceAnchor { } }
 namespace EFMatConstants { internal static class NamespaceAnchor { } }

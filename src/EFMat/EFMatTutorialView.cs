@@ -103,6 +103,11 @@ namespace EFMat
   }
 
   /// <summary>
+  /// The tutorial view of a task's own screens.
+  /// </summary>
+  public class EFMatTaskTutorialView : EFMatTutorialView { }
+
+  /// <summary>
   /// Whether a tutorial view ends by itself, and how long after its sequences.
   /// </summary>
   public class EFMatTroActivityViewConfig : ITaskViewConfig

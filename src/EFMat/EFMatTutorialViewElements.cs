@@ -14,3 +14,7 @@ public class EFMatTutorialViewElements : MonoBehaviour, ITaskViewElements
     public List<TKeyframeSequence> sequences;
     public Button continueButton;
 }
+
+public class EFMatTaskTutorialViewElements : EFMatTutorialViewElements
+{
+}

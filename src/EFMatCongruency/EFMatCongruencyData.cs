@@ -116,15 +116,6 @@ namespace EFMatCongruency
         }
     }
 
-    /// <summary>
-    /// The art of the two shapes.
-    /// </summary>
-    public class EFMatCongruencyStimulusSet : ScriptableObject
-    {
-        public Sprite shapeA;
-        public Sprite shapeB;
-    }
-
     public class EFMatCongruencyTaskTrialResult : GeneralTaskTrialResult
     {
         public int response;

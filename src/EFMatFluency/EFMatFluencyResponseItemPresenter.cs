@@ -12,6 +12,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using TMPro;
 using LeTai.TranslucentImage;
+using TaskPattern;
 
 
 namespace EFMatFluency

@@ -75,6 +75,7 @@ namespace EFMatFluency
         protected override bool DoPresent()
         {
             bool b = base.DoPresent();
+            _elements.container.gameObject.SetActive(true);
             _buttonsPresenter.Present();
             // The answer starts empty on every presentation, so delete and submit stay unavailable
             // until a digit is typed.

@@ -9,7 +9,7 @@ using EFMatCongruency;
 
 namespace EFMatFluency
 {
-    public class EFMatFluencyTaskConfig : EFMatCongruencyTaskConfig
+    public class EFMatFluencyTaskConfig : EFMatCongruencyTaskConfig, EFMat.IEFMatHasLoggingMeta
     {
         public bool taskOnly;
         public bool enableTutorial = true;

@@ -94,6 +94,10 @@ namespace Launch
                 typeof(NewDmccSternberg.DmccSternbergTaskControllerViewElements),
                 typeof(NewDmccSternberg.DmccSternbergStimulusItemViewElements), typeof(NewDmccSternberg.DmccSternbergResponseViewElements),
             }, FillNewDmccSternberg),
+            ["EFMatFluencyTaskModePanel"] = (new[]
+            {
+                typeof(EFMatFluency.EFMatFluencyStimulusEquationViewElements), typeof(EFMatFluency.EFMatFluencyResponseViewElements),
+            }, FillEFMatFluency),
         };
 
         /// <summary>
@@ -488,6 +492,54 @@ namespace Launch
                 item.buttonLabel.transform.SetParent(item.button.transform, false);
                 buttons.Add(item);
             }
+        }
+    
+        /// <summary>
+        /// The fluency screen: the number pads' digit keys, digit0 to digit9, each with its label on
+        /// its button; the tutorial's sequence, and the mock trial's, whose events show its
+        /// bubbles; the practice marks hidden until a feedback shows one.
+        /// </summary>
+        private static void FillEFMatFluency(GameObject scene)
+        {
+            var elements = scene.GetComponentInChildren<EFMatFluency.EFMatFluencyTaskControllerViewElements>(true);
+            foreach (var pad in new[] { elements.taskViewElements.responseViewElements, elements.mockTrialViewElements.responseViewElements })
+            {
+                pad.button.gameObject.SetActive(false);
+                pad.deleteButton.label.text = "Delete";
+                pad.goButton.label.text = "Go";
+                for (int i = 0; i <= 9; i++)
+                {
+                    var key = SceneObjects.Create<EFMatFluency.EFMatFluencyResponseItemViewElements>("digit" + i);
+                    key.transform.SetParent(pad.transform, false);
+                    pad.numberButtons.Add(key);
+                }
+                foreach (var key in pad.GetComponentsInChildren<EFMatFluency.EFMatFluencyResponseItemViewElements>(true))
+                {
+                    key.label.transform.SetParent(key.button.transform, false);
+                }
+            }
+            elements.taskViewElements.stimulusViewElements.equationViewElements.equalsSymbol.label.text = "=";
+            AddSequence(elements.tutorialViewElements, new ZENTANOR.TKeyframeSequenceNode { duration = 1 });
+            AddMockTrialSequence(elements.mockTrialActivityViewElements, elements.mockTrialViewElements, "nfo-sum1", "nfo-answer1", "nfo-fix", "nfo-submit");
+            EFMatLayout(scene, elements, EFMatMockTrialHidden);
+        }
+
+        /// <summary>
+        /// The objects of the EFMat fluency, PASAT and rule-switch screens that their views show.
+        /// </summary>
+        private static readonly string[] EFMatMockTrialHidden = { "correct", "incorrect", "correctEmoji", "incorrectEmoji", "bubble" };
+
+        /// <summary>
+        /// A mock trial's sequence: its events, a second apart; its info screen, the mock trial and
+        /// its activity view hidden until the activity shows them.
+        /// </summary>
+        private static void AddMockTrialSequence(EFMat.MockTrialActivityViewElements activity, EFMat.EFMatMockTrialViewElements mockTrial, params string[] events)
+        {
+            AddSequence(activity, events.SelectMany(e => new[] { Event(e), new ZENTANOR.TKeyframeSequenceNode { duration = 1 } }).ToArray());
+            activity.infoViewElements.doneButton.transform.SetParent(activity.infoViewElements.container, false);
+            activity.infoViewElements.container.gameObject.SetActive(false);
+            activity.container.gameObject.SetActive(false);
+            mockTrial.container.gameObject.SetActive(false);
         }
     }
 }

@@ -3,9 +3,10 @@
  * listens to the view, starts the timeout when the responder can time out, and calls
  * DoFinishBegin. The window closes on the view's response or on the timeout, whichever comes
  * first; the responder then stops listening and calls responderDone with ConstructOutput. Times
- * are read from the player loop's clock.
+ * are read from the player loop's clock; the window's start is also kept as an Epoch time.
  */
 using System;
+using BGC.Utility;
 using Cysharp.Threading.Tasks;
 using UnityEngine;
 
@@ -21,6 +22,7 @@ namespace TaskPattern
         private int _window;
 
         protected double _startTime;
+        protected double _startTimeEpoch;
         protected double _elapsedTime;
         protected bool _noResponseTimeout;
 
@@ -32,6 +34,7 @@ namespace TaskPattern
             _responderDone = responderDone;
             _noResponseTimeout = false;
             _startTime = Time.timeAsDouble;
+            _startTimeEpoch = Epoch.Time;
             _elapsedTime = 0;
             int window = ++_window;
             if (TaskView != null)
