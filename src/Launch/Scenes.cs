@@ -98,6 +98,7 @@ namespace Launch
             {
                 typeof(EFMatFluency.EFMatFluencyStimulusEquationViewElements), typeof(EFMatFluency.EFMatFluencyResponseViewElements),
             }, FillEFMatFluency),
+            ["EFMatPasatTaskModePanel"] = (Type.EmptyTypes, FillEFMatPasat),
         };
 
         /// <summary>
@@ -522,6 +523,33 @@ namespace Launch
             AddSequence(elements.tutorialViewElements, new ZENTANOR.TKeyframeSequenceNode { duration = 1 });
             AddMockTrialSequence(elements.mockTrialActivityViewElements, elements.mockTrialViewElements, "nfo-sum1", "nfo-answer1", "nfo-fix", "nfo-submit");
             EFMatLayout(scene, elements, EFMatMockTrialHidden);
+        }
+
+        /// <summary>
+        /// The PASAT screen: the answer buttons, sum2 to sum18 (the sums they show by default), and
+        /// the mock trial's, mock6 to mock9, each with its label on its button; the tutorial's
+        /// sequence, and the mock trial's, which picks its first sum.
+        /// </summary>
+        private static void FillEFMatPasat(GameObject scene)
+        {
+            var elements = scene.GetComponentInChildren<EFMatPasat.EFMatPasatTaskControllerViewElements>(true);
+            var pads = new[] { (elements.responseViewElements, "sum", 2, 17), (elements.mockTrialViewElements.responseViewElements, "mock", 6, 4) };
+            foreach (var (pad, name, first, count) in pads)
+            {
+                pad.button.gameObject.SetActive(false);
+                for (int i = first; i < first + count; i++)
+                {
+                    var button = SceneObjects.Create<EFMatPasat.EFMatPasatResponseItemViewElements>(name + i);
+                    button.transform.SetParent(pad.transform, false);
+                    button.label.transform.SetParent(button.button.transform, false);
+                    button.button.gameObject.SetActive(false);
+                    pad.buttons.Add(button);
+                }
+            }
+            AddSequence(elements.tutorialViewElements, new ZENTANOR.TKeyframeSequenceNode { duration = 1 });
+            AddMockTrialSequence(elements.mockTrialActivityViewElements, elements.mockTrialViewElements, "stims-1", "nfo-add1", "nfo-sum1", "select-0", "nfo-answer1");
+            EFMatLayout(scene, elements, EFMatMockTrialHidden);
+            Array.ForEach(pads, pad => pad.Item1.container.gameObject.SetActive(true));
         }
 
         /// <summary>
