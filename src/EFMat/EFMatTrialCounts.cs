@@ -74,10 +74,14 @@ namespace EFMat
       }
     }
 
+    public double HitAccuracy => trials > 0 ? (double)correct / trials : 0;
+
+    public double MeanCorrectReactionTime => correct > 0 ? correctReactionTime / correct : -1;
+
     public JsonObject ToJson(JsonObject json)
     {
       return json.Add("TotalTrials", trials).Add("NumCorrect", correct).Add("NumIncorrect", incorrect)
-        .Add("NoResponse", noResponse).Add("MeanCorrectReactionTime", correct > 0 ? correctReactionTime / correct : -1);
+        .Add("NoResponse", noResponse).Add("MeanCorrectReactionTime", MeanCorrectReactionTime);
     }
   }
 

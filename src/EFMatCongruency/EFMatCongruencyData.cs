@@ -19,6 +19,21 @@ namespace EFMatCongruency
             Shapes
         }
 
+        public enum LetterNumTrialType
+        {
+            Letter,
+            Number
+        }
+
+        /// <summary>
+        /// Whether the letter and the number shown point to the same card.
+        /// </summary>
+        public enum LetterNumProblemType
+        {
+            Congruent,
+            Incongruent
+        }
+
         public bool isA;
         /// <summary>
         /// 0 left, 1 right, -1 in the centre between flankers.
@@ -31,12 +46,37 @@ namespace EFMatCongruency
         public int correctResponse;
         public float jitterX;
         public float jitterY;
+        public LetterNumTrialType letterNumTrialType;
+        public LetterNumProblemType letterNumProblemType;
+        public string problemValueStimA;
+        public string problemValueStimB;
 
         public string Condition => side < 0 ? (congruent ? "congruent" : "incongruent") : (isA ? "target" : "nontarget");
 
         public static EFMatCongruencyDatasetItem Shape(bool isA, int side)
         {
             return new EFMatCongruencyDatasetItem { isA = isA, side = side, correctResponse = isA ? side : 1 - side };
+        }
+
+        /// <summary>
+        /// A rule-switch trial such as "L A2": its rule (L letter, N number), then the letter and
+        /// the number shown, answered on the side of the card (cards: left and right, such as "A1"
+        /// and "B2") with the same letter, or number, as the rule says. A shows the letter rule.
+        /// </summary>
+        public static EFMatCongruencyDatasetItem LetterNumber(string trial, string[] cards)
+        {
+            bool letter = trial[0] == 'L';
+            int letterSide = cards[0][0] == trial[2] ? 0 : 1, numberSide = cards[0][1] == trial[3] ? 0 : 1;
+            return new EFMatCongruencyDatasetItem
+            {
+                isA = letter,
+                side = letter ? letterSide : numberSide,
+                correctResponse = letter ? letterSide : numberSide,
+                letterNumTrialType = letter ? LetterNumTrialType.Letter : LetterNumTrialType.Number,
+                letterNumProblemType = letterSide == numberSide ? LetterNumProblemType.Congruent : LetterNumProblemType.Incongruent,
+                problemValueStimA = trial.Substring(2, 1),
+                problemValueStimB = trial.Substring(3, 1)
+            };
         }
 
         public static EFMatCongruencyDatasetItem Flanked(bool isA, bool congruent)

@@ -99,6 +99,7 @@ namespace Launch
                 typeof(EFMatFluency.EFMatFluencyStimulusEquationViewElements), typeof(EFMatFluency.EFMatFluencyResponseViewElements),
             }, FillEFMatFluency),
             ["EFMatPasatTaskModePanel"] = (Type.EmptyTypes, FillEFMatPasat),
+            ["EFMatRuleSwitchTaskModePanel"] = (new[] { typeof(EFMatRuleSwitch.EFMatRuleSwitchStimViewElements) }, FillEFMatRuleSwitch),
         };
 
         /// <summary>
@@ -550,6 +551,26 @@ namespace Launch
             AddMockTrialSequence(elements.mockTrialActivityViewElements, elements.mockTrialViewElements, "stims-1", "nfo-add1", "nfo-sum1", "select-0", "nfo-answer1");
             EFMatLayout(scene, elements, EFMatMockTrialHidden);
             Array.ForEach(pads, pad => pad.Item1.container.gameObject.SetActive(true));
+        }
+
+        /// <summary>
+        /// The rule-switch screen: the tutorial's sequence, and the mock trial's, which sorts a
+        /// blue circle by its shape, then by its colour, between a blue square and a red circle
+        /// (its buttons only shown, not tapped).
+        /// </summary>
+        private static void FillEFMatRuleSwitch(GameObject scene)
+        {
+            var elements = scene.GetComponentInChildren<EFMatRuleSwitch.EFMatRuleSwitchTaskControllerViewElements>(true);
+            EFMat.EFMatCongruencyStimulusSet shapes = elements.mockTrialViewElements.stimulusSet;
+            (shapes.colorA, shapes.colorB) = (Color.blue, Color.red);
+            AddSequence(elements.tutorialViewElements, new ZENTANOR.TKeyframeSequenceNode { duration = 1 });
+            AddMockTrialSequence(elements.mockTrialActivityViewElements, elements.mockTrialViewElements,
+                "stims-1", "nfo-help1", "press-right", "stims-2", "nfo-help2", "highlight-target", "press-left");
+            EFMatLayout(scene, elements, EFMatMockTrialHidden);
+            elements.mockTrialViewElements.stimulusViewElements.container.gameObject.SetActive(true);
+            EFMatRuleSwitch.EFMatRuleSwitchResponseViewElements mockCards = elements.mockTrialViewElements.responseViewElements;
+            mockCards.container.gameObject.SetActive(true);
+            mockCards.leftButton.interactable = mockCards.rightButton.interactable = false;
         }
 
         /// <summary>
