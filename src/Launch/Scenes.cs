@@ -123,6 +123,12 @@ namespace Launch
                 typeof(NewDmccCuedTaskSwitching.DmccCuedTaskSwitchingTaskControllerViewElements),
                 typeof(NewDmccCuedTaskSwitching.DmccCuedTaskSwitchingStimulusViewElements), typeof(NewDmccCuedTaskSwitching.DmccCuedTaskSwitchingResponseViewElements),
             }, FillNewDmccCuedTaskSwitching),
+            ["EFMatFluencyTaskModePanel"] = (new[]
+            {
+                typeof(EFMatFluency.EFMatFluencyStimulusEquationViewElements), typeof(EFMatFluency.EFMatFluencyResponseViewElements),
+            }, FillEFMatFluency),
+            ["EFMatPasatTaskModePanel"] = (Type.EmptyTypes, FillEFMatPasat),
+            ["EFMatRuleSwitchTaskModePanel"] = (new[] { typeof(EFMatRuleSwitch.EFMatRuleSwitchStimViewElements) }, FillEFMatRuleSwitch),
         };
 
         /// <summary>
@@ -676,6 +682,101 @@ namespace Launch
             var responses = scene.GetComponentInChildren<MatchToSample.MatchToSampleResponseViewElements>(true);
             AddStroopButtons(responses.container, responses.responses);
             responses.container.gameObject.SetActive(false);
+        }
+
+        /// <summary>
+        /// The fluency screen: the number pads' digit keys, digit0 to digit9, each with its label on
+        /// its button; the tutorial's sequence, and the mock trial's, whose events show its
+        /// bubbles; the practice marks hidden until a feedback shows one.
+        /// </summary>
+        private static void FillEFMatFluency(GameObject scene)
+        {
+            var elements = scene.GetComponentInChildren<EFMatFluency.EFMatFluencyTaskControllerViewElements>(true);
+            foreach (var pad in new[] { elements.taskViewElements.responseViewElements, elements.mockTrialViewElements.responseViewElements })
+            {
+                pad.button.gameObject.SetActive(false);
+                pad.deleteButton.label.text = "Delete";
+                pad.goButton.label.text = "Go";
+                for (int i = 0; i <= 9; i++)
+                {
+                    var key = SceneObjects.Create<EFMatFluency.EFMatFluencyResponseItemViewElements>("digit" + i);
+                    key.transform.SetParent(pad.transform, false);
+                    pad.numberButtons.Add(key);
+                }
+                foreach (var key in pad.GetComponentsInChildren<EFMatFluency.EFMatFluencyResponseItemViewElements>(true))
+                {
+                    key.label.transform.SetParent(key.button.transform, false);
+                }
+            }
+            elements.taskViewElements.stimulusViewElements.equationViewElements.equalsSymbol.label.text = "=";
+            AddSequence(elements.tutorialViewElements, new ZENTANOR.TKeyframeSequenceNode { duration = 1 });
+            AddMockTrialSequence(elements.mockTrialActivityViewElements, elements.mockTrialViewElements, "nfo-sum1", "nfo-answer1", "nfo-fix", "nfo-submit");
+            EFMatLayout(scene, elements, EFMatMockTrialHidden);
+        }
+
+        /// <summary>
+        /// The PASAT screen: the answer buttons, sum2 to sum18 (the sums they show by default), and
+        /// the mock trial's, mock6 to mock9, each with its label on its button; the tutorial's
+        /// sequence, and the mock trial's, which picks its first sum.
+        /// </summary>
+        private static void FillEFMatPasat(GameObject scene)
+        {
+            var elements = scene.GetComponentInChildren<EFMatPasat.EFMatPasatTaskControllerViewElements>(true);
+            var pads = new[] { (elements.responseViewElements, "sum", 2, 17), (elements.mockTrialViewElements.responseViewElements, "mock", 6, 4) };
+            foreach (var (pad, name, first, count) in pads)
+            {
+                pad.button.gameObject.SetActive(false);
+                for (int i = first; i < first + count; i++)
+                {
+                    var button = SceneObjects.Create<EFMatPasat.EFMatPasatResponseItemViewElements>(name + i);
+                    button.transform.SetParent(pad.transform, false);
+                    button.label.transform.SetParent(button.button.transform, false);
+                    button.button.gameObject.SetActive(false);
+                    pad.buttons.Add(button);
+                }
+            }
+            AddSequence(elements.tutorialViewElements, new ZENTANOR.TKeyframeSequenceNode { duration = 1 });
+            AddMockTrialSequence(elements.mockTrialActivityViewElements, elements.mockTrialViewElements, "stims-1", "nfo-add1", "nfo-sum1", "select-0", "nfo-answer1");
+            EFMatLayout(scene, elements, EFMatMockTrialHidden);
+            Array.ForEach(pads, pad => pad.Item1.container.gameObject.SetActive(true));
+        }
+
+        /// <summary>
+        /// The rule-switch screen: the tutorial's sequence, and the mock trial's, which sorts a
+        /// blue circle by its shape, then by its colour, between a blue square and a red circle
+        /// (its buttons only shown, not tapped).
+        /// </summary>
+        private static void FillEFMatRuleSwitch(GameObject scene)
+        {
+            var elements = scene.GetComponentInChildren<EFMatRuleSwitch.EFMatRuleSwitchTaskControllerViewElements>(true);
+            EFMat.EFMatCongruencyStimulusSet shapes = elements.mockTrialViewElements.stimulusSet;
+            (shapes.colorA, shapes.colorB) = (Color.blue, Color.red);
+            AddSequence(elements.tutorialViewElements, new ZENTANOR.TKeyframeSequenceNode { duration = 1 });
+            AddMockTrialSequence(elements.mockTrialActivityViewElements, elements.mockTrialViewElements,
+                "stims-1", "nfo-help1", "press-right", "stims-2", "nfo-help2", "highlight-target", "press-left");
+            EFMatLayout(scene, elements, EFMatMockTrialHidden);
+            elements.mockTrialViewElements.stimulusViewElements.container.gameObject.SetActive(true);
+            EFMatRuleSwitch.EFMatRuleSwitchResponseViewElements mockCards = elements.mockTrialViewElements.responseViewElements;
+            mockCards.container.gameObject.SetActive(true);
+            mockCards.leftButton.interactable = mockCards.rightButton.interactable = false;
+        }
+
+        /// <summary>
+        /// The objects of the EFMat fluency, PASAT and rule-switch screens that their views show.
+        /// </summary>
+        private static readonly string[] EFMatMockTrialHidden = { "correct", "incorrect", "correctEmoji", "incorrectEmoji", "bubble" };
+
+        /// <summary>
+        /// A mock trial's sequence: its events, a second apart; its info screen, the mock trial and
+        /// its activity view hidden until the activity shows them.
+        /// </summary>
+        private static void AddMockTrialSequence(EFMat.MockTrialActivityViewElements activity, EFMat.EFMatMockTrialViewElements mockTrial, params string[] events)
+        {
+            AddSequence(activity, events.SelectMany(e => new[] { Event(e), new ZENTANOR.TKeyframeSequenceNode { duration = 1 } }).ToArray());
+            activity.infoViewElements.doneButton.transform.SetParent(activity.infoViewElements.container, false);
+            activity.infoViewElements.container.gameObject.SetActive(false);
+            activity.container.gameObject.SetActive(false);
+            mockTrial.container.gameObject.SetActive(false);
         }
     }
 }
