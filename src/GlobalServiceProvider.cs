@@ -9,6 +9,7 @@ using System.Collections.Generic;
 public static class GlobalServiceProvider
 {
     private static readonly Dictionary<Type, Guid> _contextIds = new Dictionary<Type, Guid>();
+    private static readonly Dictionary<(Guid, string), object> _resources = new Dictionary<(Guid, string), object>();
 
     /// <summary>
     /// The id of T's context, the same on every call.
@@ -20,5 +21,14 @@ public static class GlobalServiceProvider
             id = _contextIds[typeof(T)] = Guid.NewGuid();
         }
         return id;
+    }
+
+    /// <summary>
+    /// Publishes a resource in a context under a key, for the parts of the stage that run in it;
+    /// a later resource under the same key takes its place.
+    /// </summary>
+    public static void AddResourceToContext<T>(Guid contextId, string key, T resource)
+    {
+        _resources[(contextId, key)] = resource;
     }
 }

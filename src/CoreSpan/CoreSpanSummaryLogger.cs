@@ -1,3 +1,4 @@
+using BGC.Utility;
 using UnityEngine;
 using TaskPattern;
 

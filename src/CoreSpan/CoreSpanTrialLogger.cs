@@ -1,5 +1,6 @@
 using EFMat;
 using TaskPattern;
+using BGC.Utility;
 using LightJson;
 using LightJson.Serialization;
 using System;

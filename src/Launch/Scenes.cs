@@ -84,6 +84,10 @@ namespace Launch
             ["NumericalStroopTaskModePanel"] = (EFMatComparisonParts, FillEFMatComparison),
             ["EFMatCongruencyTaskModePanel"] = (Type.EmptyTypes, FillEFMatCongruency),
             ["EFMatCountermandingTaskModePanel"] = (new[] { typeof(EFMatCountermanding.EFMatCountermandingTaskControllerViewElements) }, FillEFMatCongruency),
+            ["CoreSpanTaskModePanel"] = (new[] { typeof(CoreSpan.CoreSpanTaskControllerViewElements) }, FillCoreSpan),
+            ["RecollectSpanGamifiedTaskBootstrapper"] = (new[] { typeof(RecollectSpan.RecollectSpanTaskControllerViewElements) }, FillCoreSpan),
+            ["CoreNBackTaskModePanel"] = (new[] { typeof(CoreNBack.CoreNBackTaskControllerViewElements) }, FillCoreNBack),
+            ["RecollectNBackGamifiedTaskBootstrapper"] = (new[] { typeof(CoreNBack.CoreNBackTaskControllerViewElements) }, FillCoreNBack),
         };
 
         /// <summary>
@@ -438,6 +442,54 @@ namespace Launch
                 item.buttonLabel.transform.SetParent(item.button.transform, false);
                 buttons.Add(item);
             }
+        }
+
+        /// <summary>
+        /// The span task's letter-number keyboard, made as its prefab is, in the response view: a
+        /// pad of number keys and one of letter keys (named after their glyphs, one for each of
+        /// the stimulus set's), each with its backspace and done keys; and the EFMat layout.
+        /// </summary>
+        private static void FillCoreSpan(GameObject scene)
+        {
+            var elements = scene.GetComponentInChildren<CoreSpan.CoreSpanTaskControllerViewElements>(true);
+            var keyboardObject = new GameObject("keyboard");
+            keyboardObject.SetActive(false);
+            keyboardObject.AddComponent<CanvasGroup>();
+            keyboardObject.AddComponent<Animator>();
+            var keyboard = keyboardObject.AddComponent<CoreSpanLetterNumberKeyboard>();
+            SceneObjects.Fill(keyboard, 1);
+            Transform Part(string name) => keyboardObject.transform.Find(name);
+            foreach (string pad in new[] { "letter", "number" })
+            {
+                Part(pad + "sBackspaceKey").SetParent(Part(pad + "Pad"), false);
+                Part(pad + "sDoneKey").SetParent(Part(pad + "Pad"), false);
+            }
+            var keys = (elements.stimulusSet.numbers + elements.stimulusSet.letters).Select(glyph =>
+            {
+                var key = new GameObject(glyph.ToString());
+                key.transform.SetParent(Part(char.IsDigit(glyph) ? "numberPad" : "letterPad"), false);
+                var made = key.AddComponent<CoreSpanLetterNumberKey>();
+                typeof(CoreSpanLetterNumberKey).GetField("keyGlyph", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(made, glyph);
+                return made;
+            }).ToArray();
+            typeof(CoreSpanLetterNumberKeyboard).GetField("keys", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(keyboard, keys);
+            keyboardObject.transform.SetParent(elements.responseViewElements.container, false);
+            keyboardObject.SetActive(true);
+            EFMatLayout(scene, elements);
+        }
+
+        /// <summary>
+        /// The n-back's pictures (blank, named after their set and number: eight of each set its
+        /// stimulus types name) and the EFMat layout, its feedback marks hidden.
+        /// </summary>
+        private static void FillCoreNBack(GameObject scene)
+        {
+            var elements = scene.GetComponentInChildren<CoreNBack.CoreNBackTaskControllerViewElements>(true);
+            foreach (string set in new[] { "example", "animals", "cars", "circles" })
+            {
+                elements.stimuli.AddRange(Enumerable.Range(1, 8).Select(i => new Sprite { name = set + i }));
+            }
+            EFMatLayout(scene, elements, "feedbackCorrect", "feedbackIncorrect");
         }
     }
 }

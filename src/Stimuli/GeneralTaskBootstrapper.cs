@@ -1,5 +1,8 @@
 using System;
+using System.IO;
+using Algorithm.AdaptiveDifficultyAlgorithm;
 using BGC.Scripting;
+using LightJson;
 using TaskPattern;
 using UnityEngine;
 
@@ -87,6 +90,34 @@ namespace Stimuli
         {
             OnTaskFinished();
             BatteryManager.AdvanceBatteryStage();
+        }
+
+        /// <summary>
+        /// The state an adaptive algorithm was saved with under key, or a null value when none
+        /// was. The states are kept in the program's data folder, so that a later session takes
+        /// up where the last one stopped.
+        /// </summary>
+        public static JsonValue GetSavedAlgorithmState(string key)
+        {
+            return SavedAlgorithmStates()[key ?? ""];
+        }
+
+        public static void SaveAlgorithmState(IAdaptiveDifficultyAlgorithm algorithm, string key)
+        {
+            if (algorithm is ISerializableAdaptiveDifficultyAlgorithm serializable)
+            {
+                JsonObject states = SavedAlgorithmStates();
+                states[key ?? ""] = serializable.SerializeState();
+                Directory.CreateDirectory(Application.persistentDataPath);
+                File.WriteAllText(AlgorithmStatesPath, states.ToString());
+            }
+        }
+
+        private static string AlgorithmStatesPath => Path.Combine(Application.persistentDataPath, "AlgorithmStates.json");
+
+        private static JsonObject SavedAlgorithmStates()
+        {
+            return File.Exists(AlgorithmStatesPath) ? JsonValue.Parse(File.ReadAllText(AlgorithmStatesPath)).AsJsonObject : new JsonObject();
         }
     }
 }
