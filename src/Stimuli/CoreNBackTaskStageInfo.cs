@@ -99,53 +99,26 @@ namespace Stimuli
         public ISessionTimedTaskProperties SessionTimedTaskProperties { get; set; }
     }
 
-    [IntFieldDisplay("StartingDifficulty", "Starting Level", 2, 1, int.MaxValue)]
-    [IntFieldDisplay("MaximumDifficulty", "Maximum Level", 15, 1, int.MaxValue)]
-    [IntFieldDisplay("TrialsPerLevel", "Trials Per Level", 2, 1, int.MaxValue)]
-    [IntFieldDisplay("MaximumErrorsToAdvance", "Maximum Errors to Advance", 2, 0, int.MaxValue)]
-    [IntFieldDisplay("AlwaysAdvancedToDifficulty", "Always Advance To Level", 4, 1, int.MaxValue)]
-    [BoolDisplay("ShortCircuiting", "Short Circuiting", false)]
-    public class CoreNBackStandardProgressionMaxErrorsAlgorithm : StandardDifficultyProgressionMaxErrorsAlgorithm
+    /// <summary>
+    /// The n-back's algorithm choices: the go/no-go's, with their fields and defaults.
+    /// </summary>
+    public class CoreNBackStandardProgressionMaxErrorsAlgorithm : GoNoGoStandardDifficultyProgressionMaxErrorsAlgorithm
     {
     }
 
-    [IntFieldDisplay("StartingDifficulty", "StartingDifficulty", 2, 1, int.MaxValue)]
-    [IntFieldDisplay("MinimumDifficulty", "MinimumDifficulty", 1, 1, int.MaxValue)]
-    [IntFieldDisplay("MaximumDifficulty", "MaximumDifficulty", 15, 1, int.MaxValue)]
-    [IntFieldDisplay("NumHitsToProgress", "NumHitsToProgress", 2, 1, 100)]
-    [IntFieldDisplay("NumErrorsToRegress", "NumErrorsToRegress", 2, 1, 100)]
-    [IntFieldDisplay("ProgressionStepSize", "ProgressionStepSize", 1, 1, 10)]
-    [IntFieldDisplay("RegressionStepSize", "RegressionStepSize", 1, 1, 10)]
-    public class CoreNBackSimpleStaircaseAlgorithm : SimpleStaircaseDifficultyAlgorithm
+    public class CoreNBackSimpleStaircaseAlgorithm : GoNoGoSimpleStaircaseDifficultyAlgorithm
     {
     }
 
-    [IntFieldDisplay("StartingDifficulty", "StartingDifficulty", 2, 1, int.MaxValue)]
-    [IntFieldDisplay("MinimumDifficulty", "MinimumDifficulty", 1, 1, int.MaxValue)]
-    [IntFieldDisplay("MaximumDifficulty", "MaximumDifficulty", 15, 1, int.MaxValue)]
-    [DoubleFieldDisplay("MinAccuracyCutoff", "MinAccuracyCutoff", 0.6, 0.0, 1.0)]
-    [DoubleFieldDisplay("MaxAccuracyCutoff", "MaxAccuracyCutoff", 0.8, 0.0, 1.0)]
-    [DoubleFieldDisplay("StartingRatio", "StartingRatio", 0.75, 0.0, 1.0)]
-    [DoubleFieldDisplay("FallbackRatio", "FallbackRatio", 0.82, 0.0, 1.0)]
-    [DoubleFieldDisplay("Beta", "Beta", 0.95, 0.0, 1.0)]
-    public class CoreNBackOnlineWeightedAlgorithm : OnlineWeightedAccuracyAlgorithm
+    public class CoreNBackOnlineWeightedAlgorithm : GoNoGoOnlineWeightedAccuracyAlgorithm
     {
     }
 
     /// <summary>
     /// Its accuracy estimate as the stage ended is an output of the stage.
     /// </summary>
-    [IntFieldDisplay("StartingDifficulty", "StartingDifficulty", 2, 1, int.MaxValue)]
-    [IntFieldDisplay("MinimumDifficulty", "MinimumDifficulty", 1, 1, int.MaxValue)]
-    [IntFieldDisplay("MaximumDifficulty", "MaximumDifficulty", 15, 1, int.MaxValue)]
-    [DoubleFieldDisplay("MinAccuracyCutoff", "MinAccuracyCutoff", 0.6, 0.0, 1.0)]
-    [DoubleFieldDisplay("MaxAccuracyCutoff", "MaxAccuracyCutoff", 0.8, 0.0, 1.0)]
-    [DoubleFieldDisplay("InitialRatio", "InitialRatio", 0.75, 0.0, 1.0)]
-    [DoubleFieldDisplay("ProgressionRatio", "ProgressionRatio", 0.75, 0.0, 1.0)]
-    [DoubleFieldDisplay("FallbackRatio", "FallbackRatio", 0.82, 0.0, 1.0)]
-    [DoubleFieldDisplay("Beta", "Beta", 0.95, 0.0, 1.0)]
     [StringFieldDisplay("AccuracyOut", "Accuracy Out", "")]
-    public class CoreNBackRecencyWeightedAlgorithm : RecencyWeightedAccuracyAlgorithm
+    public class CoreNBackRecencyWeightedAlgorithm : GoNoGoRecencyWeightedAccuracyAlgorithm
     {
         [OutputField("AccuracyOut")] public double AccuracyOut { get; set; }
         [DisplayOutputFieldKey("AccuracyOut")] public string AccuracyOutKey { get; set; }

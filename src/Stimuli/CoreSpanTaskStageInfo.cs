@@ -61,16 +61,9 @@ namespace Stimuli
     }
 
     /// <summary>
-    /// Defaults: start at length 2, cap at 15, two trials per length, and one right answer to
-    /// move up.
+    /// The span's standard algorithm: Recollect Span's, with its fields and defaults.
     /// </summary>
-    [IntFieldDisplay("StartingDifficulty", "Starting Level", 2, minValue: 2, maxValue: 15)]
-    [IntFieldDisplay("MaximumDifficulty", "Maximum Level", 15, minValue: 2, maxValue: 15)]
-    [IntFieldDisplay("TrialsPerLevel", "Trials Per Level", 2, minValue: 1)]
-    [IntFieldDisplay("MinimumCorrectToAdvance", "Minimum Correct to Advance", 1, minValue: 1)]
-    [IntFieldDisplay("AlwaysAdvancedToDifficulty", "Always Advance To Level", 4, minValue: 2)]
-    [BoolDisplay("ShortCircuiting", "Short Circuiting", false)]
-    public class CoreSpanStandardAlgorithm : Algorithm.AdaptiveDifficultyAlgorithm.StandardDifficultyProgressionAlgorithm
+    public class CoreSpanStandardAlgorithm : RecollectSpanStandardAlgorithm
     {
     }
 
