@@ -7,7 +7,6 @@
  */
 using System;
 using BGC.Audio;
-using EFMat;
 using TaskPattern;
 using UnityEngine;
 using UnityEngine.UI;
