@@ -1,3 +1,4 @@
+using System;
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -10,5 +11,19 @@ namespace EFMat
     {
         public Transform container;
         public Button readyButton;
+
+        /// <summary>
+        /// Shows the splash; the ready button hides it and calls ready, once.
+        /// </summary>
+        public void ShowUntilReady(Action ready)
+        {
+            container.gameObject.SetActive(true);
+            readyButton.onClick.AddListener(() =>
+            {
+                container.gameObject.SetActive(false);
+                readyButton.onClick.RemoveAllListeners();
+                ready();
+            });
+        }
     }
 }

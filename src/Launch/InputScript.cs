@@ -13,8 +13,8 @@ namespace Launch
     /// Feeds a run the actions of an input script, one a line, in order: wait &lt;seconds&gt;,
     /// click &lt;object name&gt;, key &lt;KeyCode&gt;, type &lt;object name&gt; &lt;text&gt;,
     /// volume &lt;0 to 1&gt; and drag &lt;object name&gt; &lt;x,y&gt; &lt;x,y&gt;... (from, through,
-    /// to, in screen points). A click or a type waits until an active object of that name can take
-    /// it, a drag until one is active; a click's name may begin with the name of one of the
+    /// to, in screen points; the name may hold spaces). A click or a type waits until an active
+    /// object of that name can take it, a drag until one is active; a click's name may begin with the name of one of the
     /// object's parents and a slash (itemB/button). Blank lines and lines that begin with # are skipped.
     /// </summary>
     public class InputScript
@@ -82,13 +82,15 @@ namespace Launch
                     return true;
                 case "drag":
                     string[] nameAndPoints = argument.Split(' ');
+                    int named = Array.FindIndex(nameAndPoints, p => p.Contains(','));
+                    string draggedName = string.Join(" ", nameAndPoints.Take(named));
                     MonoBehaviour dragged = Object.FindObjectsOfType<MonoBehaviour>()
-                        .FirstOrDefault(c => c.name == nameAndPoints[0] && c.isActiveAndEnabled && c is IBeginDragHandler);
+                        .FirstOrDefault(c => c.name == draggedName && c.isActiveAndEnabled && c is IBeginDragHandler);
                     if (dragged == null)
                     {
                         return false;
                     }
-                    PointerEventData[] points = nameAndPoints.Skip(1).Select(p => p.Split(','))
+                    PointerEventData[] points = nameAndPoints.Skip(named).Select(p => p.Split(','))
                         .Select(p => new PointerEventData { position = new Vector2(float.Parse(p[0], CultureInfo.InvariantCulture), float.Parse(p[1], CultureInfo.InvariantCulture)) })
                         .ToArray();
                     ((IBeginDragHandler)dragged).OnBeginDrag(points[0]);

@@ -98,6 +98,8 @@ namespace Launch
             ["PodCalibrationPanel"] = (Type.EmptyTypes, FillPodCalibrationPanel),
             ["SoundVerificationPanel"] = (Type.EmptyTypes, FillSoundVerificationPanel),
             ["LevelManager"] = (Type.EmptyTypes, RunnerScene.Fill),
+            ["EFMatNumberLineTaskModePanel"] = (Type.EmptyTypes, FillEFMatNumberLine),
+            ["NumberLineTaskModePanel"] = (Type.EmptyTypes, FillNumberLine),
         };
 
         /// <summary>
@@ -561,6 +563,57 @@ namespace Launch
             Text label = new GameObject("label").AddComponent<Text>();
             label.transform.SetParent(button, false);
             label.text = text;
+        }
+
+        /// <summary>
+        /// The number line task: its line 800 wide from x 100 at y 300, the drag area on it (named
+        /// numberLine); the
+        /// marks and the submit button hidden until the view shows them; a one-second tutorial.
+        /// </summary>
+        private static void FillEFMatNumberLine(GameObject scene)
+        {
+            var elements = scene.GetComponentInChildren<EFMatNumberLine.EFMatNumberLineTaskControllerViewElements>(true);
+            EFMatNumberLine.EFMatNumberLineResponseViewElements response = elements.taskViewElements.responseViewElements;
+            response.line.sizeDelta = new Vector2(800, 20);
+            response.line.localPosition = new Vector3(500, 300, 0);
+            response.dragArea.name = "numberLine";
+            AddSequence(elements.tutorialViewElements, new ZENTANOR.TKeyframeSequenceNode { duration = 1 });
+            EFMatLayout(scene, elements, "selectedMark", "correctMark", "submitButton");
+        }
+
+        /// <summary>
+        /// The standalone number line in its canvas: the line 800 wide from x 100 at y 300 (its
+        /// pivot at 0, as its engine takes it), its border around it, the stack of cards at x 500,
+        /// y 100; the card and mark prefabs hidden; the line's engine the one its controller starts.
+        /// </summary>
+        private static void FillNumberLine(GameObject scene)
+        {
+            scene.AddComponent<Canvas>();
+            NumberLineEngine engine = scene.GetComponentInChildren<NumberLineControllerViewElements>(true).tempTaskEngine;
+            NumberLine line = scene.GetComponentInChildren<NumberLine>(true);
+            FieldInfo lineEngine = typeof(NumberLine).GetField("engine", BindingFlags.Instance | BindingFlags.NonPublic);
+            UnityEngine.Object.DestroyImmediate(((NumberLineEngine)lineEngine.GetValue(line)).gameObject);
+            lineEngine.SetValue(line, engine);
+            RectTransform rect = line.gameObject.AddComponent<RectTransform>();
+            rect.sizeDelta = new Vector2(800, 20);
+            rect.pivot = new Vector2(0, 0.5f);
+            rect.localPosition = new Vector3(100, 300, 0);
+            RectTransform border = (RectTransform)line.transform.Find("imageBorderRT");
+            border.sizeDelta = new Vector2(800, 60);
+            border.localPosition = new Vector3(400, 0, 0);
+            Prefab(line.transform.Find("mark").GetComponent<NumberLineMark>());
+            NumberLineCardStack stack = scene.GetComponentInChildren<NumberLineCardStack>(true);
+            stack.transform.localPosition = new Vector3(500, 100, 0);
+            Prefab(stack.transform.Find("CardPrefab").GetComponent<NumberLineCard>());
+        }
+
+        /// <summary>
+        /// A prefab below a scene object, filled as deep as one and hidden.
+        /// </summary>
+        private static void Prefab(Component prefab)
+        {
+            SceneObjects.Fill(prefab, SceneObjects.Depth);
+            prefab.gameObject.SetActive(false);
         }
     }
 }

@@ -33,6 +33,7 @@ namespace Stimuli
         protected GeneralBatteryStageInfo dcf => stageInfo;
         protected GeneralBatteryStageInfo _stageInfo => stageInfo;
         protected GeneralBatteryStageInfo _StageInfo => stageInfo;
+        protected GeneralBatteryStageInfo taskStageInfo => stageInfo;
         protected MonoBehaviour dce => viewElements;
         protected MonoBehaviour _viewElements => viewElements;
         protected MonoBehaviour _ViewElements => viewElements;

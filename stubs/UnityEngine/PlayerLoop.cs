@@ -372,6 +372,11 @@ namespace UnityEngine
                     StopCoroutine(c);
                     return;
                 }
+                if (c.done)
+                {
+                    // Stopped in its own step, as its object was destroyed.
+                    return;
+                }
                 if (!more)
                 {
                     c.stack.Pop();
