@@ -20,6 +20,25 @@ namespace EFMat
     public virtual void BeginTrialLogger() { }
 
     public virtual void EndTrialLogger() { }
+
+    /// <summary>
+    /// Names a task's trial and summary logs, stamps their start and, where the task config has
+    /// logging metadata, hands it to them.
+    /// </summary>
+    public static void SetUp(ITaskTrialLogger trialLogger, ITaskSummaryLogger summaryLogger, string logName, double startTime, EFMatLoggingMeta loggingMeta)
+    {
+      EFMatTrialLogger trial = (EFMatTrialLogger)trialLogger;
+      EFMatSummaryLogger summary = (EFMatSummaryLogger)summaryLogger;
+      trial.logName = summary.logName = logName;
+      trial.startTime = summary.startTime = startTime;
+      if (loggingMeta == null)
+      {
+        return;
+      }
+      trial.serializedStageInfo = loggingMeta.serializedBatteryStageInfo;
+      trial.includeFeedbackTimeInReactionTime = loggingMeta.includeFeedbackTimeInReactionTime;
+      summary.serializedScriptContext = loggingMeta.serializedScriptingContext;
+    }
   }
 
   public class EFMatSummaryLogger : GeneralTaskSummaryLogger

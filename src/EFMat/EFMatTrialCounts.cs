@@ -1,8 +1,8 @@
 /*
- * Logging shared by the comparison and congruency tasks. The part trial logger opens its part log
- * (named by logName) with a Start event, writes each trial's row and closes with an End event.
- * The counts accumulator totals the trials: correct, incorrect and unanswered, with the mean
- * reaction time of the correct answers (the responder's window until the answer), for all trials,
+ * Logging shared by the EFMat tasks. The part trial logger opens its part log (named by logName)
+ * with a Start event, writes each trial's row and closes with an End event. The counts
+ * accumulator totals the trials: correct, incorrect and unanswered, with the mean reaction time
+ * of the correct answers (by default the responder's window until the answer), for all trials,
  * for the switch trials and for each condition a task names; the counts summary logger writes
  * them to the battery log under logName.
  */
@@ -101,7 +101,7 @@ namespace EFMat
     {
       bool isCorrect = ((GeneralTaskTrialResult)taskTrialResult).isCorrect;
       bool timedOut = TimedOut(taskTrialResult);
-      double reactionTime = EFMatPartTrialLogger.ResponderOutput(trialOutput)?.elapsedTime ?? -1;
+      double reactionTime = ReactionTime(taskTrialResult, trialOutput);
       _output.total.Add(isCorrect, timedOut, reactionTime);
       if (IsSwitchTrial(taskTrialResult))
       {
@@ -116,6 +116,14 @@ namespace EFMat
         }
         counts.Add(isCorrect, timedOut, reactionTime);
       }
+    }
+
+    /// <summary>
+    /// Seconds from the response window's start to the answer: by default the responder's.
+    /// </summary>
+    protected virtual double ReactionTime(ITaskTrialResult taskTrialResult, ITaskTrialOutput trialOutput)
+    {
+      return EFMatPartTrialLogger.ResponderOutput(trialOutput)?.elapsedTime ?? -1;
     }
 
     protected virtual bool TimedOut(ITaskTrialResult taskTrialResult)

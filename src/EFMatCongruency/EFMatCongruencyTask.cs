@@ -67,19 +67,7 @@ namespace EFMatCongruency
 
         protected override void SetupLoggers()
         {
-            EFMatTrialLogger trialLogger = TrialLogger as EFMatTrialLogger;
-            EFMatSummaryLogger summaryLogger = TaskSummaryLogger as EFMatSummaryLogger;
-            trialLogger.startTime = summaryLogger.startTime = OldEFMatPresentationTime;
-            trialLogger.logName = summaryLogger.logName = "EFMatCongruency";
-
-            EFMatLoggingMeta loggingMeta = _taskConfig.LoggingMeta;
-            if (loggingMeta == null)
-            {
-                return;
-            }
-            trialLogger.serializedStageInfo = loggingMeta.serializedBatteryStageInfo;
-            trialLogger.includeFeedbackTimeInReactionTime = loggingMeta.includeFeedbackTimeInReactionTime;
-            summaryLogger.serializedScriptContext = loggingMeta.serializedScriptingContext;
+            EFMatTrialLogger.SetUp(TrialLogger, TaskSummaryLogger, "EFMatCongruency", OldEFMatPresentationTime, _taskConfig.LoggingMeta);
         }
 
         protected override void LogTrialOutput(ITaskTrialOutput trialOutput)

@@ -100,6 +100,8 @@ namespace Launch
             ["LevelManager"] = (Type.EmptyTypes, RunnerScene.Fill),
             ["EFMatNumberLineTaskModePanel"] = (Type.EmptyTypes, FillEFMatNumberLine),
             ["NumberLineTaskModePanel"] = (Type.EmptyTypes, FillNumberLine),
+            ["EFMatCorsiTaskModePanel"] = (Type.EmptyTypes, FillEFMatCorsi),
+            ["EFMatCorsiDistractorTaskModePanel"] = (new[] { typeof(EFMatCorsiDistractor.EFMatCorsiDistractorTaskControllerViewElements) }, FillEFMatCorsiDistractor),
         };
 
         /// <summary>
@@ -308,7 +310,7 @@ namespace Launch
         private static readonly string[] ShownByTheirViews =
         {
             "taskViewElements", "remedialSplashViewElements", "stimulusViewElements", "responseViewElements",
-            "practiceFeedbackElements", "tutorialViewElements",
+            "practiceFeedbackElements", "tutorialViewElements", "practiceIntroViewElements",
         };
 
         /// <summary>
@@ -614,6 +616,46 @@ namespace Launch
         {
             SceneObjects.Fill(prefab, SceneObjects.Depth);
             prefab.gameObject.SetActive(false);
+        }
+
+        private static void FillEFMatCorsi(GameObject scene)
+        {
+            var elements = scene.GetComponentInChildren<EFMatCorsi.EFMatCorsiTaskControllerViewElements>(true);
+            CorsiBoard(elements);
+            EFMatLayout(scene, elements, "dragArea");
+        }
+
+        /// <summary>
+        /// The congruency task's scene, with the block-tapping one's board in it.
+        /// </summary>
+        private static void FillEFMatCorsiDistractor(GameObject scene)
+        {
+            CorsiBoard(scene.GetComponentInChildren<EFMatCorsi.EFMatCorsiTaskControllerViewElements>(true));
+            FillEFMatCongruency(scene);
+            scene.GetComponentsInChildren<EFMat.EFMatDragArea>(true).Single().gameObject.SetActive(false);
+        }
+
+        /// <summary>
+        /// The block-tapping board: blocks block0 to block8 (an image and a button each, 100 by
+        /// 100) in rows of three from x 300, y 200, 150 apart; the gopher stimulus set, its blocks
+        /// holes and a lit block a gopher; a one-second tutorial; the practice's intro, only its
+        /// continue button.
+        /// </summary>
+        private static void CorsiBoard(EFMatCorsi.EFMatCorsiTaskControllerViewElements elements)
+        {
+            for (int i = 0; i < 9; i++)
+            {
+                var block = new GameObject("block" + i).AddComponent<RectTransform>();
+                block.SetParent(elements.stimulusViewElements.transform, false);
+                block.localPosition = new Vector3(300 + 150 * (i % 3), 200 + 150 * (i / 3), 0);
+                elements.stimulusViewElements.blocks.Add(block.gameObject.AddComponent<Image>());
+                elements.responseViewElements.blocks.Add(block.gameObject.AddComponent<Button>());
+            }
+            var stimuli = ScriptableObject.CreateInstance<EFMatCorsi.EFMatCorsiStimulusSet>();
+            stimuli.block = new Sprite { name = "hole" };
+            stimuli.highlightedBlock = new Sprite { name = "gopher" };
+            elements.stimulusSets.Add(stimuli);
+            AddSequence(elements.tutorialViewElements, new ZENTANOR.TKeyframeSequenceNode { duration = 1 });
         }
     }
 }
