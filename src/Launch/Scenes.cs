@@ -102,6 +102,7 @@ namespace Launch
             ["NumberLineTaskModePanel"] = (Type.EmptyTypes, FillNumberLine),
             ["EFMatCorsiTaskModePanel"] = (Type.EmptyTypes, FillEFMatCorsi),
             ["EFMatCorsiDistractorTaskModePanel"] = (new[] { typeof(EFMatCorsiDistractor.EFMatCorsiDistractorTaskControllerViewElements) }, FillEFMatCorsiDistractor),
+            ["EFMatCancellationBootstrapper"] = (new[] { typeof(EFMatCancellation.EFMatCancellationTaskControllerViewElements) }, FillEFMatCancellation),
         };
 
         /// <summary>
@@ -656,6 +657,33 @@ namespace Launch
             stimuli.highlightedBlock = new Sprite { name = "gopher" };
             elements.stimulusSets.Add(stimuli);
             AddSequence(elements.tutorialViewElements, new ZENTANOR.TKeyframeSequenceNode { duration = 1 });
+        }
+
+        /// <summary>
+        /// The cancellation task: a row of six animal buttons, item0 to item5, each with its
+        /// outline; the animals' images (blank, named after them); the instructions' text above
+        /// their ready button; a short tap sound; a one-second tutorial; the row and the
+        /// instructions hidden until shown.
+        /// </summary>
+        private static void FillEFMatCancellation(GameObject scene)
+        {
+            var elements = scene.GetComponentInChildren<EFMatCancellation.EFMatCancellationTaskControllerViewElements>(true);
+            for (int i = 0; i < 6; i++)
+            {
+                Button item = new GameObject("item" + i).AddComponent<Button>();
+                item.transform.SetParent(elements.row, false);
+                Image outline = new GameObject("outline").AddComponent<Image>();
+                outline.transform.SetParent(item.transform, false);
+                elements.items.Add(item);
+                elements.outlines.Add(outline);
+            }
+            elements.animals.AddRange(new[] { "dog", "cat", "rabbit", "bird" }.Select(a => new Sprite { name = a }));
+            elements.feedbackAudio.clip = AudioClip.Create("tap", 4410, 1, 44100, false);
+            AddSequence(elements.tutorialViewElements, new ZENTANOR.TKeyframeSequenceNode { duration = 1 });
+            EFMatLayout(scene, elements);
+            elements.instructionsText.transform.SetParent(elements.instructions.container, false);
+            elements.row.gameObject.SetActive(false);
+            elements.instructions.container.gameObject.SetActive(false);
         }
     }
 }
