@@ -509,7 +509,7 @@ namespace EFMatCancellation
             bool none = c.taskOnlyType == EFMatCancellationTaskConfig.TaskOnlyType.None;
             if (none && c.tutorialType == EFMatCancellationTaskConfig.TutorialType.Standard)
             {
-                Add(new EFMatCancellationTaskBuilder { phase = "tutorial" });
+                Add(new EFMatTutorialTaskBuilder { TutorialViewElements = ViewElements.tutorialViewElements });
             }
             Block(EFMatCancellationTask.BlockType.Dog, c.enableDogPractice, c.enableDogRemedial, c.enableDogAssessment, c.SingleBlockAmount);
             Block(EFMatCancellationTask.BlockType.Cat, c.enableCatPractice, c.enableCatRemedial, c.enableCatAssessment, c.SingleBlockAmount);
@@ -540,7 +540,7 @@ namespace EFMatCancellation
             }
         }
 
-        private void Add(EFMatCancellationTaskBuilder builder)
+        private void Add(EFMatTaskBuilder builder)
         {
             builder.TaskConfig = EFMatCloneUtil.ShallowClone(TaskConfig);
             builder.ViewElements = ViewElements;
@@ -549,7 +549,7 @@ namespace EFMatCancellation
     }
 
     /// <summary>
-    /// Builds a block of its kind and phase: the tutorial runs only its keyframed intro.
+    /// Builds a block of its kind and phase.
     /// </summary>
     public class EFMatCancellationTaskBuilder : EFMatTaskBuilder
     {
@@ -564,15 +564,11 @@ namespace EFMatCancellation
         {
             return base.BaseBuilder()
                 .SetAlgorithm(new SimpleSequenceAlgorithm())
-                .SetAlgorithmConfig(UseSimpleSequenceAlgorithmConfig(phase == "tutorial" ? 0 : _taskConfig.NumberOfSetsPerBlock));
+                .SetAlgorithmConfig(UseSimpleSequenceAlgorithmConfig(_taskConfig.NumberOfSetsPerBlock));
         }
 
         protected override GeneralTask UseTask()
         {
-            if (phase == "tutorial")
-            {
-                return new EFMatTutorialTask();
-            }
             EFMatCancellationTask task = phase == "practice" ? new EFMatCancellationPracticeTask()
                 : phase == "remedial" ? new EFMatCancellationRemedialTask() : new EFMatCancellationTask();
             task.blockType = blockType;
@@ -581,7 +577,7 @@ namespace EFMatCancellation
             return task;
         }
 
-        protected override GeneralTaskView UseTaskView() { return phase == "tutorial" ? null : new EFMatCancellationTaskView(); }
+        protected override GeneralTaskView UseTaskView() { return new EFMatCancellationTaskView(); }
 
         protected override ITaskViewElements UseTaskViewElements() { return _viewElements; }
 
@@ -591,14 +587,10 @@ namespace EFMatCancellation
 
         protected override GeneralTaskResponder UseResponder() { return new EFMatCancellationResponder(); }
 
-        protected override GeneralTaskTrialLogger UseTrialLogger() { return phase == "tutorial" ? null : new EFMatCancellationTrialLogger(); }
+        protected override GeneralTaskTrialLogger UseTrialLogger() { return new EFMatCancellationTrialLogger(); }
 
-        protected override GeneralTaskSummaryLogger UseSummaryLogger() { return phase == "tutorial" ? null : new EFMatCancellationSummaryLogger(); }
+        protected override GeneralTaskSummaryLogger UseSummaryLogger() { return new EFMatCancellationSummaryLogger(); }
 
-        protected override GeneralTaskAccumulator UseAccumulator() { return phase == "tutorial" ? null : new EFMatCancellationAccumulator(); }
-
-        protected override ITaskActivity UseTaskIntro() { return phase == "tutorial" ? new EFMatTutorialActivity() : null; }
-
-        protected override ITaskViewElements UseTaskIntroViewElements() { return _viewElements.tutorialViewElements; }
+        protected override GeneralTaskAccumulator UseAccumulator() { return new EFMatCancellationAccumulator(); }
     }
 }

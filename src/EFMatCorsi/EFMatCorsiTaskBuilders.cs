@@ -3,8 +3,9 @@
  * controller and loggers. The assessment runs the "Assessment" sequences on the stage's view
  * elements, and the task-only block the same; the practice runs the "Practice" ones after its
  * intro, whose continue button starts it, and marks each answer; the remedial round runs the
- * "Remedial" ones behind its splash. The tutorial runs only its keyframed intro and logs nothing;
- * the new tutorial's intro makes its activity view, and the splash is the practice's intro alone.
+ * "Remedial" ones behind its splash. The tutorial, an EFMat tutorial, runs only its keyframed
+ * intro and logs nothing; the new tutorial's intro makes its activity view, and the splash is the
+ * practice's intro alone.
  */
 using EFMat;
 using TaskPattern;
@@ -60,24 +61,9 @@ namespace EFMatCorsi
         protected override ITaskActivity UseTaskIntro() { return null; }
     }
 
-    public class EFMatCorsiTutorialTaskBuilder : EFMatCorsiAssessmentTaskBuilder
+    public class EFMatCorsiTutorialTaskBuilder : EFMatTutorialTaskBuilder
     {
-        protected override GeneralTaskBuilder BaseBuilder()
-        {
-            return base.BaseBuilder().SetAlgorithm(new SimpleSequenceAlgorithm()).SetAlgorithmConfig(UseSimpleSequenceAlgorithmConfig(0));
-        }
-
-        protected override GeneralTask UseTask() { return new EFMatTutorialTask(); }
-
-        protected override GeneralTaskTrialLogger UseTrialLogger() { return null; }
-
-        protected override GeneralTaskSummaryLogger UseSummaryLogger() { return null; }
-
-        protected override GeneralTaskAccumulator UseAccumulator() { return null; }
-
-        protected override ITaskItemConfigurator UseItemConfigurator() { return null; }
-
-        protected override ITaskActivity UseTaskIntro() { return new EFMatTutorialActivity(); }
+        protected EFMatCorsiTaskControllerViewElements _viewElements => ViewElements as EFMatCorsiTaskControllerViewElements;
 
         protected override ITaskViewElements UseTaskIntroViewElements() { return _viewElements.tutorialViewElements; }
     }

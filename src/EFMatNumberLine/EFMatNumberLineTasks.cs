@@ -77,7 +77,7 @@ namespace EFMatNumberLine
             }
             if (TaskConfig.enableTutorial)
             {
-                Add(new EFMatNumberLineTutorialTaskBuilder(), null);
+                Add(new EFMatTutorialTaskBuilder { TutorialViewElements = ViewElements.tutorialViewElements }, null);
             }
             if (TaskConfig.enablePractice)
             {
@@ -94,7 +94,7 @@ namespace EFMatNumberLine
         /// Builds a task on a copy of the config that holds the data source and the dataset its key
         /// names (none for a tutorial).
         /// </summary>
-        private void Add(EFMatNumberLineBaseTaskBuilder builder, string datasetKey)
+        private void Add(EFMatTaskBuilder builder, string datasetKey)
         {
             EFMatNumberLineTaskConfig config = EFMatCloneUtil.ShallowClone(TaskConfig);
             config.dataSource = DataSource;
@@ -120,7 +120,7 @@ namespace EFMatNumberLine
         {
             return base.BaseBuilder()
                 .SetAlgorithm(new SimpleSequenceAlgorithm())
-                .SetAlgorithmConfig(UseSimpleSequenceAlgorithmConfig(_taskConfig.dataset?.Count ?? 0))
+                .SetAlgorithmConfig(UseSimpleSequenceAlgorithmConfig(_taskConfig.dataset.Count))
                 .SetTaskViewConfig(new EFMatNumberLineTaskViewConfig { includeProgess = true });
         }
 
@@ -164,25 +164,6 @@ namespace EFMatNumberLine
     public class EFMatNumberLineRemedialTaskBuilder : EFMatNumberLineBaseTaskBuilder
     {
         protected override GeneralTask UseTask() { return new EFMatNumberLineRemedialTask(); }
-    }
-
-    public class EFMatNumberLineTutorialTaskBuilder : EFMatNumberLineBaseTaskBuilder
-    {
-        protected override GeneralTask UseTask() { return new EFMatTutorialTask(); }
-
-        protected override GeneralTaskView UseTaskView() { return null; }
-
-        protected override GeneralTaskTrialLogger UseTrialLogger() { return null; }
-
-        protected override GeneralTaskSummaryLogger UseSummaryLogger() { return null; }
-
-        protected override GeneralTaskAccumulator UseAccumulator() { return null; }
-
-        protected override ITaskItemConfigurator UseItemConfigurator() { return null; }
-
-        protected override ITaskActivity UseTaskIntro() { return new EFMatTutorialActivity(); }
-
-        protected override ITaskViewElements UseTaskIntroViewElements() { return _viewElements.tutorialViewElements; }
     }
 
     public class EFMatNumberLinePracticeTask : EFMatNumberLineTask, IPracticeTask, IAbortablePracticeTask
