@@ -88,6 +88,7 @@ namespace EFMatNumberLine
         /// </summary>
         protected override void AddListeners()
         {
+            RemoveListeners();
             _elements.dragArea.gameObject.SetActive(true);
             _elements.dragArea.Dragged = Place;
             _elements.dragArea.Dropped = _ => Dropped();
