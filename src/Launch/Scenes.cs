@@ -133,6 +133,11 @@ namespace Launch
             ["RecollectSpanGamifiedTaskBootstrapper"] = (new[] { typeof(RecollectSpan.RecollectSpanTaskControllerViewElements) }, FillCoreSpan),
             ["CoreNBackTaskModePanel"] = (new[] { typeof(CoreNBack.CoreNBackTaskControllerViewElements) }, FillCoreNBack),
             ["RecollectNBackGamifiedTaskBootstrapper"] = (new[] { typeof(CoreNBack.CoreNBackTaskControllerViewElements) }, FillCoreNBack),
+            ["EFMatNumberLineTaskModePanel"] = (Type.EmptyTypes, FillEFMatNumberLine),
+            ["NumberLineTaskModePanel"] = (Type.EmptyTypes, FillNumberLine),
+            ["EFMatCorsiTaskModePanel"] = (Type.EmptyTypes, FillEFMatCorsi),
+            ["EFMatCorsiDistractorTaskModePanel"] = (new[] { typeof(EFMatCorsiDistractor.EFMatCorsiDistractorTaskControllerViewElements) }, FillEFMatCorsiDistractor),
+            ["EFMatCancellationBootstrapper"] = (new[] { typeof(EFMatCancellation.EFMatCancellationTaskControllerViewElements) }, FillEFMatCancellation),
         };
 
         /// <summary>
@@ -341,7 +346,7 @@ namespace Launch
         private static readonly string[] ShownByTheirViews =
         {
             "taskViewElements", "remedialSplashViewElements", "stimulusViewElements", "responseViewElements",
-            "practiceFeedbackElements", "tutorialViewElements",
+            "practiceFeedbackElements", "tutorialViewElements", "practiceIntroViewElements",
         };
 
         /// <summary>
@@ -829,6 +834,124 @@ namespace Launch
                 elements.stimuli.AddRange(Enumerable.Range(1, 8).Select(i => new Sprite { name = set + i }));
             }
             EFMatLayout(scene, elements, "feedbackCorrect", "feedbackIncorrect");
+        }
+
+        /// <summary>
+        /// The number line task: its line 800 wide from x 100 at y 300, the drag area on it (named
+        /// numberLine); the
+        /// marks and the submit button hidden until the view shows them; a one-second tutorial.
+        /// </summary>
+        private static void FillEFMatNumberLine(GameObject scene)
+        {
+            var elements = scene.GetComponentInChildren<EFMatNumberLine.EFMatNumberLineTaskControllerViewElements>(true);
+            EFMatNumberLine.EFMatNumberLineResponseViewElements response = elements.taskViewElements.responseViewElements;
+            response.line.sizeDelta = new Vector2(800, 20);
+            response.line.localPosition = new Vector3(500, 300, 0);
+            response.dragArea.name = "numberLine";
+            AddSequence(elements.tutorialViewElements, new ZENTANOR.TKeyframeSequenceNode { duration = 1 });
+            EFMatLayout(scene, elements, "selectedMark", "correctMark", "submitButton");
+        }
+
+        /// <summary>
+        /// The standalone number line in its canvas: the line 800 wide from x 100 at y 300 (its
+        /// pivot at 0, as its engine takes it), its border around it, the stack of cards at x 500,
+        /// y 100; the card and mark prefabs hidden; the line's engine the one its controller starts.
+        /// </summary>
+        private static void FillNumberLine(GameObject scene)
+        {
+            scene.AddComponent<Canvas>();
+            NumberLineEngine engine = scene.GetComponentInChildren<NumberLineControllerViewElements>(true).tempTaskEngine;
+            NumberLine line = scene.GetComponentInChildren<NumberLine>(true);
+            FieldInfo lineEngine = typeof(NumberLine).GetField("engine", BindingFlags.Instance | BindingFlags.NonPublic);
+            UnityEngine.Object.DestroyImmediate(((NumberLineEngine)lineEngine.GetValue(line)).gameObject);
+            lineEngine.SetValue(line, engine);
+            RectTransform rect = line.gameObject.AddComponent<RectTransform>();
+            rect.sizeDelta = new Vector2(800, 20);
+            rect.pivot = new Vector2(0, 0.5f);
+            rect.localPosition = new Vector3(100, 300, 0);
+            RectTransform border = (RectTransform)line.transform.Find("imageBorderRT");
+            border.sizeDelta = new Vector2(800, 60);
+            border.localPosition = new Vector3(400, 0, 0);
+            Prefab(line.transform.Find("mark").GetComponent<NumberLineMark>());
+            NumberLineCardStack stack = scene.GetComponentInChildren<NumberLineCardStack>(true);
+            stack.transform.localPosition = new Vector3(500, 100, 0);
+            Prefab(stack.transform.Find("CardPrefab").GetComponent<NumberLineCard>());
+        }
+
+        /// <summary>
+        /// A prefab below a scene object, filled as deep as one and hidden.
+        /// </summary>
+        private static void Prefab(Component prefab)
+        {
+            SceneObjects.Fill(prefab, SceneObjects.Depth);
+            prefab.gameObject.SetActive(false);
+        }
+
+        private static void FillEFMatCorsi(GameObject scene)
+        {
+            var elements = scene.GetComponentInChildren<EFMatCorsi.EFMatCorsiTaskControllerViewElements>(true);
+            CorsiBoard(elements);
+            EFMatLayout(scene, elements, "dragArea");
+        }
+
+        /// <summary>
+        /// The congruency task's scene, with the block-tapping one's board in it.
+        /// </summary>
+        private static void FillEFMatCorsiDistractor(GameObject scene)
+        {
+            CorsiBoard(scene.GetComponentInChildren<EFMatCorsi.EFMatCorsiTaskControllerViewElements>(true));
+            FillEFMatCongruency(scene);
+            scene.GetComponentsInChildren<EFMat.EFMatDragArea>(true).Single().gameObject.SetActive(false);
+        }
+
+        /// <summary>
+        /// The block-tapping board: blocks block0 to block8 (an image and a button each, 100 by
+        /// 100) in rows of three from x 300, y 200, 150 apart; the gopher stimulus set, its blocks
+        /// holes and a lit block a gopher; a one-second tutorial; the practice's intro, only its
+        /// continue button.
+        /// </summary>
+        private static void CorsiBoard(EFMatCorsi.EFMatCorsiTaskControllerViewElements elements)
+        {
+            for (int i = 0; i < 9; i++)
+            {
+                var block = new GameObject("block" + i).AddComponent<RectTransform>();
+                block.SetParent(elements.stimulusViewElements.transform, false);
+                block.localPosition = new Vector3(300 + 150 * (i % 3), 200 + 150 * (i / 3), 0);
+                elements.stimulusViewElements.blocks.Add(block.gameObject.AddComponent<Image>());
+                elements.responseViewElements.blocks.Add(block.gameObject.AddComponent<Button>());
+            }
+            var stimuli = ScriptableObject.CreateInstance<EFMatCorsi.EFMatCorsiStimulusSet>();
+            stimuli.block = new Sprite { name = "hole" };
+            stimuli.highlightedBlock = new Sprite { name = "gopher" };
+            elements.stimulusSets.Add(stimuli);
+            AddSequence(elements.tutorialViewElements, new ZENTANOR.TKeyframeSequenceNode { duration = 1 });
+        }
+
+        /// <summary>
+        /// The cancellation task: a row of six animal buttons, item0 to item5, each with its
+        /// outline; the animals' images (blank, named after them); the instructions' text above
+        /// their ready button; a short tap sound; a one-second tutorial; the row and the
+        /// instructions hidden until shown.
+        /// </summary>
+        private static void FillEFMatCancellation(GameObject scene)
+        {
+            var elements = scene.GetComponentInChildren<EFMatCancellation.EFMatCancellationTaskControllerViewElements>(true);
+            for (int i = 0; i < 6; i++)
+            {
+                Button item = new GameObject("item" + i).AddComponent<Button>();
+                item.transform.SetParent(elements.row, false);
+                Image outline = new GameObject("outline").AddComponent<Image>();
+                outline.transform.SetParent(item.transform, false);
+                elements.items.Add(item);
+                elements.outlines.Add(outline);
+            }
+            elements.animals.AddRange(new[] { "dog", "cat", "rabbit", "bird" }.Select(a => new Sprite { name = a }));
+            elements.feedbackAudio.clip = AudioClip.Create("tap", 4410, 1, 44100, false);
+            AddSequence(elements.tutorialViewElements, new ZENTANOR.TKeyframeSequenceNode { duration = 1 });
+            EFMatLayout(scene, elements);
+            elements.instructionsText.transform.SetParent(elements.instructions.container, false);
+            elements.row.gameObject.SetActive(false);
+            elements.instructions.container.gameObject.SetActive(false);
         }
     }
 }

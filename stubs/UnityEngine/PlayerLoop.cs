@@ -374,7 +374,7 @@ namespace UnityEngine
                 }
                 if (c.done)
                 {
-                    // Stopped while it ran, as when it deactivated its own object.
+                    // Stopped while it ran, as when it deactivated or destroyed its own object.
                     return;
                 }
                 if (!more)
