@@ -45,8 +45,8 @@ public class VelveTorTaskModePanel : SquaredTaskModePanel
                 enableRemedial = StageInfo.EnableRemedial,
                 TimingConfig = new VelveTor.VelveTorTimingConfig
                 {
-                    itiDuration = StageInfo.ITIDuration,
-                    trialTimeoutTime = StageInfo.TrialTimeoutTime
+                    itiDuration = (float)StageInfo.ITIDuration,
+                    trialTimeoutTime = (float)StageInfo.TrialTimeoutTime
                 },
                 KeyboardConfig = new JALVOTIA.Core.NewGeneralTaskResponseKeyboardInputConfig
                 {
@@ -74,9 +74,8 @@ public class VelveTorTaskModePanel : SquaredTaskModePanel
     protected override JALVOTIA.Core.ICoreTaskConfig CreateHubManagedTaskConfig()
     {
         var hubManagedStageInfo = baseStageInfo as Stimuli.MuriHubTaskStageInfo;
-        // Dataset id, trial file, trial count, selector, time constraint and compressed config are
-        // left unset and keep the config's defaults; the fixed trial lists come from the hub's
-        // Stroop-squared settings.
+        // Trial count, selector, time constraint and compressed config are left unset and keep the
+        // config's defaults; the fixed trial lists come from the hub's Stroop-squared settings.
         return new VelveTor.VelveTorTaskConfig
         {
             LoggingMeta = this._loggingMeta,
@@ -86,20 +85,22 @@ public class VelveTorTaskModePanel : SquaredTaskModePanel
             enableRemedial = hubManagedStageInfo.StroopSquaredEnableRemedial,
             TimingConfig = new VelveTor.VelveTorTimingConfig
             {
-                itiDuration = hubManagedStageInfo.ITIDuration,
-                trialTimeoutTime = hubManagedStageInfo.TrialTimeoutTime
+                itiDuration = (float)hubManagedStageInfo.ITIDuration,
+                trialTimeoutTime = (float)hubManagedStageInfo.TrialTimeoutTime
             },
             KeyboardConfig = new JALVOTIA.Core.NewGeneralTaskResponseKeyboardInputConfig
             {
                 keyboardInputObject = new JALVOTIA.Core.NewGeneralTaskResponseKeyboardInput
                 {
-                    keysEnabled = StageInfo.UsingKeyboardInputs,
-                    keyString = StageInfo.KeyboardInputs
+                    keysEnabled = StageInfo?.UsingKeyboardInputs ?? false,
+                    keyString = StageInfo?.KeyboardInputs
                 },
-                keyLabelsEnabled = StageInfo.UsingKeyboardTextLabels
+                keyLabelsEnabled = StageInfo?.UsingKeyboardTextLabels ?? false
             },
             fixedTrials = hubManagedStageInfo.StroopSquaredTrials,
-            fixedPracticeTrials = hubManagedStageInfo.StroopSquaredPracticeTrials
+            fixedPracticeTrials = hubManagedStageInfo.StroopSquaredPracticeTrials,
+            datasetId = "default",
+            trialJsonFile = ""
         };
 
     }

@@ -9,17 +9,18 @@ using static Tests.DmccAxCptTests;
 namespace Tests
 {
     /// <summary>
-    /// Runs the squared flanker and Simon examples of the start, each a battery file and its input
-    /// script, and reads the tasks' logs: their trial rows and their summaries (practice, remedial,
-    /// then the assessment).
+    /// Runs the squared flanker, Simon and Stroop examples of the start, each a battery file and its
+    /// input script, and reads the tasks' logs: their trial rows and their summaries (practice,
+    /// remedial, then the assessment).
     /// </summary>
     [Collection("PlayerLoop")]
     public class SquaredTests
     {
         /// <summary>
-        /// Each task through its panel: the flanker and the Simon task from their own stages and
-        /// hub-managed, whose practice trials come from the hub's fields, and the new Simon task from
-        /// its stage. The assessment: trial 1 answered right, 2 wrong, 3 right, and 4 timed out.
+        /// Each task through its panel: the flanker, the Simon and the Stroop task from their own
+        /// stages and hub-managed, whose practice trials come from the hub's fields, and the new Simon
+        /// and Stroop tasks from their stages. The assessment: trial 1 answered right, 2 wrong, 3 right,
+        /// and 4 timed out.
         /// </summary>
         [Theory]
         [InlineData("dalbe-via", "", "DalbeVia", "1", "1:1/0/0 1:1/0/0 4:2/1/1")]
@@ -27,6 +28,9 @@ namespace Tests
         [InlineData("lanne-vo", "", "LanneVo", "1", "1:1/0/0 1:1/0/0 4:2/1/1")]
         [InlineData("lanne-vo-hub", "MuriHubTaskStageInfo=LanneVoTaskModePanel", "LanneVo", "2 4", "2:2/0/0 2:2/0/0 4:2/1/1")]
         [InlineData("new-lanne-vo", "", "NewLanneVo", "1", "1:1/0/0 1:1/0/0 4:2/1/1")]
+        [InlineData("velve-tor", "", "VelveTor", "1", "1:1/0/0 1:1/0/0 4:2/1/1")]
+        [InlineData("velve-tor-hub", "MuriHubTaskStageInfo=VelveTorTaskModePanel", "VelveTor", "2", "1:1/0/0 1:1/0/0 4:2/1/1")]
+        [InlineData("new-velve-tor", "", "NewVelveTor", "1", "1:1/0/0 1:1/0/0 4:2/1/1")]
         public void EachTaskRunsItsStagesAndLogsTheAssessment(string example, string panel, string log, string practice, string summaries)
         {
             string session = Run(Example(example + ".json"), Example(example + ".txt"), panel == "" ? new string[0] : new[] { "--panel", panel });

@@ -79,6 +79,16 @@ namespace Launch
                 typeof(NewBack2.Back2TaskControllerViewElements), typeof(NewMuriHub.MuriHubTaskViewElements),
                 typeof(NewMuriHub.MuriHubStimulusViewElements), typeof(NewMuriHub.MuriHubResponseViewElements),
             }, FillNewBack2),
+            ["VelveTorTaskModePanel"] = (new[]
+            {
+                typeof(VelveTor.VelveTorTaskControllerViewElements), typeof(VelveTor.VelveTorTaskViewElements),
+                typeof(VelveTor.VelveTorStimulusViewElements), typeof(VelveTor.VelveTorResponseViewElements),
+            }, FillVelveTor),
+            ["NewVelveTorTaskModePanel"] = (new[]
+            {
+                typeof(NewVelveTor.VelveTorTaskControllerViewElements), typeof(NewVelveTor.VelveTorTaskViewElements),
+                typeof(NewVelveTor.VelveTorStimulusViewElements), typeof(NewVelveTor.VelveTorResponseViewElements),
+            }, FillNewVelveTor),
         };
 
         /// <summary>
@@ -355,6 +365,33 @@ namespace Launch
                 item.buttonLabel.transform.SetParent(item.button.transform, false);
                 buttons.Add(item);
             }
+        }
+
+        /// <summary>
+        /// The inks of the squared Stroop's data file.
+        /// </summary>
+        private static readonly (string name, Color color)[] StroopInks =
+            { ("red", Color.red), ("green", Color.green), ("blue", Color.blue), ("yellow", Color.yellow) };
+
+        /// <summary>
+        /// The squared Stroop's inks and its data files, which the new squared Stroop reads as well.
+        /// </summary>
+        private static void FillVelveTor(GameObject scene)
+        {
+            var elements = scene.GetComponentInChildren<VelveTor.VelveTorTaskControllerViewElements>(true);
+            var stimuli = ScriptableObject.CreateInstance<VelveTor.VelveTorStimulusSet>();
+            Array.ForEach(StroopInks, i => stimuli.inks.Add(i.name, i.color));
+            elements.stimulusSets.Add(stimuli);
+            elements.datasetSourceAssetSet.datasets.AddRange(Resources.LoadAll<TextAsset>("VelveTor"));
+        }
+
+        private static void FillNewVelveTor(GameObject scene)
+        {
+            var elements = scene.GetComponentInChildren<NewVelveTor.VelveTorTaskControllerViewElements>(true);
+            var stimuli = ScriptableObject.CreateInstance<NewVelveTor.VelveTorStimulusSet>();
+            Array.ForEach(StroopInks, i => stimuli.inks.Add(i.name, i.color));
+            elements.stimulusSets.Add(stimuli);
+            elements.datasetSourceAssetSet.datasets.AddRange(Resources.LoadAll<TextAsset>("VelveTor"));
         }
     }
 }
