@@ -66,6 +66,7 @@ namespace MotionForceTask { internal static class NamespaceAnchor { } }
 namespace NL { internal static class NamespaceAnchor { } }
 namespace NewMNRead { internal static class NamespaceAnchor { } }
 namespace NewMNRead.TaskElements { internal static class NamespaceAnchor { } }
+namespace NewMuri.Core.ContextPort { internal static class NamespaceAnchor { } }
 namespace NewMuri.Databind { internal static class NamespaceAnchor { } }
 namespace NewMuri.GoalOptions { internal static class NamespaceAnchor { } }
 namespace NewMuri.Scripting { internal static class NamespaceAnchor { } }

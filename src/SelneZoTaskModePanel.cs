@@ -42,7 +42,7 @@ public class SelneZoTaskModePanel : MuriTaskModePanel
                 trialJsonFile = StageInfo.TrialJsonFile,
                 TimingConfig = new SelneZo.SelneZoTimingConfig
                 {
-                    itiDuration = StageInfo.ITIDuration
+                    itiDuration = (float)StageInfo.ITIDuration
                 },
                 fixedTrials = StageInfo.Trials,
             };

@@ -89,6 +89,16 @@ namespace Launch
                 typeof(NewVelveTor.VelveTorTaskControllerViewElements), typeof(NewVelveTor.VelveTorTaskViewElements),
                 typeof(NewVelveTor.VelveTorStimulusViewElements), typeof(NewVelveTor.VelveTorResponseViewElements),
             }, FillNewVelveTor),
+            ["SelneZoTaskModePanel"] = (new[]
+            {
+                typeof(SelneZo.SelneZoTaskControllerViewElements), typeof(SelneZo.SelneZoTaskViewElements),
+                typeof(SelneZo.SelneZoStimulusViewElements), typeof(SelneZo.SelneZoResponseViewElements),
+            }, FillSelneZo),
+            ["NewSelneZoTaskModePanel"] = (new[]
+            {
+                typeof(NewSelneZo.SelneZoTaskControllerViewElements), typeof(NewSelneZo.SelneZoTaskViewElements),
+                typeof(NewSelneZo.SelneZoStimulusViewElements), typeof(NewSelneZo.SelneZoResponseViewElements),
+            }, FillNewSelneZo),
         };
 
         /// <summary>
@@ -392,6 +402,38 @@ namespace Launch
             Array.ForEach(StroopInks, i => stimuli.inks.Add(i.name, i.color));
             elements.stimulusSets.Add(stimuli);
             elements.datasetSourceAssetSet.datasets.AddRange(Resources.LoadAll<TextAsset>("VelveTor"));
+        }
+
+        /// <summary>
+        /// The shapes of the multi-feature task's data file, named after their features, and the
+        /// images of its response items.
+        /// </summary>
+        private static readonly string[] MultiShapes =
+            { "circle-red-up-solid", "square-blue-down-dotted", "circle-blue-up-dotted", "square-red-down-solid" };
+        private static readonly string[] MultiImages = { "red", "blue", "circle", "square", "solid", "dotted", "up", "down" };
+
+        /// <summary>
+        /// The multi-feature task's shapes and images (blank) and its data files, which the new
+        /// multi-feature task reads as well.
+        /// </summary>
+        private static void FillSelneZo(GameObject scene)
+        {
+            var elements = scene.GetComponentInChildren<SelneZo.SelneZoTaskControllerViewElements>(true);
+            var stimuli = ScriptableObject.CreateInstance<SelneZo.SelneZoStimulusSet>();
+            stimuli.shapes.AddRange(MultiShapes.Select(s => new Sprite { name = s }));
+            stimuli.images.AddRange(MultiImages.Select(i => new Sprite { name = i }));
+            elements.stimulusSets.Add(stimuli);
+            elements.datasetSourceAssetSet.datasets.AddRange(Resources.LoadAll<TextAsset>("SelneZo"));
+        }
+
+        private static void FillNewSelneZo(GameObject scene)
+        {
+            var elements = scene.GetComponentInChildren<NewSelneZo.SelneZoTaskControllerViewElements>(true);
+            var stimuli = ScriptableObject.CreateInstance<NewSelneZo.SelneZoStimulusSet>();
+            stimuli.shapes.AddRange(MultiShapes.Select(s => new Sprite { name = s }));
+            stimuli.images.AddRange(MultiImages.Select(i => new Sprite { name = i }));
+            elements.stimulusSets.Add(stimuli);
+            elements.datasetSourceAssetSet.datasets.AddRange(Resources.LoadAll<TextAsset>("SelneZo"));
         }
     }
 }
