@@ -138,6 +138,26 @@ namespace Launch
             ["EFMatCorsiTaskModePanel"] = (Type.EmptyTypes, FillEFMatCorsi),
             ["EFMatCorsiDistractorTaskModePanel"] = (new[] { typeof(EFMatCorsiDistractor.EFMatCorsiDistractorTaskControllerViewElements) }, FillEFMatCorsiDistractor),
             ["EFMatCancellationBootstrapper"] = (new[] { typeof(EFMatCancellation.EFMatCancellationTaskControllerViewElements) }, FillEFMatCancellation),
+            ["VelveTorTaskModePanel"] = (new[]
+            {
+                typeof(VelveTor.VelveTorTaskControllerViewElements), typeof(VelveTor.VelveTorTaskViewElements),
+                typeof(VelveTor.VelveTorStimulusViewElements), typeof(VelveTor.VelveTorResponseViewElements),
+            }, FillVelveTor),
+            ["NewVelveTorTaskModePanel"] = (new[]
+            {
+                typeof(NewVelveTor.VelveTorTaskControllerViewElements), typeof(NewVelveTor.VelveTorTaskViewElements),
+                typeof(NewVelveTor.VelveTorStimulusViewElements), typeof(NewVelveTor.VelveTorResponseViewElements),
+            }, FillNewVelveTor),
+            ["SelneZoTaskModePanel"] = (new[]
+            {
+                typeof(SelneZo.SelneZoTaskControllerViewElements), typeof(SelneZo.SelneZoTaskViewElements),
+                typeof(SelneZo.SelneZoStimulusViewElements), typeof(SelneZo.SelneZoResponseViewElements),
+            }, FillSelneZo),
+            ["NewSelneZoTaskModePanel"] = (new[]
+            {
+                typeof(NewSelneZo.SelneZoTaskControllerViewElements), typeof(NewSelneZo.SelneZoTaskViewElements),
+                typeof(NewSelneZo.SelneZoStimulusViewElements), typeof(NewSelneZo.SelneZoResponseViewElements),
+            }, FillNewSelneZo),
         };
 
         /// <summary>
@@ -952,6 +972,65 @@ namespace Launch
             elements.instructionsText.transform.SetParent(elements.instructions.container, false);
             elements.row.gameObject.SetActive(false);
             elements.instructions.container.gameObject.SetActive(false);
+        }
+
+        /// <summary>
+        /// The inks of the squared Stroop's data file.
+        /// </summary>
+        private static readonly (string name, Color color)[] StroopInks =
+            { ("red", Color.red), ("green", Color.green), ("blue", Color.blue), ("yellow", Color.yellow) };
+
+        /// <summary>
+        /// The squared Stroop's inks and its data files, which the new squared Stroop reads as well.
+        /// </summary>
+        private static void FillVelveTor(GameObject scene)
+        {
+            var elements = scene.GetComponentInChildren<VelveTor.VelveTorTaskControllerViewElements>(true);
+            var stimuli = ScriptableObject.CreateInstance<VelveTor.VelveTorStimulusSet>();
+            Array.ForEach(StroopInks, i => stimuli.inks.Add(i.name, i.color));
+            elements.stimulusSets.Add(stimuli);
+            elements.datasetSourceAssetSet.datasets.AddRange(Resources.LoadAll<TextAsset>("VelveTor"));
+        }
+
+        private static void FillNewVelveTor(GameObject scene)
+        {
+            var elements = scene.GetComponentInChildren<NewVelveTor.VelveTorTaskControllerViewElements>(true);
+            var stimuli = ScriptableObject.CreateInstance<NewVelveTor.VelveTorStimulusSet>();
+            Array.ForEach(StroopInks, i => stimuli.inks.Add(i.name, i.color));
+            elements.stimulusSets.Add(stimuli);
+            elements.datasetSourceAssetSet.datasets.AddRange(Resources.LoadAll<TextAsset>("VelveTor"));
+        }
+
+        /// <summary>
+        /// The shapes of the multi-feature task's data file, named after their features, and the
+        /// images of its response items.
+        /// </summary>
+        private static readonly string[] MultiShapes =
+            { "circle-red-up-solid", "square-blue-down-dotted", "circle-blue-up-dotted", "square-red-down-solid" };
+        private static readonly string[] MultiImages = { "red", "blue", "circle", "square", "solid", "dotted", "up", "down" };
+
+        /// <summary>
+        /// The multi-feature task's shapes and images (blank) and its data files, which the new
+        /// multi-feature task reads as well.
+        /// </summary>
+        private static void FillSelneZo(GameObject scene)
+        {
+            var elements = scene.GetComponentInChildren<SelneZo.SelneZoTaskControllerViewElements>(true);
+            var stimuli = ScriptableObject.CreateInstance<SelneZo.SelneZoStimulusSet>();
+            stimuli.shapes.AddRange(MultiShapes.Select(s => new Sprite { name = s }));
+            stimuli.images.AddRange(MultiImages.Select(i => new Sprite { name = i }));
+            elements.stimulusSets.Add(stimuli);
+            elements.datasetSourceAssetSet.datasets.AddRange(Resources.LoadAll<TextAsset>("SelneZo"));
+        }
+
+        private static void FillNewSelneZo(GameObject scene)
+        {
+            var elements = scene.GetComponentInChildren<NewSelneZo.SelneZoTaskControllerViewElements>(true);
+            var stimuli = ScriptableObject.CreateInstance<NewSelneZo.SelneZoStimulusSet>();
+            stimuli.shapes.AddRange(MultiShapes.Select(s => new Sprite { name = s }));
+            stimuli.images.AddRange(MultiImages.Select(i => new Sprite { name = i }));
+            elements.stimulusSets.Add(stimuli);
+            elements.datasetSourceAssetSet.datasets.AddRange(Resources.LoadAll<TextAsset>("SelneZo"));
         }
     }
 }
