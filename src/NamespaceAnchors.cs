@@ -24,7 +24,6 @@ namespace Core.SystemSettings { internal static class NamespaceAnchor { } }
 namespace Core.Task { internal static class NamespaceAnchor { } }
 namespace Core.TaskView { internal static class NamespaceAnchor { } }
 namespace Core.TaskView.Logging { internal static class NamespaceAnchor { } }
-namespace CoreTutorial { internal static class NamespaceAnchor { } }
 namespace CoroutineExtensions { internal static class NamespaceAnchor { } }
 namespace Data.Core.Persistence { internal static class NamespaceAnchor { } }
 namespace Database.Fetching.BackTask { internal static class NamespaceAnchor { } }
@@ -58,7 +57,6 @@ namespace LowPowerDisplay { internal static class NamespaceAnchor { } }
 namespace Mapper { internal static class NamespaceAnchor { } }
 namespace MotionForceTask { internal static class NamespaceAnchor { } }
 namespace NL { internal static class NamespaceAnchor { } }
-namespace NewMNRead { internal static class NamespaceAnchor { } }
 namespace NewMNRead.TaskElements { internal static class NamespaceAnchor { } }
 namespace NewMuri.Databind { internal static class NamespaceAnchor { } }
 namespace NewMuri.GoalOptions { internal static class NamespaceAnchor { } }
@@ -75,12 +73,6 @@ namespace PolyRulesGoNoGo.Shared { internal static class NamespaceAnchor { } }
 namespace PspResources { internal static class NamespaceAnchor { } }
 namespace RecollectGamifiedTask { internal static class NamespaceAnchor { } }
 namespace RecollectSpan { internal static class NamespaceAnchor { } }
-namespace SOM.Core { internal static class NamespaceAnchor { } }
-namespace SOM.Listening { internal static class NamespaceAnchor { } }
-namespace SOM.MART { internal static class NamespaceAnchor { } }
-namespace SOM.Progression { internal static class NamespaceAnchor { } }
-namespace SOM.Progression.Dummy { internal static class NamespaceAnchor { } }
-namespace SOM.SMET { internal static class NamespaceAnchor { } }
 namespace SOM.Utilities { internal static class NamespaceAnchor { } }
 namespace SRResultsAccessor { internal static class NamespaceAnchor { } }
 namespace Scripting.Builders { internal static class NamespaceAnchor { } }

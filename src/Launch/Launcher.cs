@@ -35,6 +35,8 @@ namespace Launch
             ["GoNoGoGamifiedTaskStageInfo"] = "GoNoGoGamifiedBootstrapper",
             ["PolyRulesGamifiedTaskStageInfo"] = "PolyRulesGamifiedBootstrapper",
             ["XRPsysMNReadTaskStageInfo"] = "MNReadVRTaskBootstrapper",
+            // The reading stage's panel is a part of its bootstrapper's scene.
+            ["NewMNReadTaskStageInfo"] = "NewMNReadTaskBootstrapper",
         };
 
         public static int Main(string[] args)

@@ -103,6 +103,10 @@ namespace Launch
             ["XRPsysCSFTaskBootstrapper"] = (new[] { typeof(XRPsysCSF.XRPsysCSFTaskControllerViewElements) }, FillXRPsys),
             ["XRPsysFixationStabilityTaskBootstrapper"] = (new[] { typeof(XRPsysFixationStability.XRPsysFixationStabilityTaskControllerViewElements) }, FillXRPsys),
             ["XRPsysGlobalMotionTaskBootstrapper"] = (new[] { typeof(XRPsysGlobalMotion.XRPsysGlobalMotionTaskControllerViewElements) }, FillXRPsys),
+            ["NewMNReadTaskBootstrapper"] = (new[] { typeof(NewMNRead.NewMNReadTaskControllerViewElements), typeof(NewMNRead.NewMNReadTaskModePanel) }, FillNewMNRead),
+            ["SOMListeningTaskBootstrapper"] = (new[] { typeof(SOM.Listening.SOMListeningTaskControllerViewElements), typeof(SOM.Game.StageManager) }, FillSom),
+            ["MARTTaskBootstrapper"] = (new[] { typeof(SOM.MART.MARTTaskControllerViewElements), typeof(SOM.Game.StageManager) }, FillSom),
+            ["SMETTaskBootstrapper"] = (new[] { typeof(SOM.SMET.SMETTaskControllerViewElements), typeof(SOM.Game.StageManager) }, FillSom),
         };
 
         /// <summary>
@@ -587,6 +591,49 @@ namespace Launch
             tracking.eyeTrackerProxy.SetDebugMode(true);
             tracker.fixationTarget.AddComponent<Collider>();
             tracker.fixationTarget.transform.position = new Vector3(0f, 0f, 5f);
+        }
+
+        /// <summary>
+        /// The reading screen's buttons, each with its label on it.
+        /// </summary>
+        private static void FillNewMNRead(GameObject scene)
+        {
+            var elements = scene.GetComponentInChildren<NewMNRead.NewMNReadTaskControllerViewElements>(true);
+            Label(elements.continueButton.transform, "Continue");
+            Label(elements.doneButton.transform, "Done");
+        }
+
+        /// <summary>
+        /// The SOM stage scene: a stage for each genre of the tracks' bundles, with the band whose
+        /// instruments play the tracks that the SOM data's buttons name (drums, bass, keys, lead),
+        /// on a blank ground; the response button's, timeline marker's and token's prefabs out of
+        /// the screen (their copies show), the button's with its label; the continue button's
+        /// label.
+        /// </summary>
+        private static void FillSom(GameObject scene)
+        {
+            var stage = scene.GetComponentInChildren<SOM.Game.StageManager>(true);
+            var genres = (SOM.Game.GenreStageConfigSet)typeof(SOM.Game.StageManager)
+                .GetField("genreStageConfigSet", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(stage);
+            foreach (string genre in Stimuli.SOMDownloadableAssetBundle.BundleNames.Skip(1).Select(Stimuli.SOMDownloadableAssetBundle.BundleNameToGenreCode))
+            {
+                genres.configs.Add(new SOM.Game.GenreStageConfig
+                {
+                    genre = genre,
+                    groundImage = new Sprite { name = genre },
+                    instruments = new[] { ("drums", "drummer"), ("bass", "bassist"), ("keys", "keyboardist"), ("lead", "singer") }
+                        .Select((t, i) => new SOM.Game.StageInstrumentConfig { trackId = t.Item1, instrumentKey = t.Item2, trackIndex = i }).ToList()
+                });
+            }
+            Transform prefabs = new GameObject("prefabs").transform;
+            prefabs.SetParent(stage.transform, false);
+            prefabs.gameObject.SetActive(false);
+            foreach (Transform prefab in scene.GetComponentsInChildren<Transform>(true).Where(t => t.name == "buttonPrefab" || t.name == "markerPrefab" || t.name == "tokenPrefab").ToList())
+            {
+                prefab.SetParent(prefabs, false);
+            }
+            Label(prefabs.Find("buttonPrefab"), "");
+            Label(scene.GetComponentInChildren<SOM.Core.SomTaskControllerViewElements>(true).continueButton.transform, "");
         }
     }
 }

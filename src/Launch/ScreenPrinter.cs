@@ -9,9 +9,9 @@ using Object = UnityEngine.Object;
 namespace Launch
 {
     /// <summary>
-    /// Prints what the screen shows whenever it changes: the active texts, images, buttons, input
-    /// fields, dropdowns and sliders, and the sounds playing, each under its parents, indented by
-    /// depth.
+    /// Prints what the screen shows whenever it changes: the active texts (with their size, where
+    /// it is not the default), images, buttons, input fields, dropdowns and sliders, and the sounds
+    /// playing, each under its parents, indented by depth.
     /// </summary>
     public class ScreenPrinter
     {
@@ -57,7 +57,7 @@ namespace Launch
             switch (component)
             {
                 case Text text when text.text.Length > 0:
-                    return Quote(text.text);
+                    return Quote(text.text) + (text.fontSize != 14 ? $" (size {text.fontSize})" : "");
                 case TMP_Text text when text.text.Length > 0:
                     return Quote(text.text);
                 case Image image:

@@ -12,6 +12,7 @@ using NewMuri.Core;
 using NewMuri.VR;
 using Stimuli;
 using TaskCore;
+using TaskPattern;
 using UnityEngine;
 
 namespace Stimuli

@@ -1,5 +1,5 @@
 // Stand-in for Unity's UnityEngine.UI graphics: Graphic, Image and Text. Nothing is rendered; each
-// keeps what it would show (colour, sprite, text), so a run can print the screen.
+// keeps what it would show (colour, sprite, text and its size), so a run can print the screen.
 namespace UnityEngine.UI
 {
     [RequireComponent(typeof(RectTransform))]
@@ -23,5 +23,7 @@ namespace UnityEngine.UI
     public class Text : Graphic
     {
         public string text { get; set; } = "";
+
+        public int fontSize { get; set; } = 14;
     }
 }
