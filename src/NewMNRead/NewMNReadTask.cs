@@ -110,8 +110,14 @@ namespace NewMNRead
         public void Begin(Action<ITaskController> done)
         {
             Array.ForEach(new Component[] { _view.instructions, _view.continueButton, _view.sentence, _view.doneButton, _view.errorsField }, c => c.gameObject.SetActive(false));
-            _view.continueButton.onClick.AddListener(() => _pressed = true);
-            _view.doneButton.onClick.AddListener(() => _pressed = true);
+            foreach (Button button in new[] { _view.continueButton, _view.doneButton })
+            {
+                button.onClick.AddListener(() =>
+                {
+                    _pressed = true;
+                    button.gameObject.SetActive(false);
+                });
+            }
             _view.errorsField.onEndEdit.AddListener(text => _errors = int.TryParse(text, out int errors) && errors >= 0 ? errors : (int?)null);
             ((RectTransform)_view.doneButton.transform).anchoredPosition = _config.ButtonLayout switch
             {
@@ -205,7 +211,8 @@ namespace NewMNRead
         }
 
         /// <summary>
-        /// Shows the element and the button until the button is pressed or the seconds pass.
+        /// Shows the element and the button until the button is pressed (which hides it at once)
+        /// or the seconds pass.
         /// </summary>
         private IEnumerator Press(Component shown, Button button, float seconds)
         {

@@ -132,7 +132,11 @@ namespace SOM.Core
         {
             _view.message.gameObject.SetActive(false);
             _view.continueButton.gameObject.SetActive(false);
-            _view.continueButton.onClick.AddListener(() => _continued = true);
+            _view.continueButton.onClick.AddListener(() =>
+            {
+                _continued = true;
+                _view.continueButton.gameObject.SetActive(false);
+            });
             _view.StartCoroutine(Run(done));
         }
 
@@ -236,7 +240,7 @@ namespace SOM.Core
 
         /// <summary>
         /// Shows the message, if any, and the continue button, labelled, until the button is
-        /// tapped.
+        /// tapped, which hides it at once.
         /// </summary>
         protected IEnumerator Continue(string message, string label)
         {
@@ -246,7 +250,6 @@ namespace SOM.Core
             _view.continueButton.gameObject.SetActive(true);
             _continued = false;
             yield return new WaitUntil(() => _continued);
-            _view.continueButton.gameObject.SetActive(false);
             _view.message.gameObject.SetActive(false);
         }
 
