@@ -3,7 +3,6 @@
 // is written.
 namespace ACT.Utility { internal static class NamespaceAnchor { } }
 namespace ADHD.Behavioral { internal static class NamespaceAnchor { } }
-namespace ADHD.Progression.Dummy { internal static class NamespaceAnchor { } }
 namespace AVfH.AVStims { internal static class NamespaceAnchor { } }
 namespace AVfH.AVStims.Manipulators.ParameterManipulators.VRParameterManipulators { internal static class NamespaceAnchor { } }
 namespace AVfH.AVStims.ModeLayout { internal static class NamespaceAnchor { } }
@@ -24,7 +23,6 @@ namespace Core.SystemSettings { internal static class NamespaceAnchor { } }
 namespace Core.Task { internal static class NamespaceAnchor { } }
 namespace Core.TaskView { internal static class NamespaceAnchor { } }
 namespace Core.TaskView.Logging { internal static class NamespaceAnchor { } }
-namespace CoreTutorial { internal static class NamespaceAnchor { } }
 namespace CoroutineExtensions { internal static class NamespaceAnchor { } }
 namespace Data.Core.Persistence { internal static class NamespaceAnchor { } }
 namespace Database.Fetching.BackTask { internal static class NamespaceAnchor { } }

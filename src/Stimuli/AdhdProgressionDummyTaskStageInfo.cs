@@ -22,7 +22,7 @@ namespace Stimuli
 		/// A null StageLabel shows as empty text.
 		/// </summary>
 		public override string DisplayText => StageLabel ?? "";
-		public override string DisplayName => $"{StageLabel})";
+		public override string DisplayName => $"{StageLabel}";
 
 		public override bool IsVSyncRequired() { return true; }
 	}
