@@ -2,8 +2,12 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Threading.Tasks;
 using BGC.IO.Logging;
+using BGC.Parameters;
 using BGC.Study;
+using Core.DownloadManager;
+using Downloadable;
 using Stimuli;
 using UnityEngine;
 
@@ -87,6 +91,7 @@ namespace Launch
                 return Open(open, script, printScreen ? screen : null);
             }
 
+            FetchStageFiles(battery, batteryPath);
             BatteryManager.BeginBattery(Path.GetFileNameWithoutExtension(batteryPath), battery, soundLevelDialog, stageInfo => PanelFor(stageInfo, panelNames));
             while (BatteryManager.IsRunningBattery && !Application.QuitRequested && Time.time < MaxSeconds)
             {
@@ -152,6 +157,32 @@ namespace Launch
                 return null;
             }
             return Scenes.Create(panel);
+        }
+
+        /// <summary>
+        /// Fetches the files the battery's stages name (such as a stage's task data) into the
+        /// download cache and hands each to its stage, as the program does before a battery runs.
+        /// Only a URL that names a file on this machine can be fetched; {battery} in a URL stands
+        /// for the battery file's folder.
+        /// </summary>
+        private static void FetchStageFiles(BatteryFile battery, string batteryPath)
+        {
+            PlatformURLResolver.SetCustomPlaceholder("battery", new Uri(Path.GetFullPath(Path.GetDirectoryName(Path.GetFullPath(batteryPath)))).AbsoluteUri);
+            var files = battery.stages.SelectMany(stage => stage.GetAll<IDownloadable>()).ToList();
+            DownloadManager.Instance.Download(files, new StageFileDownloads()).Wait();
+        }
+
+        /// <summary>
+        /// Fetches every stage file afresh, whatever its size, and reports each that fails.
+        /// </summary>
+        private class StageFileDownloads : IDownloadManagerConfig
+        {
+            public bool CheckForUpdates { get; set; } = true;
+            public void OnComplete() { }
+            public void OnError(DownloadManager.DownloadError error, IDownloadable file) => Debug.LogError($"Cannot fetch {file.DownloadURL}: {error}");
+            public Task<bool> ConfirmDownloadSize(long totalSize) => Task.FromResult(true);
+            public Task<bool> UnstableInternetRetry() => Task.FromResult(false);
+            public void ReportProgress(IDownloadable current, long progress, long size, long totalProgress, long totalSize) { }
         }
     }
 }

@@ -133,6 +133,8 @@ namespace Launch
             ["RecollectSpanGamifiedTaskBootstrapper"] = (new[] { typeof(RecollectSpan.RecollectSpanTaskControllerViewElements) }, FillCoreSpan),
             ["CoreNBackTaskModePanel"] = (new[] { typeof(CoreNBack.CoreNBackTaskControllerViewElements) }, FillCoreNBack),
             ["RecollectNBackGamifiedTaskBootstrapper"] = (new[] { typeof(CoreNBack.CoreNBackTaskControllerViewElements) }, FillCoreNBack),
+            ["SkinningTaskBootstrapper"] = (new[] { typeof(SkinningTask.SkinningTaskControllerViewElements) }, FillSkinningTask),
+            ["CoreKnowledgeBuilderTaskModePanel"] = (Type.EmptyTypes, FillCoreKnowledgeBuilder),
         };
 
         /// <summary>
@@ -829,6 +831,41 @@ namespace Launch
                 elements.stimuli.AddRange(Enumerable.Range(1, 8).Select(i => new Sprite { name = set + i }));
             }
             EFMatLayout(scene, elements, "feedbackCorrect", "feedbackIncorrect");
+        }
+
+        /// <summary>
+        /// The skinning screen's choices, three buttons named after skins, hidden with the prompt
+        /// and the feedback marks until the trial shows them.
+        /// </summary>
+        private static void FillSkinningTask(GameObject scene)
+        {
+            var elements = scene.GetComponentInChildren<SkinningTask.SkinningTaskControllerViewElements>(true);
+            foreach (string skin in new[] { "Default", "EFMat", "ADHD" })
+            {
+                var choice = SceneObjects.Create<Button>(skin);
+                choice.transform.SetParent(elements.transform, false);
+                elements.choices.Add(choice);
+            }
+            elements.choices.ForEach(choice => choice.gameObject.SetActive(false));
+            elements.prompt.gameObject.SetActive(false);
+        }
+
+        /// <summary>
+        /// The Knowledge Builder's four answer buttons (answer1 to answer4), each with its label,
+        /// and the EFMat layout, where the question, answers, feedback and message screen are
+        /// hidden until the task shows them.
+        /// </summary>
+        private static void FillCoreKnowledgeBuilder(GameObject scene)
+        {
+            var elements = scene.GetComponentInChildren<CoreKnowledgeBuilder.CoreKnowledgeBuilderTaskControllerViewElements>(true);
+            for (int i = 1; i <= 4; i++)
+            {
+                var answer = SceneObjects.Create<Button>("answer" + i);
+                SceneObjects.Create<Text>("label").transform.SetParent(answer.transform, false);
+                answer.transform.SetParent(elements.transform, false);
+                elements.answers.Add(answer);
+            }
+            EFMatLayout(scene, elements, "question", "answer1", "answer2", "answer3", "answer4", "feedback", "message", "continueButton");
         }
     }
 }
