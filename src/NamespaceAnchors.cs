@@ -27,10 +27,6 @@ namespace CoroutineExtensions { internal static class NamespaceAnchor { } }
 namespace Data.Core.Persistence { internal static class NamespaceAnchor { } }
 namespace Database.Fetching.BackTask { internal static class NamespaceAnchor { } }
 namespace Difference.Scripting { internal static class NamespaceAnchor { } }
-namespace DorbeDex.Popz.Audio { internal static class NamespaceAnchor { } }
-namespace DorbeDex.Popz.Scene { internal static class NamespaceAnchor { } }
-namespace DorbeDex.Popz.Span.Scene { internal static class NamespaceAnchor { } }
-namespace DorbeDex.Popz.UI { internal static class NamespaceAnchor { } }
 namespace EF.Storage { internal static class NamespaceAnchor { } }
 namespace EFMat.log { internal static class NamespaceAnchor { } }
 namespace EFMatComparison { internal static class NamespaceAnchor { } }

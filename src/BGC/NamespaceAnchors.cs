@@ -39,7 +39,6 @@ namespace BGC.Scripting.Task { internal static class NamespaceAnchor { } }
 namespace BGC.Sessions.Data { internal static class NamespaceAnchor { } }
 namespace BGC.Snap { internal static class NamespaceAnchor { } }
 namespace BGC.Sound { internal static class NamespaceAnchor { } }
-namespace BGC.StateMachine { internal static class NamespaceAnchor { } }
 namespace BGC.Study.Config { internal static class NamespaceAnchor { } }
 namespace BGC.TaskUtility { internal static class NamespaceAnchor { } }
 namespace BGC.Tasks { internal static class NamespaceAnchor { } }

@@ -135,6 +135,7 @@ namespace Launch
             ["RecollectNBackGamifiedTaskBootstrapper"] = (new[] { typeof(CoreNBack.CoreNBackTaskControllerViewElements) }, FillCoreNBack),
             ["SkinningTaskBootstrapper"] = (new[] { typeof(SkinningTask.SkinningTaskControllerViewElements) }, FillSkinningTask),
             ["CoreKnowledgeBuilderTaskModePanel"] = (Type.EmptyTypes, FillCoreKnowledgeBuilder),
+            ["SpanManager"] = (Type.EmptyTypes, FillPopzSpan),
         };
 
         /// <summary>
@@ -866,6 +867,56 @@ namespace Launch
                 elements.answers.Add(answer);
             }
             EFMatLayout(scene, elements, "question", "answer1", "answer2", "answer3", "answer4", "feedback", "message", "continueButton");
+        }
+
+        /// <summary>
+        /// The Popz span game on an easy level of six places (three trials): its prefabs (the
+        /// projector, the response set, the lightning and nine stimuli, span1 to span9) out of
+        /// sight; the player, the camera five ahead of it with the stop zone, the sounds (blank),
+        /// music and level indicator; the popups hidden. Nothing in the product's code starts
+        /// the game, so the scene begins it at the default timing, its first patterns two long,
+        /// and tells when it is over.
+        /// </summary>
+        private static void FillPopzSpan(GameObject scene)
+        {
+            var game = scene.GetComponent<DorbeDex.Popz.Span.New.SpanManager>();
+            BindingFlags field = BindingFlags.Instance | BindingFlags.NonPublic;
+            T Part<T>(string name) => (T)typeof(DorbeDex.Popz.Span.New.SpanManager).GetField(name, field).GetValue(game);
+            var prefabs = new GameObject("prefabs");
+            prefabs.transform.SetParent(scene.transform, false);
+            prefabs.SetActive(false);
+            foreach (string prefab in new[] { "spanProjector", "responseObject", "lightningEffect" })
+            {
+                Part<Component>(prefab).transform.SetParent(prefabs.transform, false);
+            }
+            var projector = Part<DorbeDex.Popz.Span.Scene.SpanProjector>("spanProjector");
+            Array.ForEach(new[] { projector.happyImage, projector.sadImage, projector.textImage, projector.staticNoise, projector.staticMask, projector.projectionMask, projector.Complex.gameObject },
+                part => part.SetActive(false));
+            foreach (int number in Enumerable.Range(1, 9))
+            {
+                var stimulus = SceneObjects.Create<DorbeDex.Popz.Span.NewSpanObject>("span" + number);
+                stimulus.StimNumber = number;
+                stimulus.gameObject.AddComponent<BoxCollider2D>();
+                stimulus.transform.SetParent(prefabs.transform, false);
+                Part<DorbeDex.Popz.Span.SpanStimulusSet>("stimSet").stimuli.Add(stimulus);
+            }
+            Part<DorbeDex.Popz.Span.Scene.SpanSceneDifficultyController>("spanSceneDifficultyController").levels.Add(new DorbeDex.Popz.Span.Scene.SpanLevel
+            {
+                difficulty = DorbeDex.Popz.DifficultyClass.Easy,
+                stimPositions = { 10f, 20f, 30f, 40f, 50f, 60f }
+            });
+            SceneObjects.Create<DorbeDex.Popz.Scene.Player>("player");
+            var camera = SceneObjects.Create<DorbeDex.Popz.Scene.PopzCamera>("camera");
+            camera.transform.position = new Vector3(5f, 0f, 0f);
+            Part<Component>("stopZone").transform.SetParent(camera.transform, false);
+            SceneObjects.Create<DorbeDex.Popz.Audio.SoundAssetProvider>("sounds");
+            SceneObjects.Create<DorbeDex.Popz.Audio.MusicManager>("music");
+            SceneObjects.Create<DorbeDex.Popz.UI.ProgressIndicator>("progress");
+            Part<Component>("levelBox").gameObject.SetActive(false);
+            Part<Component>("greetingBox").gameObject.SetActive(false);
+            game.SpanTiming = new DorbeDex.Popz.Span.SpanTiming();
+            game.OutOfProjectors += () => Debug.Log($"The span game is over at level {DorbeDex.Popz.UI.ProgressIndicator.CurrentLevel}.");
+            game.Initialize(DorbeDex.Popz.DifficultyClass.Easy, 2);
         }
     }
 }

@@ -16,6 +16,9 @@ namespace UnityEngine
         public int frequency { get; private set; } = 44100;
         public float length => (float)samples / frequency;
 
+        /// <summary>A clip's data is always loaded here.</summary>
+        public bool LoadAudioData() => true;
+
         public static AudioClip Create(string name, int lengthSamples, int channels, int frequency, bool stream) =>
             new AudioClip
             {

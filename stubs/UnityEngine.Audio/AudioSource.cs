@@ -11,6 +11,7 @@ namespace UnityEngine
 
         public AudioClip clip { get; set; }
         public float volume { get; set; } = 1f;
+        public float pitch { get; set; } = 1f;
         public AudioMixerGroup outputAudioMixerGroup { get; set; }
         public bool isPlaying { get; private set; }
 
@@ -36,6 +37,24 @@ namespace UnityEngine
                 }
                 isPlaying = this != null && Time.time < end;
                 return isPlaying;
+            });
+        }
+
+        /// <summary>Plays once delay seconds have passed on the simulated clock.</summary>
+        public void PlayDelayed(float delay)
+        {
+            float start = Time.time + delay;
+            PlayerLoop.AddFrameCallback(() =>
+            {
+                if (Time.time < start)
+                {
+                    return true;
+                }
+                if (this != null)
+                {
+                    Play();
+                }
+                return false;
             });
         }
 

@@ -19,6 +19,12 @@ namespace UnityEngine
             new Bounds(transform.TransformPoint(offset), Vector3.Scale(transform.lossyScale, new Vector3(size.x, size.y, 0f)));
     }
 
+    /// <summary>A circle collider here is the box of its transform's scale.</summary>
+    public class CircleCollider2D : Collider2D
+    {
+        public override Bounds bounds => new Bounds(transform.TransformPoint(offset), transform.lossyScale);
+    }
+
     public struct RaycastHit2D
     {
         public Vector2 point { get; set; }
