@@ -167,7 +167,7 @@ namespace Launch
         /// </summary>
         private static void FetchStageFiles(BatteryFile battery, string batteryPath)
         {
-            PlatformURLResolver.SetCustomPlaceholder("battery", new Uri(Path.GetFullPath(Path.GetDirectoryName(Path.GetFullPath(batteryPath)))).AbsoluteUri);
+            PlatformURLResolver.SetCustomPlaceholder("battery", new Uri(Path.GetDirectoryName(Path.GetFullPath(batteryPath))).AbsoluteUri);
             var files = battery.stages.SelectMany(stage => stage.GetAll<IDownloadable>()).ToList();
             DownloadManager.Instance.Download(files, new StageFileDownloads()).Wait();
         }
