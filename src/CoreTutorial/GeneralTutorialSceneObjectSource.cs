@@ -4,19 +4,22 @@ using UnityEngine;
 namespace CoreTutorial
 {
     /// <summary>
-    /// The objects of a scene that a tutorial may point at, each under its key: objects of the
-    /// world (such as a game's pieces) or of the screen's interface.
+    /// The scene objects a tutorial may point at, each under its key: objects of the game's
+    /// world, or others (such as those of its screen).
     /// </summary>
     public class GeneralTutorialSceneObjectSource : MonoBehaviour
     {
-        private readonly Dictionary<string, (GameObject entry, bool isWorldObject)> _entries = new Dictionary<string, (GameObject, bool)>();
+        private readonly Dictionary<string, (GameObject obj, bool isWorldObject)> _entries = new Dictionary<string, (GameObject, bool)>();
 
         /// <summary>
-        /// Puts entry under key, in place of any object there.
+        /// Keeps the object under the key, in place of any kept before.
         /// </summary>
-        public void SetEntry(string key, GameObject entry, bool isWorldObject = true)
+        public void SetEntry(string key, GameObject obj, bool isWorldObject = true) => _entries[key] = (obj, isWorldObject);
+
+        public bool TryGetWorldObjectWithKey(string key, out GameObject obj)
         {
-            _entries[key] = (entry, isWorldObject);
+            obj = _entries.TryGetValue(key, out var entry) && entry.isWorldObject ? entry.obj : null;
+            return obj != null;
         }
     }
 }
