@@ -1,7 +1,8 @@
 /*
  * The two answer buttons, labelled from the trial's item: the left one answers 1 and the right
  * one 2. They take a tap while the response sequence shows them, and a tap answers the response
- * step that asked for it, the cue's or the probe's.
+ * step that asked for it (the AX-CPT's cue or probe; the cued task switching, whose build copies
+ * this view, has only the probe's).
  */
 using CoreSequence;
 using NewJalvotia.Core;
