@@ -199,26 +199,14 @@ namespace Launch
         private static void FillMuriHub(GameObject scene)
         {
             var elements = scene.GetComponentInChildren<MuriHub.MuriHubTaskControllerViewElements>(true);
-            var stimuli = ScriptableObject.CreateInstance<MuriHub.MuriHubStimulusSet>();
-            stimuli.responseTypes = new MuriHub.MuriHubStimulusSet.KeyedResponseTypes();
-            stimuli.cueColors = new MuriHub.MuriHubStimulusSet.KeyedColors();
-            stimuli.probes = new MuriHub.MuriHubStimulusSet.KeyedProbes();
-            Array.ForEach(HubLabels, l => stimuli.responseTypes.Add(l.type, new MuriHub.MuriHubStimulusSet.KeyedResponse { label = l.label }));
-            FillHub(scene, stimuli.cueColors, stimuli.probes);
-            elements.stimulusSets.Add(stimuli);
+            elements.stimulusSets.Add(HubStimuli<MuriHub.MuriHubStimulusSet>(scene));
             elements.datasetSourceAssetSet.datasets.AddRange(Resources.LoadAll<TextAsset>("MuriHub"));
         }
 
         private static void FillNewMuriHub(GameObject scene)
         {
             var elements = scene.GetComponentInChildren<NewMuriHub.MuriHubTaskControllerViewElements>(true);
-            var stimuli = ScriptableObject.CreateInstance<NewMuriHub.MuriHubStimulusSet>();
-            stimuli.responseTypes = new NewMuriHub.MuriHubStimulusSet.KeyedResponseTypes();
-            stimuli.cueColors = new NewMuriHub.MuriHubStimulusSet.KeyedColors();
-            stimuli.probes = new NewMuriHub.MuriHubStimulusSet.KeyedProbes();
-            Array.ForEach(HubLabels, l => stimuli.responseTypes.Add(l.type, new NewMuriHub.MuriHubStimulusSet.KeyedResponse { label = l.label }));
-            FillHub(scene, stimuli.cueColors, stimuli.probes);
-            elements.stimulusSets.Add(stimuli);
+            elements.stimulusSets.Add(NewHubStimuli<NewMuriHub.MuriHubStimulusSet>(scene));
             elements.datasetSourceAssetSet.datasets.AddRange(Resources.LoadAll<TextAsset>("MuriHub"));
         }
 
@@ -308,26 +296,14 @@ namespace Launch
         private static void FillBack2(GameObject scene)
         {
             var elements = scene.GetComponentInChildren<Back2.Back2TaskControllerViewElements>(true);
-            var stimuli = ScriptableObject.CreateInstance<Back2.Back2StimulusSet>();
-            stimuli.responseTypes = new MuriHub.MuriHubStimulusSet.KeyedResponseTypes();
-            stimuli.cueColors = new MuriHub.MuriHubStimulusSet.KeyedColors();
-            stimuli.probes = new MuriHub.MuriHubStimulusSet.KeyedProbes();
-            Array.ForEach(HubLabels, l => stimuli.responseTypes.Add(l.type, new MuriHub.MuriHubStimulusSet.KeyedResponse { label = l.label }));
-            FillHub(scene, stimuli.cueColors, stimuli.probes);
-            elements.stimulusSets.Add(stimuli);
+            elements.stimulusSets.Add(HubStimuli<Back2.Back2StimulusSet>(scene));
             elements.datasetSourceAssetSet.datasets.AddRange(Resources.LoadAll<TextAsset>("Back2"));
         }
 
         private static void FillNewBack2(GameObject scene)
         {
             var elements = scene.GetComponentInChildren<NewBack2.Back2TaskControllerViewElements>(true);
-            var stimuli = ScriptableObject.CreateInstance<NewBack2.Back2StimulusSet>();
-            stimuli.responseTypes = new NewMuriHub.MuriHubStimulusSet.KeyedResponseTypes();
-            stimuli.cueColors = new NewMuriHub.MuriHubStimulusSet.KeyedColors();
-            stimuli.probes = new NewMuriHub.MuriHubStimulusSet.KeyedProbes();
-            Array.ForEach(HubLabels, l => stimuli.responseTypes.Add(l.type, new NewMuriHub.MuriHubStimulusSet.KeyedResponse { label = l.label }));
-            FillHub(scene, stimuli.cueColors, stimuli.probes);
-            elements.stimulusSets.Add(stimuli);
+            elements.stimulusSets.Add(NewHubStimuli<NewBack2.Back2StimulusSet>(scene));
             elements.datasetSourceAssetSet.datasets.AddRange(Resources.LoadAll<TextAsset>("Back2"));
         }
 
@@ -469,6 +445,35 @@ namespace Launch
             stimuli.colors = new NewDmccCuedTaskSwitching.DmccCuedTaskSwitchingStimulusSet.KeyedColors { { "blue", Color.blue }, { "red", Color.red } };
             elements.stimulusSets.Add(stimuli);
             elements.datasetSourceAssetSet.datasets.AddRange(Resources.LoadAll<TextAsset>("DmccCuedTaskSwitching"));
+        }
+
+        /// <summary>
+        /// A hub stimulus set (the hub's own, or one that derives from it) with the hub's response
+        /// labels, cue colours and probes, the latter two also given to the scene by FillHub.
+        /// </summary>
+        private static T HubStimuli<T>(GameObject scene) where T : MuriHub.MuriHubStimulusSet
+        {
+            var stimuli = ScriptableObject.CreateInstance<T>();
+            stimuli.responseTypes = new MuriHub.MuriHubStimulusSet.KeyedResponseTypes();
+            stimuli.cueColors = new MuriHub.MuriHubStimulusSet.KeyedColors();
+            stimuli.probes = new MuriHub.MuriHubStimulusSet.KeyedProbes();
+            Array.ForEach(HubLabels, l => stimuli.responseTypes.Add(l.type, new MuriHub.MuriHubStimulusSet.KeyedResponse { label = l.label }));
+            FillHub(scene, stimuli.cueColors, stimuli.probes);
+            return stimuli;
+        }
+
+        /// <summary>
+        /// The same for the new hub's stimulus sets.
+        /// </summary>
+        private static T NewHubStimuli<T>(GameObject scene) where T : NewMuriHub.MuriHubStimulusSet
+        {
+            var stimuli = ScriptableObject.CreateInstance<T>();
+            stimuli.responseTypes = new NewMuriHub.MuriHubStimulusSet.KeyedResponseTypes();
+            stimuli.cueColors = new NewMuriHub.MuriHubStimulusSet.KeyedColors();
+            stimuli.probes = new NewMuriHub.MuriHubStimulusSet.KeyedProbes();
+            Array.ForEach(HubLabels, l => stimuli.responseTypes.Add(l.type, new NewMuriHub.MuriHubStimulusSet.KeyedResponse { label = l.label }));
+            FillHub(scene, stimuli.cueColors, stimuli.probes);
+            return stimuli;
         }
 
         /// <summary>
