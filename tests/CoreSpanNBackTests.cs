@@ -15,12 +15,6 @@ namespace Tests
     [Collection("PlayerLoop")]
     public class CoreSpanNBackTests
     {
-        private static string RunFromSeed(string battery, string input)
-        {
-            UnityEngine.Random.InitState(0);
-            return Run(battery, input);
-        }
-
         private static JsonObject SavedStates(string session)
         {
             return JsonValue.Parse(File.ReadAllText(Path.Combine(session, "..", "..", "AlgorithmStates.json"))).AsJsonObject;
@@ -40,7 +34,7 @@ namespace Tests
         [Fact]
         public void EachSpanStageRunsItsTasksAndLogsTheirTrials()
         {
-            string session = RunFromSeed(Example("core-span.json"), Example("core-span.txt"));
+            string session = Run(Example("core-span.json"), Example("core-span.txt"));
 
             Assert.Equal("4:3/1/0 1:0/1/0 1:1/0/0 4:2/1/1", string.Join(" ", DmccAxCptTests.Data(session, "Battery.json").Select(e => e["Data"]).Select(d =>
                 $"{d["TotalTrials"].AsInteger}:{d["TotalNumCorrect"].AsInteger}/{d["TotalNumIncorrect"].AsInteger}/{d["TotalNoResponse"].AsInteger}")));
@@ -66,7 +60,7 @@ namespace Tests
             File.WriteAllText(battery, @"{""Stages"": [{""Type"": ""CoreSpanTask"", ""TaskOnlyType"": ""PracticeRemedial"", ""CustomPracticeTrials"": ""B3""}]}");
             File.WriteAllLines(input, new[] { "click 3", "click numbersDoneKey", "click B", "click lettersDoneKey" });
 
-            Assert.Single(DmccAxCptTests.Data(RunFromSeed(battery, input), "Battery.json"));
+            Assert.Single(DmccAxCptTests.Data(Run(battery, input), "Battery.json"));
         }
 
         /// <summary>
@@ -78,7 +72,7 @@ namespace Tests
         [Fact]
         public void EachNBackStageRunsItsTasksAndCarriesItsLevelOn()
         {
-            string session = RunFromSeed(Example("core-n-back.json"), Example("core-n-back.txt"));
+            string session = Run(Example("core-n-back.json"), Example("core-n-back.txt"));
 
             Assert.Equal("6:1/1/0/4 6:2/0/0/4 10:2/1/1/6 8:2/1/1/4 5:2/0/0/3", string.Join(" ", DmccAxCptTests.Data(session, "Battery.json").Select(e => e["Data"]).Select(d =>
                 $"{d["TotalTrials"].AsInteger}:" + string.Join("/", new[] { "Hit", "Miss", "FalseAlarm", "CorrectRejection" }.Select(o => d["Conditions"][o].IsNull ? 0 : d["Conditions"][o]["TotalTrials"].AsInteger)))));

@@ -15,12 +15,6 @@ namespace Tests
     [Collection("PlayerLoop")]
     public class EFMatFluencyPasatRuleSwitchTests
     {
-        private static string RunFromSeed(string battery, string input)
-        {
-            UnityEngine.Random.InitState(0);
-            return Run(battery, input);
-        }
-
         private static string Totals(string session)
         {
             return string.Join(" ", DmccAxCptTests.Data(session, "Battery.json").Select(e => e["Data"]).Select(d =>
@@ -42,7 +36,7 @@ namespace Tests
             Directory.CreateDirectory(folder);
             File.WriteAllText(Path.Combine(folder, "battery.json"), "{\"Stages\": [" + stage + "]}");
             File.WriteAllLines(Path.Combine(folder, "input.txt"), new[] { "click readyButton", "click readyButton", "click readyButton" });
-            return RunFromSeed(Path.Combine(folder, "battery.json"), Path.Combine(folder, "input.txt"));
+            return Run(Path.Combine(folder, "battery.json"), Path.Combine(folder, "input.txt"));
         }
 
         /// <summary>
@@ -57,7 +51,7 @@ namespace Tests
         [InlineData("efmat-rule-switch", "EFMatRuleSwitch", "3:2/1/0 3:1/2/0 3:3/0/0 4:2/2/0 8:6/1/1")]
         public void EachExampleRunsItsStage(string example, string log, string totals)
         {
-            string session = RunFromSeed(Example(example + ".json"), Example(example + ".txt"));
+            string session = Run(Example(example + ".json"), Example(example + ".txt"));
 
             Assert.Equal(totals, Totals(session));
             Assert.Equal(totals.Split(' ').Length, Trials(session, log).Length);
@@ -70,7 +64,7 @@ namespace Tests
         [Fact]
         public void PasatFirstTrialIsOutOfTheTotals()
         {
-            string session = RunFromSeed(Example("efmat-pasat.json"), Example("efmat-pasat.txt"));
+            string session = Run(Example("efmat-pasat.json"), Example("efmat-pasat.txt"));
 
             JsonValue[][] tasks = Trials(session, "EFMatPasat");
             Assert.Equal(tasks.Select(rows => rows.Length - 1), DmccAxCptTests.Data(session, "Battery.json").Select(e => e["Data"]["TotalTrials"].AsInteger));

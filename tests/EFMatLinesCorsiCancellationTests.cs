@@ -18,7 +18,6 @@ namespace Tests
     {
         private static string Run(string example)
         {
-            UnityEngine.Random.InitState(0);
             return DmccAxCptTests.Run(DmccAxCptTests.Example(example + ".json"), DmccAxCptTests.Example(example + ".txt"));
         }
 

@@ -17,35 +17,13 @@ namespace Tests
     [Collection("PlayerLoop")]
     public class EFMatTests
     {
-        private static string Run(string battery, string input)
-        {
-            PlayerLoop.Reset();
-            UnityEngine.Random.InitState(0);
-            string folder = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
-            Assert.Equal(0, Launcher.Main(new[] { battery, "--input", input, "--out", folder }));
-            return Directory.GetDirectories(Path.Combine(folder, "Logs")).Single();
-        }
+        private static string Run(string battery, string input) => DmccAxCptTests.Run(battery, input);
 
-        private static string Example(string file)
-        {
-            string dir = AppContext.BaseDirectory;
-            while (!File.Exists(Path.Combine(dir, "Program.slnx")))
-            {
-                dir = Path.GetDirectoryName(dir);
-            }
-            return Path.Combine(dir, "src", "Launch", "examples", file);
-        }
+        private static string Example(string file) => DmccAxCptTests.Example(file);
 
-        private static JsonArray Data(string session, string log)
-        {
-            return JsonValue.Parse(File.ReadAllText(Path.Combine(session, log)))["Data"].AsJsonArray;
-        }
+        private static JsonArray Data(string session, string log) => DmccAxCptTests.Data(session, log);
 
-        private static string Summaries(string session)
-        {
-            return string.Join(" ", Data(session, "Battery.json").Select(e => e["Data"]).Select(d =>
-                $"{d["TotalTrials"].AsInteger}:{d["NumCorrect"].AsInteger}/{d["NumIncorrect"].AsInteger}/{d["NoResponse"].AsInteger}"));
-        }
+        private static string Summaries(string session) => DmccAxCptTests.Summaries(session);
 
         /// <summary>
         /// The trial rows of each part log of a name, in the order the tasks ran.

@@ -33,7 +33,6 @@ namespace Tests
         [Fact]
         public void TheExampleRunsThePlaceholderTheSkinningTrialAndTheKnowledgeBuilder()
         {
-            UnityEngine.Random.InitState(0);
             string session = Run(Example("core-knowledge-builder.json"), Example("core-knowledge-builder.txt"));
 
             JsonValue skinning = DmccAxCptTests.Data(session, "Battery.json").First(e => e["Part"].AsString == "SkinningTask")["Data"];
@@ -93,7 +92,6 @@ namespace Tests
         public void ThePopzSpanGamePlaysItsPatternsToItsEnd()
         {
             PlayerLoop.Reset();
-            UnityEngine.Random.InitState(0);
             string output = KeyboardTests.Console(() => Assert.Equal(0, Launcher.Main(new[]
             {
                 "--open", "SpanManager", "--input", Example("popz-span.txt"), "--out", Path.Combine(Path.GetTempPath(), Path.GetRandomFileName())

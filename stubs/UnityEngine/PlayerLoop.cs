@@ -145,7 +145,10 @@ namespace UnityEngine
 
         public static void RunFor(float seconds) => RunUntil(() => false, seconds);
 
-        /// <summary>Destroys every object and sets the clock back to zero.</summary>
+        /// <summary>
+        /// Destroys every object, sets the clock back to zero and the random numbers back to the
+        /// seed a new program starts from.
+        /// </summary>
         public static void Reset()
         {
             foreach (GameObject go in GameObject.All.Where(g => g.transform.parent == null).ToList())
@@ -160,6 +163,7 @@ namespace UnityEngine
             _frameCallbacks.Clear();
             Time.Reset();
             Input.Reset();
+            Random.InitState(0);
         }
 
         private static void RunMessage(string message)
