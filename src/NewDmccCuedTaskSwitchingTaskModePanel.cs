@@ -42,7 +42,18 @@ public class NewDmccCuedTaskSwitchingTaskModePanel : NewMuri.Core.CoreTaskModePa
             fixedTrials = StageInfo.Trials,
             fixedPracticeTrials = StageInfo.PracticeTrials,
             fixedPracticeTrials2 = StageInfo.PracticeTrials2,
-            fixedPracticeTrials3 = StageInfo.PracticeTrials3
+            fixedPracticeTrials3 = StageInfo.PracticeTrials3,
+            enabledResponseButtonOpacity = StageInfo.EnabledResponseButtonOpacity,
+            disabledResponseButtonOpacity = StageInfo.DisabledResponseButtonOpacity,
+            KeyboardConfig = new JALVOTIA.Core.NewGeneralTaskResponseKeyboardInputConfig
+            {
+                keyboardInputObject = new JALVOTIA.Core.NewGeneralTaskResponseKeyboardInput
+                {
+                    keysEnabled = StageInfo.UsingKeyboardInputs,
+                    keyString = StageInfo.KeyboardInputs
+                },
+                keyLabelsEnabled = StageInfo.UsingKeyboardTextLabels
+            }
         };
     }
 }

@@ -67,6 +67,33 @@ namespace Tests
                 .OrderBy(f => f.Length).ThenBy(f => f)
                 .Select(f => DmccAxCptTests.Data(session, f).First(r => r["Event"].AsString == "Trial")["Probe"].AsString)));
         }
+
+        /// <summary>
+        /// The new task from a stage with keys (Z, M) and their labels: M answers G2 right and U9
+        /// wrong, as the right button would; X, pressed during U9 and B6, answers nothing, so B6
+        /// times out. The buttons show their keys on the screen print.
+        /// </summary>
+        [Fact]
+        public void TheNewTasksStageKeysAnswerAsItsButtonsAndNoOtherKeyDoes()
+        {
+            string folder = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
+            Directory.CreateDirectory(folder);
+            string battery = Path.Combine(folder, "battery.json");
+            string input = Path.Combine(folder, "input.txt");
+            File.WriteAllText(battery, @"{""Stages"": [{""Type"": ""NewDmccCuedTaskSwitchingTask"", ""TaskOnly"": true, ""Trials"": ""3, 4, 5"",
+                ""UsingKeyboardInputs"": true, ""KeyboardInputs"": ""Z, M"", ""UsingKeyboardTextLabels"": true}]}");
+            File.WriteAllLines(input, new[] { "wait 7.5", "key M", "wait 12.2", "key X", "wait 0.1", "key M", "wait 12.1", "key X" });
+
+            string session = null;
+            string screen = KeyboardTests.Console(() => session = Run(battery, input, "--screen"));
+
+            JsonValue[] trials = DmccAxCptTests.Data(session, "NewDmccCuedTaskSwitching.json").Where(r => r["Event"].AsString == "Trial").ToArray();
+            Assert.Equal("G2:2 U9:2 B6:0", string.Join(" ", trials.Select(t => t["Probe"].AsString + ":" + t["Response"].AsInteger)));
+            Assert.Equal(new[] { true, false, false }, trials.Select(t => t["IsCorrect"].AsBoolean));
+            Assert.Equal(new[] { false, false, true }, trials.Select(t => t["TimedOut"].AsBoolean));
+            Assert.Contains("leftKeyLabel: \"(Z)\"", screen);
+            Assert.Contains("rightKeyLabel: \"(M)\"", screen);
+        }
     
         private class RecordingView : ISequenceEventHandler
         {

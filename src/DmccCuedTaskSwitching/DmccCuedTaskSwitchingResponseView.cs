@@ -1,35 +1,28 @@
 using System;
-using System.Linq;
 using BGC.Utility;
 using JALVOTIA.Core;
 using TaskPattern;
 using TMPro;
 using UnityEngine;
-using UnityEngine.Events;
 using UnityEngine.UI;
 
 namespace DmccCuedTaskSwitching
 {
-	public class DmccCuedTaskSwitchingResponseViewConfig : ITaskViewConfig
+	public partial class DmccCuedTaskSwitchingResponseViewConfig : ITaskViewConfig
 	{
-		public DmccCuedTaskSwitchingTaskConfig taskConfig;
 		public DmccCuedTaskSwitchingItemConfig itemConfig;
-		public NewGeneralTaskResponseKeyboardInputConfig keyboardInputConfig;
 	}
 
 	/// <summary>
-	/// The two answer buttons with their labels and key labels, and the group that sets their
-	/// opacity.
+	/// The two answer buttons with their labels; their key labels and the group that sets their
+	/// opacity are in the keys part.
 	/// </summary>
-	public class DmccCuedTaskSwitchingResponseViewElements : CoreResponseViewElements
+	public partial class DmccCuedTaskSwitchingResponseViewElements : CoreResponseViewElements
 	{
-		public CanvasGroup buttons;
 		public Button leftButton;
 		public Button rightButton;
 		public TMP_Text leftLabel;
 		public TMP_Text rightLabel;
-		public TMP_Text leftKeyLabel;
-		public TMP_Text rightKeyLabel;
 	}
 
 	/// <summary>
@@ -37,14 +30,14 @@ namespace DmccCuedTaskSwitching
 	/// answers 1 and the right one (CONSONANT/ODD) 2. The buttons take a tap from the probe's
 	/// onset until the answer or the timeout; the feedback keeps them closed for its duration.
 	/// </summary>
-	public class DmccCuedTaskSwitchingResponseView : GeneralTaskResponseView, ITaskTrialFeedback, IDmccCuedTaskSwitchingResponderSource
+	public partial class DmccCuedTaskSwitchingResponseView : GeneralTaskResponseView, ITaskTrialFeedback, IDmccCuedTaskSwitchingResponderSource
 	{
 		private DmccCuedTaskSwitchingResponseViewElements _elements => Elements as DmccCuedTaskSwitchingResponseViewElements;
 		private DmccCuedTaskSwitchingResponseViewConfig _config => Config as DmccCuedTaskSwitchingResponseViewConfig;
-		private NewGeneralTaskResponseKeyboardInput _keyboardInput => _config?.keyboardInputConfig?.keyboardInputObject;
-
 		private double _responseStartTime;
 		private double _responseTime;
+
+		partial void OnButtonsEnabled(bool enable);
 
 		protected override bool DoPresent()
 		{
@@ -75,36 +68,6 @@ namespace DmccCuedTaskSwitching
 		}
 
 		/// <summary>
-		/// The key at index n answers n + 1, like the buttons.
-		/// </summary>
-		protected override void AddKeyboardListeners()
-		{
-			RemoveKeyboardListeners();
-			if (_keyboardInput == null || !_keyboardInput.keysEnabled)
-			{
-				return;
-			}
-			_keyboardInput.InitializeKeys();
-			_keyboardInput.onKeyDownEvents = _keyboardInput.keys.Select((key, i) =>
-			{
-				UnityEvent keyDown = new UnityEvent();
-				keyDown.AddListener(() => TappedButton(i + 1));
-				return keyDown;
-			}).ToList();
-			if (_config.keyboardInputConfig.keyLabelsEnabled)
-			{
-				_elements.leftKeyLabel.text = _keyboardInput.KeyToString(_keyboardInput.keys[0].ToString());
-				_elements.rightKeyLabel.text = _keyboardInput.KeyToString(_keyboardInput.keys[1].ToString());
-			}
-			_keyboardInput.AddKeyListener();
-		}
-
-		protected override void RemoveKeyboardListeners()
-		{
-			_keyboardInput?.onKeyDownEvents?.ForEach(keyDown => keyDown.RemoveAllListeners());
-		}
-
-		/// <summary>
 		/// The probe is up: the answer window opens.
 		/// </summary>
 		public void OnProbePresented()
@@ -130,14 +93,9 @@ namespace DmccCuedTaskSwitching
 
 		private void EnableButtons(bool enable)
 		{
-			_elements.buttons.alpha = (float)(enable ? _config.taskConfig.enabledResponseButtonOpacity : _config.taskConfig.disabledResponseButtonOpacity);
 			_elements.leftButton.interactable = enable;
 			_elements.rightButton.interactable = enable;
-			GameObject listener = _keyboardInput == null ? null : GameObject.Find(_keyboardInput.keyListenerObjectName);
-			if (listener != null)
-			{
-				listener.GetComponent<NewGeneralTaskResponseKeyboardInput>().keyListenerEnabled = enable;
-			}
+			OnButtonsEnabled(enable);
 		}
 
 		public double GetResponseTime() => _responseTime;

@@ -2,7 +2,8 @@
  * The two answer buttons, labelled from the trial's item: the left one answers 1 and the right
  * one 2. They take a tap while the response sequence shows them, and a tap answers the response
  * step that asked for it (the AX-CPT's cue or probe; the cued task switching, whose build copies
- * this view, has only the probe's).
+ * this view, has only the probe's, and adds the old variant's keys part: its keys, key labels and
+ * button opacities).
  */
 using CoreSequence;
 using NewJalvotia.Core;
@@ -13,12 +14,12 @@ using UnityEngine.UI;
 
 namespace NewDmccAxCpt
 {
-    public class DmccAxCptResponseViewConfig : ITaskViewConfig
+    public partial class DmccAxCptResponseViewConfig : ITaskViewConfig
     {
         public DmccAxCptItemConfig itemConfig;
     }
 
-    public class DmccAxCptResponseViewElements : CoreResponseViewElements
+    public partial class DmccAxCptResponseViewElements : CoreResponseViewElements
     {
         public Button leftButton;
         public Button rightButton;
@@ -26,11 +27,13 @@ namespace NewDmccAxCpt
         public TMP_Text rightLabel;
     }
 
-    public class DmccAxCptResponseView : GeneralTaskResponseView
+    public partial class DmccAxCptResponseView : GeneralTaskResponseView
     {
         private DmccAxCptResponseViewElements _elements => Elements as DmccAxCptResponseViewElements;
         private DmccAxCptResponseViewConfig _config => Config as DmccAxCptResponseViewConfig;
         private ISequenceResponseHandle<int> _responseHandle;
+
+        partial void OnButtonsEnabled(bool enable);
 
         protected override bool DoPresent()
         {
@@ -87,6 +90,7 @@ namespace NewDmccAxCpt
         {
             _elements.leftButton.interactable = enable;
             _elements.rightButton.interactable = enable;
+            OnButtonsEnabled(enable);
         }
     }
 }

@@ -36,7 +36,12 @@ namespace NewDmccCuedTaskSwitching
                 CorrectTimeOut = false
             });
             currentTrial.StimulusView().SetConfig(new DmccCuedTaskSwitchingStimulusViewConfig { itemConfig = _itemConfigurator.StimConfig });
-            currentTrial.ResponseView().SetConfig(new DmccCuedTaskSwitchingResponseViewConfig { itemConfig = _itemConfigurator.ResponseConfig });
+            currentTrial.ResponseView().SetConfig(new DmccCuedTaskSwitchingResponseViewConfig
+            {
+                taskConfig = _taskConfig,
+                itemConfig = _itemConfigurator.ResponseConfig,
+                keyboardInputConfig = _taskConfig.KeyboardConfig
+            });
             return currentTrial;
         }
 
