@@ -1,3 +1,4 @@
+using System;
 using System.Linq;
 using Algorithm.ValueSource;
 using BGC.Parameters;
@@ -46,6 +47,24 @@ namespace Tests
 
             IDigitCount perRead = Read<RovingDigitCount>(@"{""GenerationFrequency"": ""Instance""}");
             Assert.Equal(new[] { 2, 3, 4 }, Enumerable.Range(0, 200).Select(_ => perRead.GetDigitCount()).Distinct().OrderBy(n => n));
+        }
+
+        /// <summary>
+        /// The fields that the roving and controlled classes declare beyond the bounds and the base
+        /// value are written back as they were read.
+        /// </summary>
+        [Theory]
+        [InlineData(typeof(RovingDigitCount), @"{""Type"": ""RovingDigitCount"", ""CentralValue"": 5, ""RovingRadius"": 2}")]
+        [InlineData(typeof(RovingInterDigitInterval), @"{""Type"": ""RovingInterDigitInterval"", ""CentralValue"": 450, ""RovingRadius"": 150, ""RovingRadialFactor"": 3}")]
+        [InlineData(typeof(ControlledStimulusLevel), @"{""Type"": ""ControlledStimulusLevel"", ""ConvergenceValue"": 40, ""BaseMajorFactor"": 3, ""StepsToMajorFactor"": 8, ""BaseStepSize"": 1.5}")]
+        public void RovingAndControlledFieldsAreWrittenBackAsRead(Type type, string json)
+        {
+            JsonObject read = JsonValue.Parse(json).AsJsonObject;
+            var group = (IPropertyGroup)Activator.CreateInstance(type);
+            group.Deserialize(read);
+
+            JsonObject written = group.Serialize();
+            Assert.All(read, field => Assert.Equal(field.Value, written[field.Key]));
         }
 
         [Fact]

@@ -4,7 +4,9 @@ namespace BGC.Parameters
 {
     /// <summary>
     /// A stimulus value an adaptive algorithm may control, within [Min, Max]. No algorithm of the
-    /// program takes control of one, so it holds its uncontrolled value, BaseValue.
+    /// program takes control of one, so it holds its uncontrolled value, BaseValue; the steps such
+    /// an algorithm takes (ConvergenceValue, BaseMajorFactor, StepsToMajorFactor, BaseStepSize)
+    /// are kept for the stage file.
     /// </summary>
     public abstract class ControlledSimpleDoubleProperty : StimulusPropertyGroup
     {
@@ -14,6 +16,14 @@ namespace BGC.Parameters
         public double Min { get; set; }
         [DisplayInputField("Max")]
         public double Max { get; set; }
+        [DisplayInputField("ConvergenceValue")]
+        public double ConvergenceValue { get; set; }
+        [DisplayInputField("BaseMajorFactor")]
+        public double BaseMajorFactor { get; set; }
+        [DisplayInputField("StepsToMajorFactor")]
+        public double StepsToMajorFactor { get; set; }
+        [DisplayInputField("BaseStepSize")]
+        public double BaseStepSize { get; set; }
 
         public double GetValue() => Math.Max(Min, Math.Min(Max, BaseValue));
     }

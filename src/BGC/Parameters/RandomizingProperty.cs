@@ -3,7 +3,8 @@ namespace BGC.Parameters
     /// <summary>
     /// A value drawn at random between LowerBound and UpperBound: anew at each read when
     /// GenerationFrequency is Instance; otherwise at the start of a task and of each phase
-    /// matching GenerationFrequency, and kept in between.
+    /// matching GenerationFrequency, and kept in between. CentralValue and RovingRadius (and a real
+    /// value's RovingRadialFactor) are kept for the stage file; the draw takes the bounds alone.
     /// </summary>
     public abstract class RandomizingProperty<T> : RandomizingStimulusPropertyGroup
     {
@@ -13,6 +14,10 @@ namespace BGC.Parameters
         public T LowerBound { get; set; }
         [DisplayInputField("UpperBound")]
         public T UpperBound { get; set; }
+        [DisplayInputField("CentralValue")]
+        public T CentralValue { get; set; }
+        [DisplayInputField("RovingRadius")]
+        public T RovingRadius { get; set; }
 
         private T _value;
 
@@ -34,6 +39,9 @@ namespace BGC.Parameters
     /// </summary>
     public abstract class RandomizingDoubleProperty : RandomizingProperty<double>
     {
+        [DisplayInputField("RovingRadialFactor")]
+        public double RovingRadialFactor { get; set; }
+
         public double DoubleValue => Value;
 
         protected override double Draw() => LowerBound + (UpperBound - LowerBound) * Randomizer.NextDouble();
