@@ -49,6 +49,30 @@ namespace Tests
         }
 
         /// <summary>
+        /// A stage alone, answered by the input's lines (split at '|'), to its summary in the battery
+        /// log: an acuity stage on the block accuracy algorithm (blocks of two, one right to advance)
+        /// ends at its rule's trial count, its seventh click left unused; a fixation stability trial
+        /// whose gaze never reaches the target starts forced and is wrong.
+        /// </summary>
+        [Theory]
+        [InlineData(@"{""Type"": ""XRPsysAcuityTask"", ""Adaptive Difficulty Algorithm"": {""Type"": ""AcuityBlockAccuracyAlgorithm"",
+            ""TrialsPerBlock"": 2, ""MinimumCorrectToAdvance"": 1, ""Termination Rule"": {""Type"": ""TrialCount"", ""TrialCount"": 6}}}",
+            "mouse 0,0|click left|click left|click left|click left|click left|click left|click left", "6/3/4")]
+        [InlineData(@"{""Type"": ""XRPsysFixationStability"", ""StimulusFlickerDurationMaximumMS"": 3000}", "mouse 10,0", "1/0/null")]
+        public void AStageEndsByItsTrialCountAndAForcedFixationIsWrong(string stage, string input, string summary)
+        {
+            string folder = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
+            Directory.CreateDirectory(folder);
+            File.WriteAllText(Path.Combine(folder, "battery.json"), "{\"Stages\": [" + stage + "]}");
+            File.WriteAllLines(Path.Combine(folder, "input.txt"), input.Split('|'));
+
+            string session = Run(Path.Combine(folder, "battery.json"), Path.Combine(folder, "input.txt"));
+
+            JsonValue data = DmccAxCptTests.Data(session, "Battery.json")[0]["Data"];
+            Assert.Equal(summary, $"{data["TotalTrials"].AsInteger}/{data["NumCorrect"].AsInteger}/{data["FinalDifficulty"]}");
+        }
+
+        /// <summary>
         /// A version-1 CSF stage's Gabor fields become the group of its mode: the orientation, a
         /// half-turn fraction, in degrees, and the temporal frequency where the mode has one; no
         /// mode named is static.

@@ -2,7 +2,8 @@
  * The fixation stability task: each trial, after a durable fixation within the fixation radius
  * (or the forced start, when none begins in time) and the attention cue, the target flickers on
  * and off for one of the flicker durations from the minimum to the maximum in steps, each once,
- * in a shuffled order. The trial is right when the gaze stayed on the target while it flickered.
+ * in a shuffled order. The trial is right when the gaze stayed on the target while it flickered;
+ * a forced start, whose gaze never held the target, is wrong.
  */
 using System.Collections;
 using System.Collections.Generic;
@@ -88,7 +89,7 @@ namespace XRPsysFixationStability
                 yield return new WaitForSeconds((target.activeSelf ? _taskConfig.StimFlickerOnDuration : _taskConfig.StimFlickerOffDuration) / 1000f);
             }
             target.SetActive(false);
-            row.Add("FlickerDurationMS", duration).Add("IsCorrect", _fixationBreaks == 0);
+            row.Add("FlickerDurationMS", duration).Add("IsCorrect", _fixationBreaks == 0 && !row["FixationForced"].AsBoolean);
         }
     }
 }

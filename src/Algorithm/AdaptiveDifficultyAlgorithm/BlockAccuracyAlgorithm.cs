@@ -24,7 +24,10 @@ namespace Algorithm.AdaptiveDifficultyAlgorithm
         [DisplayInputField("ShortCircuiting")]
         public bool ShortCircuiting { get; set; }
 
+        [AppendSelection(typeof(TrialCountTermination))]
         public ITerminationRule TerminationRule { get; set; }
+
+        public int Trials => _trials;
 
         private int _blockCorrect;
         private int _blockErrors;
