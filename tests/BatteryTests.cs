@@ -93,6 +93,20 @@ namespace Tests
         }
 
         [Fact]
+        public void AnUnknownInputActionOrABatteryFileCutShortCannotBegin()
+        {
+            string folder = NewFolder();
+            string battery = Path.Combine(folder, "battery.json");
+            string input = Path.Combine(folder, "input.txt");
+            File.WriteAllText(battery, @"{""Stages"": []}");
+            File.WriteAllLines(input, new[] { "wait 1", "tap sun" });
+            Assert.Equal(2, Launcher.Main(new[] { battery, "--input", input, "--out", folder }));
+
+            File.WriteAllText(battery, @"{""Stages"": [ {""Type"": ""SkinningTask""");
+            Assert.Equal(2, Launcher.Main(new[] { battery, "--out", folder }));
+        }
+
+        [Fact]
         public void AStageThatNoPanelRunsAbortsTheBatteryWhenTheSoundDialogHandsOnToIt()
         {
             string folder = NewFolder();

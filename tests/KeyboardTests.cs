@@ -55,6 +55,16 @@ namespace Tests
         }
 
         [Fact]
+        public void ABackspaceThatThrowsOnAnEmptyEntryLeavesTheScriptRunning()
+        {
+            PlayerLoop.Reset();
+            string input = Path.GetTempFileName();
+            File.WriteAllLines(input, new[] { "click backspace", "click sun", "click submit" });
+
+            Assert.Contains("Submitted: sun", Console(() => Assert.Equal(0, Launcher.Main(new[] { "--open", "ImageKeyboard", "--input", input, "--out", Path.GetTempPath() }))));
+        }
+
+        [Fact]
         public void TheImageKeysFillTheInputWhichBackspaceAndClearEmpty()
         {
             ImageKeyboard keyboard = Open<ImageKeyboard>();

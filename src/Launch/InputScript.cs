@@ -13,13 +13,18 @@ namespace Launch
     /// Feeds a run the actions of an input script, one a line, in order: wait &lt;seconds&gt;,
     /// click &lt;object name&gt;, key &lt;KeyCode&gt;, type &lt;object name&gt; &lt;text&gt;,
     /// volume &lt;0 to 1&gt;, drag &lt;object name&gt; &lt;x,y&gt; &lt;x,y&gt;... (from, through,
-    /// to, in screen points; the name may hold spaces) and mouse &lt;x,y&gt; (moves the pointer
-    /// there). A click or a type waits until an active object of that name can take it, a drag
-    /// until one is active; a click's name may begin with the name of one of the object's parents
-    /// and a slash (itemB/button). Blank lines and lines that begin with # are skipped.
+    /// to, in screen points; the name may hold spaces), mouse &lt;x,y&gt; (moves the pointer
+    /// there), select &lt;dropdown name&gt; &lt;option text&gt; and slide &lt;slider name&gt;
+    /// &lt;value&gt;. A click, type, select or slide waits until an active object of that name can
+    /// take it, a drag until one is active; a click's name may begin with the name of one of the
+    /// object's parents and a slash (itemB/button). Blank lines and lines that begin with # are
+    /// skipped; an unknown action is an error before the run. An exception in what an action
+    /// calls is logged, as the engine's event system does, and the script goes on.
     /// </summary>
     public class InputScript
     {
+        private static readonly string[] _actionNames = { "wait", "key", "volume", "mouse", "click", "type", "drag", "select", "slide" };
+
         private readonly Queue<string[]> _actions;
         private float _waitUntil;
 
@@ -29,6 +34,11 @@ namespace Launch
                 .Select(l => l.Trim())
                 .Where(l => l.Length > 0 && !l.StartsWith("#"))
                 .Select(l => l.Split(' ', 2)));
+            string unknown = _actions.Select(a => a[0]).FirstOrDefault(a => !_actionNames.Contains(a));
+            if (unknown != null)
+            {
+                throw new FormatException($"Unknown input action \"{unknown}\".");
+            }
         }
 
         /// <summary>
@@ -41,11 +51,27 @@ namespace Launch
         /// </summary>
         public bool Advance()
         {
-            while (_actions.Count > 0 && Time.time >= _waitUntil && TryRun(_actions.Peek()[0], _actions.Peek()[1].Trim()))
+            while (_actions.Count > 0 && Time.time >= _waitUntil && Run(_actions.Peek()))
             {
                 _actions.Dequeue();
             }
             return _actions.Count > 0;
+        }
+
+        /// <summary>
+        /// Runs an action if it can run now; one that throws is logged and counts as run.
+        /// </summary>
+        private bool Run(string[] action)
+        {
+            try
+            {
+                return TryRun(action[0], action[1].Trim());
+            }
+            catch (Exception e)
+            {
+                Debug.LogException(e);
+                return true;
+            }
         }
 
         private bool TryRun(string action, string argument)
@@ -99,8 +125,28 @@ namespace Launch
                         .Select(p => new PointerEventData { position = new Vector2(float.Parse(p[0], CultureInfo.InvariantCulture), float.Parse(p[1], CultureInfo.InvariantCulture)) })
                         .ToArray();
                     ((IBeginDragHandler)dragged).OnBeginDrag(points[0]);
-                    Array.ForEach(points.Skip(1).Take(points.Length - 2).ToArray(), p => (dragged as IDragHandler)?.OnDrag(p));
+                    Array.ForEach(points.Skip(1).ToArray(), p => (dragged as IDragHandler)?.OnDrag(p));
                     (dragged as IEndDragHandler)?.OnEndDrag(points[points.Length - 1]);
+                    return true;
+                case "select":
+                    string[] nameAndOption = argument.Split(' ', 2);
+                    Dropdown dropdown = Object.FindObjectsOfType<Dropdown>()
+                        .FirstOrDefault(d => d.name == nameAndOption[0] && d.isActiveAndEnabled && d.interactable && d.options.Exists(o => o.text == nameAndOption[1]));
+                    if (dropdown == null)
+                    {
+                        return false;
+                    }
+                    dropdown.value = dropdown.options.FindIndex(o => o.text == nameAndOption[1]);
+                    return true;
+                case "slide":
+                    string[] nameAndValue = argument.Split(' ', 2);
+                    Slider slider = Object.FindObjectsOfType<Slider>()
+                        .FirstOrDefault(s => s.name == nameAndValue[0] && s.isActiveAndEnabled && s.interactable);
+                    if (slider == null)
+                    {
+                        return false;
+                    }
+                    slider.value = float.Parse(nameAndValue[1], CultureInfo.InvariantCulture);
                     return true;
                 default:
                     throw new FormatException($"Unknown input action \"{action}\".");

@@ -116,7 +116,7 @@ namespace Launch
         /// <summary>
         /// Makes the scene object of that type name, as the scene holds it, gives it the focus if
         /// it is a frame of the settings menu, and runs the player loop until the input script has
-        /// ended.
+        /// ended: 0, or 3 when it has not ended in time.
         /// </summary>
         private static int Open(string name, InputScript script, ScreenPrinter screen)
         {
@@ -137,6 +137,11 @@ namespace Launch
             }
             while (!script.Ended && !Application.QuitRequested && Time.time < MaxSeconds);
             screen?.Print();
+            if (!script.Ended && !Application.QuitRequested)
+            {
+                Console.Error.WriteLine($"The input script did not end within {MaxSeconds} simulated seconds.");
+                return 3;
+            }
             return 0;
         }
 

@@ -42,13 +42,17 @@ namespace LightJson
             }
         }
 
+        /// <summary>Reads the next token of an object or array, which the text must close.</summary>
+        private static bool ReadWithin(JsonTextReader reader) =>
+            reader.Read() ? true : throw new JsonReaderException("The text ends before an object or array is closed.");
+
         private static JsonValue ReadValue(JsonTextReader reader)
         {
             switch (reader.TokenType)
             {
                 case JsonToken.StartObject:
                     JsonObject obj = new JsonObject();
-                    while (reader.Read() && reader.TokenType != JsonToken.EndObject)
+                    while (ReadWithin(reader) && reader.TokenType != JsonToken.EndObject)
                     {
                         string key = (string)reader.Value;
                         reader.Read();
@@ -57,7 +61,7 @@ namespace LightJson
                     return obj;
                 case JsonToken.StartArray:
                     JsonArray array = new JsonArray();
-                    while (reader.Read() && reader.TokenType != JsonToken.EndArray)
+                    while (ReadWithin(reader) && reader.TokenType != JsonToken.EndArray)
                     {
                         array.Add(ReadValue(reader));
                     }
