@@ -28,7 +28,7 @@ namespace Tests
         {
             PointerEventData[] events = points.Select(p => new PointerEventData { position = new Vector2(p.x, p.y) }).ToArray();
             image.OnBeginDrag(events[0]);
-            events.Skip(1).Take(events.Length - 2).ToList().ForEach(image.OnDrag);
+            events.Skip(1).ToList().ForEach(image.OnDrag);
             image.OnEndDrag(events[events.Length - 1]);
         }
 
@@ -45,7 +45,7 @@ namespace Tests
         }
 
         [Fact]
-        public void RecolourFadesOnlyTheLastStrokesPathWithoutItsEndPoint()
+        public void RecolourFadesOnlyTheLastStrokesPath()
         {
             DrawingImageClient image = Open();
             Drag(image, (-40, -40), (-40, 0), (-40, 40));
@@ -57,7 +57,7 @@ namespace Tests
 
             Assert.InRange(halfway.r, 0.3f, 0.7f);
             Assert.Equal(Color.red, Pixel(image, 40, 50));
-            Assert.Equal(Color.black, Pixel(image, 65, 50));
+            Assert.Equal(Color.red, Pixel(image, 65, 50));
             Assert.Equal(Color.black, Pixel(image, 10, 70));
             Assert.Equal(Color.clear, Pixel(image, 90, 90));
         }

@@ -53,15 +53,17 @@ namespace Tests
         }
 
         /// <summary>
-        /// On the default profile, the 1 kHz tone plays on both ears at 50 dB until stopped.
+        /// On the default profile, the narrowband noise chosen in place of the 1 kHz tone plays
+        /// on both ears at 2 kHz and at the 60 dB chosen until stopped.
         /// </summary>
         [Fact]
-        public void TheVerificationPlaysThenStopsTheTone()
+        public void TheVerificationPlaysThenStopsTheChosenSound()
         {
             PlayerLoop.Reset();
             string screen = Open("SoundVerificationPanel", "sound-verification.txt");
 
             Assert.Contains("calibrationSourceText: \"Default Profile\"", screen);
+            Assert.Contains("levelSlider: [slider 60]\n  stimTypeDropdown: [dropdown \"Narrowband\"]\n  stimFrequencyDropdown: [dropdown \"2 kHz\"]", screen);
             Assert.Contains("clipPlayer: [playing 30 s, 2 channels]", screen);
             Assert.Contains("label: \"Stop\"", screen);
             Assert.Equal("Play", Text("SoundVerificationPanel/playButton"));
@@ -71,8 +73,8 @@ namespace Tests
             source.clip.GetData(samples, 0);
             float[] left = samples.Where((s, i) => i % 2 == 0).ToArray();
             Assert.Equal(left, samples.Where((s, i) => i % 2 == 1));
-            Assert.InRange(left.Skip(1).Where((s, i) => Math.Sign(s) != Math.Sign(left[i])).Count(), 1998, 2002);
-            Assert.Equal(Normalization.StandardRMS * Math.Pow(10, -30 / 20.0), Math.Sqrt(left.Average(s => s * s)), 6);
+            Assert.InRange(left.Skip(1).Where((s, i) => Math.Sign(s) != Math.Sign(left[i])).Count(), 3600, 5400);
+            Assert.Equal(-20, 20 * Math.Log10(Math.Sqrt(left.Average(s => s * s)) / Normalization.StandardRMS), 0);
         }
 
         /// <summary>
