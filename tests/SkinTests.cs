@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.IO;
 using Storage;
 using TMPro;
 using UnityEngine;
@@ -9,7 +10,8 @@ namespace Tests
 {
     /// <summary>
     /// A skin's Apply: the camera's colour, then the buttons' sprites, the texts' fonts and the
-    /// images' colours, in that order, up to the first pair that lacks its key or value.
+    /// images' colours, in that order, up to the first pair that lacks its key or value; and the
+    /// skins of the start's scene.
     /// </summary>
     [Collection("PlayerLoop")]
     public class SkinTests
@@ -43,6 +45,22 @@ namespace Tests
             Assert.Equal(Color.blue, skin._camera.backgroundColor);
             Assert.Null(second.image.sprite);
             Assert.Equal(Color.white, image.color);
+        }
+
+        /// <summary>
+        /// The flanker example with the WIRCS or the ADHD skin runs to its end on that skin's
+        /// view elements.
+        /// </summary>
+        [Theory]
+        [InlineData(SkinType.WIRCS)]
+        [InlineData(SkinType.ADHD)]
+        public void AnEFMatStageRunsOnTheSkinItNames(SkinType skinType)
+        {
+            string battery = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
+            File.WriteAllText(battery, File.ReadAllText(DmccAxCptTests.Example("efmat-flanker.json"))
+                .Replace("\"EFMatFlankerTask\",", $"\"EFMatFlankerTask\", \"SkinType\": {(int)skinType},"));
+
+            Assert.Equal("4:3/1/0 4:4/0/0 4:2/1/1", DmccAxCptTests.Summaries(DmccAxCptTests.Run(battery, DmccAxCptTests.Example("efmat-flanker.txt"))));
         }
     }
 }

@@ -355,7 +355,8 @@ namespace Launch
         /// <summary>
         /// An EFMat panel's layout: the parts of each view element inside its container; hidden
         /// until a view shows them, the containers of the views and the named objects; and the
-        /// SkinProvider the panels look for, whose EFMat skin holds the panel's view elements.
+        /// SkinProvider the panels look for, whose EFMat skin, and the WIRCS and ADHD skins under it,
+        /// each with its camera, hold the panel's view elements.
         /// </summary>
         private static void EFMatLayout(GameObject scene, Component viewElements, params string[] hidden)
         {
@@ -383,6 +384,12 @@ namespace Launch
             skin.controllerViewElements = viewElements.gameObject;
             skin.gameObject.AddComponent<Skin.SkinProvider>();
             skin.transform.SetParent(scene.transform, false);
+            var wircs = SceneObjects.Create<SkinWIRCS>();
+            wircs.controllerViewElements = viewElements.gameObject;
+            wircs.transform.SetParent(skin.transform, false);
+            var adhd = SceneObjects.Create<SkinADHD>();
+            adhd.controllerViewElements = viewElements.gameObject;
+            adhd.transform.SetParent(skin.transform, false);
         }
 
         /// <summary>
