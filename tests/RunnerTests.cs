@@ -48,10 +48,11 @@ namespace Tests
 
         /// <summary>
         /// The example: the character jumps the first obstacle, runs into the second (at about
-        /// 2.2 s, 20 points a second) and, on its only life, the game is over.
+        /// 2.2 s, 20 points a second) and, on its only life, the game is over; the press that
+        /// follows fades out through the scene's GUI manager to reload the level.
         /// </summary>
         [Fact]
-        public void TheStartOpensTheRunnerWhichRunsUntilTheGameIsOver()
+        public void TheStartOpensTheRunnerWhichRunsUntilTheGameIsOverAndAPressReloadsIt()
         {
             PlayerLoop.Reset();
             string folder = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
@@ -60,6 +61,7 @@ namespace Tests
             Assert.Equal(GameManager.GameStatus.GameOver, GameManager.Instance.Status);
             Assert.Equal(0, GameManager.Instance.CurrentLives);
             Assert.InRange(GameManager.Instance.Points, 40f, 46f);
+            Assert.True(GUIManager.Instance.Fader.activeSelf);
         }
 
         /// <summary>

@@ -16,7 +16,9 @@ namespace Launch
         /// <summary>
         /// The level: a character that runs in place at the starting position, within death
         /// bounds 30 by 20 around it, two obstacles coming at it (at 10 and 25) at the level's
-        /// speed, and the input manager, whose main action (a jump) is the space key.
+        /// speed, the input manager, whose main action (a jump) is the space key, and the GUI
+        /// manager (level name, countdown, fader); the active scene is the runner's, which game
+        /// over reloads.
         /// </summary>
         public static void Fill(GameObject scene)
         {
@@ -37,6 +39,8 @@ namespace Launch
             }
             new GameObject("InputManager").AddComponent<InputManager>();
             Input.Buttons["RunnerMainAction"] = KeyCode.Space;
+            SceneObjects.Create<GUIManager>();
+            UnityEngine.SceneManagement.SceneManager.LoadScene("InfiniteRunner");
         }
     }
 }
