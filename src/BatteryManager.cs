@@ -58,8 +58,8 @@ public static class BatteryManager
         _stageIndex = -1;
         LocalId = name;
         WasAborted = false;
-        LogManager.BeginBattery(name);
         _sessionLog = new SessionLog();
+        LogManager.BeginBattery(name, _sessionLog.LogSummary);
         _sessionLog.LogBattery(name, ++_batteryNumber, false);
 
         if (SoundLevelDialog.ShouldShow)

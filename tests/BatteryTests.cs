@@ -109,5 +109,19 @@ namespace Tests
             Assert.Equal("Failed at stage 1", entries[1]["Reason"].AsString);
             Assert.InRange(entries[1]["Time"].AsNumber - entries[0]["Time"].AsNumber, 1000, 1300);
         }
+
+        /// <summary>
+        /// The battery's entry in the session summary log lists the summaries that its two stages
+        /// wrote to the battery log.
+        /// </summary>
+        [Fact]
+        public void TheSessionSummaryListsTheSummaryOfEachStage()
+        {
+            string session = DmccAxCptTests.Run(DmccAxCptTests.Example("poly-rules.json"), DmccAxCptTests.Example("poly-rules.txt"));
+
+            JsonArray summaries = DmccAxCptTests.Data(session, "Battery.json");
+            Assert.Equal(2, summaries.Count);
+            Assert.Equal(summaries.ToString(), DmccAxCptTests.Data(session, "SessionSummaryLog.json").Single()["Summary"].ToString());
+        }
     }
 }

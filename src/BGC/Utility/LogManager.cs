@@ -16,14 +16,17 @@ namespace BGC.Utility
         private static readonly List<(JsonLogger log, bool upload)> _openLogs = new List<(JsonLogger, bool)>();
         private static string _batteryName = "";
         private static BatteryLog _batteryLog;
+        private static Action<JsonObject> _summaryLogged;
 
         /// <summary>
-        /// Names the battery whose logs open from now on.
+        /// Names the battery whose logs open from now on; each summary its battery log writes is
+        /// also handed to summaryLogged.
         /// </summary>
-        public static void BeginBattery(string batteryName)
+        public static void BeginBattery(string batteryName, Action<JsonObject> summaryLogged = null)
         {
             EndBattery();
             _batteryName = batteryName;
+            _summaryLogged = summaryLogged;
         }
 
         /// <summary>
@@ -37,12 +40,13 @@ namespace BGC.Utility
             }
             _openLogs.Clear();
             _batteryLog = null;
+            _summaryLogged = null;
         }
 
         /// <summary>
         /// The battery's log, opened on first use.
         /// </summary>
-        public static BatteryLog GetBatteryLog() => _batteryLog ?? (_batteryLog = new BatteryLog(Open(Builder("Battery"), true)));
+        public static BatteryLog GetBatteryLog() => _batteryLog ?? (_batteryLog = new BatteryLog(Open(Builder("Battery"), true), _summaryLogged));
 
         /// <summary>
         /// Opens the log of a stage's part. Its header holds the stage's settings, the script
