@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using System.Linq;
+using System.Text.RegularExpressions;
 using Launch;
 using LightJson;
 using UnityEngine;
@@ -65,6 +66,23 @@ namespace Tests
 
             Assert.Equal("0 0 -1 0 1 0", string.Join(" ", assessment.Select(t => t["Response"].AsInteger)));
             Assert.Equal(new[] { false, true, false, true, true, true }, assessment.Select(t => t["IsSwitchTrial"].AsBoolean));
+        }
+
+        /// <summary>
+        /// The screen print of the comparison example shows each Stroop number at its size (*
+        /// the larger): the larger on the larger number in a congruent trial (5 | 3, 6 | 4, 6 | 2,
+        /// 6 | 3, 2 | 5), on the smaller in an incongruent one (2 | 6, 4 | 6, 5 | 3, 5 | 2); the
+        /// magnitude trials show none.
+        /// </summary>
+        [Fact]
+        public void TheScreenShowsEachStroopNumberAtItsSize()
+        {
+            string screen = KeyboardTests.Console(() => DmccAxCptTests.Run(Example("efmat-comparison.json"), Example("efmat-comparison.txt"), "--screen"));
+
+            string[] pairs = screen.Split("--- screen at ")
+                .Select(b => string.Join("|", Regex.Matches(b, "label: \"(\\d+)\"( \\(size)?").Select(m => m.Groups[1].Value + (m.Groups[2].Success ? "*" : ""))))
+                .Where(p => p.Contains('*')).ToArray();
+            Assert.Equal("2*|6 5*|3 6*|4 6*|2 4*|6 6*|3 5|3* 2|5* 5|2*", string.Join(" ", pairs.Where((p, i) => i == 0 || p != pairs[i - 1])));
         }
 
         /// <summary>

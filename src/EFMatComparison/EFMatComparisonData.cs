@@ -56,12 +56,13 @@ namespace EFMatComparison
     }
 
     /// <summary>
-    /// What one item view shows: its number, laid out by the problem type.
+    /// What one item view shows: its number, laid out by the problem type, at its display size.
     /// </summary>
     public class EFMatComparisonItemConfig
     {
         public string problemType;
         public string numString;
+        public int size;
     }
 
     public class EFMatComparisonFeedbackProperties : ITaskTrialFeedbackProperties

@@ -92,8 +92,8 @@ namespace EFMatMagnitude
             return _dataset.Items[trialIndex];
         }
 
-        public EFMatComparisonItemConfig StimulusLeft => ItemConfig(Trial().numberPair.Number1);
-        public EFMatComparisonItemConfig StimulusRight => ItemConfig(Trial().numberPair.Number2);
+        public EFMatComparisonItemConfig StimulusLeft => ItemConfig(Trial().numberPair.Number1, Trial().size1);
+        public EFMatComparisonItemConfig StimulusRight => ItemConfig(Trial().numberPair.Number2, Trial().size2);
 
         /// <summary>
         /// Whether the chosen number is the larger of the pair (either, when they are equal).
@@ -104,9 +104,9 @@ namespace EFMatMagnitude
             return selectedNumber == Mathf.Max(pair.Number1Value, pair.Number2Value);
         }
 
-        private EFMatComparisonItemConfig ItemConfig(string number)
+        private EFMatComparisonItemConfig ItemConfig(string number, int size)
         {
-            return new EFMatComparisonItemConfig { problemType = Trial().problemType, numString = number };
+            return new EFMatComparisonItemConfig { problemType = Trial().problemType, numString = number, size = size };
         }
     }
 }

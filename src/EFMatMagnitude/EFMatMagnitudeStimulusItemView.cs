@@ -10,6 +10,11 @@ namespace EFMatMagnitude
     public class EFMatMagnitudeStimulusItemView : GeneralTaskView
     {
         
+        /// <summary>
+        /// The label's size at size index 0; each index up adds half of it.
+        /// </summary>
+        private const float DefaultFontSize = 36f;
+
         protected Action _feedbackDone;
 
         protected EFMatMagnitudeStimulusItemViewElements _elements => Elements as EFMatMagnitudeStimulusItemViewElements;
@@ -48,6 +53,7 @@ namespace EFMatMagnitude
         {
             _elements.label.gameObject.SetActive(true);
             _elements.label.text = _config.itemConfig.numString;
+            _elements.label.fontSize = DefaultFontSize * (1f + 0.5f * _config.itemConfig.size);
         }
         
         private void ShowFraction()

@@ -59,7 +59,7 @@ namespace Launch
                 case Text text when text.text.Length > 0:
                     return Quote(text.text) + (text.fontSize != 14 ? $" (size {text.fontSize})" : "");
                 case TMP_Text text when text.text.Length > 0:
-                    return Quote(text.text);
+                    return Quote(text.text) + (text.fontSize != 36f ? $" (size {text.fontSize})" : "");
                 case Image image:
                     return image.sprite != null ? $"[image {image.sprite.name}{Drawn(image.sprite.texture)}]" : $"[image #{ColorUtility.ToHtmlStringRGBA(image.color)}]";
                 case Button button:

@@ -1,6 +1,6 @@
 // Stand-in for the TextMesh Pro package (TMPro): text components, the dropdown, font assets and the
-// style enums. Nothing is rendered; the components keep their text, font and colour. TMP_Text is
-// not abstract here, so that a field of that type is filled as a prefab's text would be.
+// style enums. Nothing is rendered; the components keep their text, font, size and colour.
+// TMP_Text is not abstract here, so that a field of that type is filled as a prefab's text would be.
 using System;
 using UnityEngine;
 using UnityEngine.Events;
@@ -15,6 +15,8 @@ namespace TMPro
         public string text { get; set; } = "";
 
         public TMP_FontAsset font { get; set; }
+
+        public float fontSize { get; set; } = 36f;
     }
 
     public class TextMeshProUGUI : TMP_Text { }
