@@ -49,19 +49,22 @@ namespace Tests
         /// <summary>
         /// The example: the character jumps the first obstacle, runs into the second (at about
         /// 2.2 s, 20 points a second) and, on its only life, the game is over; the press that
-        /// follows fades out through the scene's GUI manager to reload the level.
+        /// follows fades out through the scene's GUI manager and loads the level's scene again,
+        /// which begins a new game with fresh lives and points, played as the first.
         /// </summary>
         [Fact]
-        public void TheStartOpensTheRunnerWhichRunsUntilTheGameIsOverAndAPressReloadsIt()
+        public void TheStartOpensTheRunnerWhichRunsUntilTheGameIsOverAndAPressBeginsANewGame()
         {
             PlayerLoop.Reset();
             string folder = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
-            Assert.Equal(0, Launcher.Main(new[] { "--open", "LevelManager", "--input", DmccAxCptTests.Example("runner.txt"), "--out", folder }));
+            string console = KeyboardTests.Console(() =>
+                Assert.Equal(0, Launcher.Main(new[] { "--open", "LevelManager", "--input", DmccAxCptTests.Example("runner.txt"), "--out", folder })));
 
+            string secondGame = console.Substring(console.IndexOf("Loading scene InfiniteRunner"));
+            Assert.Matches(@"^Loading scene InfiniteRunner\r?\nRunner: BeforeGameStart, 1 lives, 0 points\r?\nRunner: GameInProgress, 1 lives, 0 points\r?\n", secondGame);
             Assert.Equal(GameManager.GameStatus.GameOver, GameManager.Instance.Status);
             Assert.Equal(0, GameManager.Instance.CurrentLives);
             Assert.InRange(GameManager.Instance.Points, 40f, 46f);
-            Assert.True(GUIManager.Instance.Fader.activeSelf);
         }
 
         /// <summary>

@@ -10,6 +10,8 @@ using Core.DownloadManager;
 using Downloadable;
 using Stimuli;
 using UnityEngine;
+using UnityEngine.Events;
+using UnityEngine.SceneManagement;
 
 namespace Launch
 {
@@ -116,7 +118,8 @@ namespace Launch
         /// <summary>
         /// Makes the scene object of that type name, as the scene holds it, gives it the focus if
         /// it is a frame of the settings menu, and runs the player loop until the input script has
-        /// ended: 0, or 3 when it has not ended in time.
+        /// ended: 0, or 3 when it has not ended in time. Each time its scene is loaded again, the
+        /// scene object is made anew.
         /// </summary>
         private static int Open(string name, InputScript script, ScreenPrinter screen)
         {
@@ -130,12 +133,15 @@ namespace Launch
             {
                 frame.FocusAcquired();
             }
+            UnityAction<Scene, LoadSceneMode> buildAgain = (scene, mode) => Scenes.Create(type);
+            SceneManager.sceneLoaded += buildAgain;
             do
             {
                 screen?.Print();
                 PlayerLoop.Step();
             }
             while (!script.Ended && !Application.QuitRequested && Time.time < MaxSeconds);
+            SceneManager.sceneLoaded -= buildAgain;
             screen?.Print();
             if (!script.Ended && !Application.QuitRequested)
             {

@@ -18,7 +18,7 @@ namespace Launch
         /// bounds 30 by 20 around it, two obstacles coming at it (at 10 and 25) at the level's
         /// speed, the input manager, whose main action (a jump) is the space key, and the GUI
         /// manager (level name, countdown, fader); the active scene is the runner's, which game
-        /// over reloads.
+        /// over loads again and the start then builds anew.
         /// </summary>
         public static void Fill(GameObject scene)
         {
@@ -40,7 +40,7 @@ namespace Launch
             new GameObject("InputManager").AddComponent<InputManager>();
             Input.Buttons["RunnerMainAction"] = KeyCode.Space;
             SceneObjects.Create<GUIManager>();
-            UnityEngine.SceneManagement.SceneManager.LoadScene("InfiniteRunner");
+            UnityEngine.SceneManagement.SceneManager.SetActiveScene(UnityEngine.SceneManagement.SceneManager.CreateScene("InfiniteRunner"));
         }
     }
 }

@@ -12,6 +12,7 @@ namespace UnityEngine
         internal static readonly List<GameObject> All = new List<GameObject>();
         private readonly List<Component> _components = new List<Component>();
         private bool _activeSelf = true;
+        internal bool _keptOnLoad;
 
         public GameObject() : this("New Game Object") { }
 

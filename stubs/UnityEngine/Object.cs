@@ -69,7 +69,8 @@ namespace UnityEngine
             }
         }
 
-        public static void DontDestroyOnLoad(Object target) { }
+        public static void DontDestroyOnLoad(Object target) =>
+            ((target as Component)?.gameObject ?? (GameObject)target).transform.root.gameObject._keptOnLoad = true;
 
         public static T Instantiate<T>(T original) where T : Object => (T)Clone(original, null);
 
