@@ -215,7 +215,7 @@ namespace ACT
             {
                 // Fills the lookup synchronously if InitializeStoryAsync has not run, which blocks
                 // this call for the whole scan.
-                if (rmsLookup.Count == 0)
+                if (rmsLookup.Count == 0 && ActModuleDirectory != null)
                     FillRMSLookup();
             }
 
