@@ -158,7 +158,8 @@ namespace CoreKnowledgeBuilder
         /// </summary>
         private void ApplySkin(CoreKnowledgeBuilderTaskStageInfo stageInfo)
         {
-            SkinProvider skinObject = GameObject.Find("SkinProvider").GetComponent<SkinProvider>();
+            GameObject skinProviderObject = GameObject.Find("SkinProvider");
+            SkinProvider skinObject = skinProviderObject != null ? skinProviderObject.GetComponent<SkinProvider>() : null;
             
             if (skinObject == null)
                 return;
