@@ -306,7 +306,8 @@ namespace CoreNBack
         /// </summary>
         private void ApplySkin(CoreNBackTaskStageInfo stageInfo)
         {
-            SkinProvider skinObject = GameObject.Find("SkinProvider").GetComponent<SkinProvider>();
+            GameObject skinProviderObject = GameObject.Find("SkinProvider");
+            SkinProvider skinObject = skinProviderObject != null ? skinProviderObject.GetComponent<SkinProvider>() : null;
             
             if (skinObject == null)
                 return;
