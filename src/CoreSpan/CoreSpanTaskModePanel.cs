@@ -142,7 +142,8 @@ namespace CoreSpan
         /// </summary>
         private void ApplySkin(CoreSpanTaskStageInfo stageInfo)
         {
-            SkinProvider skinObject = GameObject.Find("SkinProvider").GetComponent<SkinProvider>();
+            GameObject skinProviderObject = GameObject.Find("SkinProvider");
+            SkinProvider skinObject = skinProviderObject != null ? skinProviderObject.GetComponent<SkinProvider>() : null;
 
             if (skinObject == null)
                 return;
