@@ -74,6 +74,7 @@ namespace DmccAxCpt
                 result = int.Parse(s);
             }
             catch (System.FormatException e){}
+            catch (System.OverflowException e){}
             return result;
         }
 
