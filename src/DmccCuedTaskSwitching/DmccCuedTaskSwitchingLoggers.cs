@@ -87,7 +87,7 @@ namespace DmccCuedTaskSwitching {
 		/// </summary>
 		public override void Finalize(ITaskAccumulatorOutput accumulatorOutput)
 		{
-			var output = accumulatorOutput as DmccCuedTaskSwitchingAccumulatorOutput;
+			var output = accumulatorOutput as DmccCuedTaskSwitchingAccumulatorOutput ?? new DmccCuedTaskSwitchingAccumulatorOutput();
 			var generalTrialLog = LogManager.GetBatteryLog();
 			generalTrialLog.LogJsonObject(logName, startTime, new JsonObject
 			{
