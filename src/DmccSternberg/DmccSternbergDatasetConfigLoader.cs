@@ -28,7 +28,10 @@ namespace DmccSternberg
 				return;
 			}
 
-			Items = new List<DmccSternbergDatasetItem>();
+			if (Items == null)
+			{
+				Items = new List<DmccSternbergDatasetItem>();
+			}
 
 			foreach (JsonValue v in json)
 			{
