@@ -159,10 +159,16 @@ namespace Downloadable
         /// </summary>
         public bool LoadBundle()
         {
-            // This returns without taking a reference when the bundle is already loaded.
-            // EnsureBundleLoaded deals with that case before it calls here.
+            // When the bundle is already loaded, one reference is still counted for this instance.
             if (IsLoaded)
+            {
+                if (!_hasIncrementedReference)
+                {
+                    AssetBundleManager.Instance.LoadBundle(DownloadPath);
+                    _hasIncrementedReference = true;
+                }
                 return true;
+            }
 
             if (string.IsNullOrWhiteSpace(DownloadPath))
             {
@@ -275,7 +281,7 @@ namespace Downloadable
         /// </summary>
         public async System.Threading.Tasks.Task<T> LoadAssetAsync<T>(string assetName) where T : UnityEngine.Object
         {
-            if (!IsLoaded)
+            if (!IsLoaded || !_hasIncrementedReference)
             {
                 // Ensure bundle is loaded first
                 var loaded = await LoadBundleAsync();
@@ -294,7 +300,7 @@ namespace Downloadable
         /// </summary>
         public IEnumerator LoadAssetCoroutine<T>(string assetName, System.Action<T> onComplete) where T : UnityEngine.Object
         {
-            if (!IsLoaded)
+            if (!IsLoaded || !_hasIncrementedReference)
             {
                 // A failure is reported through onComplete here. The IsLoaded check after the
                 // yield then stops the method, so onComplete is not called a second time.
