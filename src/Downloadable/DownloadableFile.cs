@@ -20,7 +20,11 @@ namespace Downloadable
             {
                 // Processing runs once here only to prove the download is usable, and the result
                 // is discarded.
-                GetProcessedData();
+                var discardedData = GetProcessedData();
+                if (discardedData is UnityEngine.Object unityObject)
+                {
+                    UnityEngine.Object.Destroy(unityObject);
+                }
             }
             catch (Exception e)
             {

@@ -19,6 +19,7 @@ namespace Downloadable
             else
             {
                 Debug.LogError("Failed to load image data into texture: " + DownloadURL);
+                Object.Destroy(texture);
                 return null;
             }
         }
