@@ -37,11 +37,11 @@ public class EFMatFlankerTaskModePanel : EFMatCongruencyTaskModePanel
     {
         EFMatFlankerTaskStageInfo info = baseStageInfo as EFMatFlankerTaskStageInfo;
 
-        // _loggingMeta must already exist. DoBeginTask creates it first.
-        _loggingMeta.includeFeedbackTimeInReactionTime = info.IncludeFeedbackTimeInReactionTime;
-
         if (info != null)
         {
+            // _loggingMeta must already exist. DoBeginTask creates it first.
+            _loggingMeta.includeFeedbackTimeInReactionTime = info.IncludeFeedbackTimeInReactionTime;
+
             // Jitter bounds, stimulus size and separation, and the trial algorithm all come from
             // the stage. TutorialMode drives enableNewTutorial, and the panel layout is fixed.
             return new EFMatFlankerTaskConfig()
@@ -157,8 +157,9 @@ public class EFMatFlankerTaskModePanel : EFMatCongruencyTaskModePanel
     private void ApplySkin(EFMatFlankerTaskStageInfo stageInfo)
     {
         // When the component is absent, the panel's own view elements are kept.
-        Skin.SkinProvider skinProvider = GameObject.Find("SkinProvider").GetComponent<Skin.SkinProvider>();
-        if (skinProvider == null)
+        GameObject skinProviderObject = GameObject.Find("SkinProvider");
+        Skin.SkinProvider skinProvider = skinProviderObject != null ? skinProviderObject.GetComponent<Skin.SkinProvider>() : null;
+        if (skinProvider == null || stageInfo == null)
         {
             return;
         }
