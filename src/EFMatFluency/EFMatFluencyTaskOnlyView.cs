@@ -15,6 +15,7 @@ namespace EFMatFluency
 
         protected override bool DoPresent()
         {
+            AdjustCameraTransform();
             return base.DoPresent();
         }
 
