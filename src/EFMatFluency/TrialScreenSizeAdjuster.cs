@@ -1,7 +1,7 @@
 /*
  * Fits the row of response buttons to the screen height and moves an adjuster object sideways to a
- * fixed left edge. AdjustForScreenSize only stores the screen size and camera. The fitting itself
- * reads them when AdjustScreenAdjustables runs.
+ * fixed left edge. AdjustForScreenSize stores the screen size and camera, then runs
+ * AdjustScreenAdjustables, which reads them, when a camera is given.
  */
 using UnityEngine;
 using TaskPattern;
@@ -45,6 +45,10 @@ namespace EFMatFluency
             _width = width;
             _height = height;
             cam = camera;
+            if (cam != null)
+            {
+                AdjustScreenAdjustables();
+            }
         }
         
         /// <summary>
