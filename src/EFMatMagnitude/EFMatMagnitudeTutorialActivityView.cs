@@ -19,7 +19,7 @@ namespace EFMatMagnitude
             sequence.sequenceEventDelegate = this;
         }
         
-        public void SequenceEvent(TKeyframeSequence sequence, TKeyframeSequenceEventNode node, System.Action<TKeyframeSequenceEventNode> eventHandled)
+        public override void SequenceEvent(TKeyframeSequence sequence, TKeyframeSequenceEventNode node, System.Action<TKeyframeSequenceEventNode> eventHandled)
         {
             _eventNode = node;
             _eventHandled = eventHandled;
