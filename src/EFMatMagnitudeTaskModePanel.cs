@@ -33,11 +33,11 @@ public class EFMatMagnitudeTaskModePanel : EFMatComparisonTaskModePanel
     {
         EFMatMagnitudeTaskStageInfo info = baseStageInfo as EFMatMagnitudeTaskStageInfo;
 
-        // _loggingMeta must already exist here. BeginTask creates it before calling
-        // BeginEFMatTask.
-        _loggingMeta.includeFeedbackTimeInReactionTime = info.IncludeFeedbackTimeInReactionTime;
         if (info != null)
         {
+            // _loggingMeta must already exist here. BeginTask creates it before calling
+            // BeginEFMatTask.
+            _loggingMeta.includeFeedbackTimeInReactionTime = info.IncludeFeedbackTimeInReactionTime;
             return new EFMatComparisonTaskConfig() {
                 taskOnlyType = info.TaskOnlyType,
                 enableTutorial = info.EnableTutorial,
@@ -110,7 +110,8 @@ public class EFMatMagnitudeTaskModePanel : EFMatComparisonTaskModePanel
     private void ApplySkin(EFMatMagnitudeTaskStageInfo stageInfo)
     {
         // When the component is absent, the view elements set on this panel stay in use.
-        Skin.SkinProvider skinProvider = GameObject.Find("SkinProvider").GetComponent<Skin.SkinProvider>();
+        GameObject skinProviderObject = GameObject.Find("SkinProvider");
+        Skin.SkinProvider skinProvider = skinProviderObject != null ? skinProviderObject.GetComponent<Skin.SkinProvider>() : null;
         if (skinProvider == null)
         {
             return;
