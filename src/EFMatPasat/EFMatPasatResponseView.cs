@@ -110,15 +110,15 @@ namespace EFMatPasat
             TaskPattern.GeneralTaskResponseKeyboardInput inputObject = _config?.keyboardInputConfig?.keyboardInputObject;
             if (inputObject.keysEnabled)
             {
-                var emptyEvent = new UnityEngine.Events.UnityEvent();
                 inputObject.InitializeKeys();
                 inputObject.onKeyDownEvents = new List<UnityEngine.Events.UnityEvent>(inputObject.keys.Count);
                 for (int keyIndex = 0; keyIndex < inputObject.keys.Count; ++keyIndex)
                 {
+                    var emptyEvent = new UnityEngine.Events.UnityEvent();
                     inputObject.onKeyDownEvents.Add(emptyEvent);
                     //choose correct button
-
-                    inputObject.onKeyDownEvents[keyIndex].AddListener(() => TappedButton(keyIndex));
+                    var keyAnswer = _config.itemConfig.minSum + keyIndex;
+                    inputObject.onKeyDownEvents[keyIndex].AddListener(() => TappedButton(keyAnswer));
                 }
                 inputObject.AddKeyListener();
             }
