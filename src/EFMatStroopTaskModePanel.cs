@@ -32,11 +32,11 @@ public class EFMatStroopTaskModePanel : EFMatComparisonTaskModePanel
     {
         EFMatStroopTaskStageInfo info = baseStageInfo as EFMatStroopTaskStageInfo;
 
-        // _loggingMeta must already exist here. BeginTask creates it before BeginEFMatTask.
-        _loggingMeta.includeFeedbackTimeInReactionTime = info.IncludeFeedbackTimeInReactionTime;
-
         if (info != null)
         {
+            // _loggingMeta must already exist here. BeginTask creates it before BeginEFMatTask.
+            _loggingMeta.includeFeedbackTimeInReactionTime = info.IncludeFeedbackTimeInReactionTime;
+
             // Stroop configs also carry trial counts, stimulus sizes and the min, max and minDiff
             // numeric bounds, all from the stage.
             EFMatStroopTaskConfig stroopConfig = new EFMatStroopTaskConfig()
@@ -122,7 +122,8 @@ public class EFMatStroopTaskModePanel : EFMatComparisonTaskModePanel
     private void ApplySkin(EFMatStroopTaskStageInfo stageInfo)
     {
         // When the component is absent, the panel's own view elements are kept.
-        Skin.SkinProvider skinProvider = GameObject.Find("SkinProvider").GetComponent<Skin.SkinProvider>();
+        GameObject skinProviderObject = GameObject.Find("SkinProvider");
+        Skin.SkinProvider skinProvider = skinProviderObject != null ? skinProviderObject.GetComponent<Skin.SkinProvider>() : null;
         if (skinProvider == null)
         {
             return;
