@@ -218,6 +218,7 @@ public class EyeTrackerWrapper : MonoBehaviour
             // ends a fixation.
             _lastValidOnTargetTime = Time.time;
             _offTargetTimer = 0f;
+            EndBlink();
             UpdateFixationState();
         }
         else
@@ -370,7 +371,7 @@ public class EyeTrackerWrapper : MonoBehaviour
 
     private void HandleBlinks()
     {
-        // The latch clears only on an off-target frame that is not a blink, so one blink raises
+        // The latch clears on any frame that is not a blink, so one blink raises
         // one event.
         if (_isInBlink) return;
         _isInBlink = true;
