@@ -62,6 +62,7 @@ public class FontLibrary : ScriptableObject
                 returnList.Add(family.familyName);
                 foreach (var fontFace in family.faces)
                 {
+                    if (fontFace == null) continue;
                     returnList.Add(fontFace.name);
                 }
             }
