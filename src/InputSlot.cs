@@ -19,10 +19,11 @@ public class InputSlot : MonoBehaviour
     {
         inputObject.sprite = sprite;
         inputObject.preserveAspect = true;
-        // Without a material the slot is blanked, so the sprite set just above is cleared again.
+        // Without a material the default material is used.
         if (material == null)
         {
-            ClearObjectSprite();
+            inputObject.material = defaultMaterial;
+            inputObject.color = Color.white;
         }
         else
         {
