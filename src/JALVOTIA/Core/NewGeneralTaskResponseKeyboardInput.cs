@@ -106,7 +106,7 @@ namespace JALVOTIA.Core {
 
             // The new listener's own keyListenerEnabled keeps its default of true. Here the flag
             // is set on this component.
-            keyListenerEnabled = true;
+            keyListenerEnabled = false;
             // Keeps the listener alive across scene loads, so key polling continues after the
             // scene that created it is unloaded.
             DontDestroyOnLoad(GenTaskKeyboardListenerObject);
