@@ -20,10 +20,10 @@ namespace MoreMountains.InfiniteRunnerEngine
 		protected virtual void OnEnable () 
 		{
 			Vector3 newPosition = transform.position;
-			// Both rays start at the current position, go upward on the Ground layer only, and
+			// Both rays start at the current position, go downward on the Ground layer only, and
 			// reach RaycastLength (20) units.
-			var leftDown = MMDebug.RayCast(newPosition, Vector2.up, RaycastLength, 1 << LayerMask.NameToLayer("Ground"), Color.gray, true);
-			var rightDown = MMDebug.RayCast(newPosition, Vector2.up, RaycastLength, 1 << LayerMask.NameToLayer("Ground"), Color.gray, true);
+			var leftDown = MMDebug.RayCast(newPosition, Vector2.down, RaycastLength, 1 << LayerMask.NameToLayer("Ground"), Color.gray, true);
+			var rightDown = MMDebug.RayCast(newPosition, Vector2.down, RaycastLength, 1 << LayerMask.NameToLayer("Ground"), Color.gray, true);
 			
             // With no ground hit the object keeps its position. With a hit it moves to the
             // collider's transform, not to the hit point.
