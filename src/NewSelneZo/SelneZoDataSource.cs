@@ -36,7 +36,6 @@ namespace NewSelneZo {
             // The tutorial dataset always has zero trials and gets no timing pass.
             _datasets.Add("tutorial", new SelneZoDataset().CreateZeroTrials().CreateEvaluator());
 
-            ApplyTiming(_datasets["default"]);
             ApplyTiming(_datasets[_config.datasetId]);
             ApplyTiming(_datasets["practice"]);
             ApplyTiming(_datasets["remedial"]);
