@@ -144,7 +144,7 @@ public class NumberLine : MonoBehaviour
 
     public float GetRectTransformTopBorder()
     {
-        return imageBorderRT.position.y + imageBorderRT.rect.height / 2;
+        return imageBorderRT.position.y + imageBorderRT.rect.height * this.canvas.scaleFactor / 2;
     }
 
     /// <summary>
