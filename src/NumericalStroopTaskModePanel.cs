@@ -46,6 +46,7 @@ public class NumericalStroopTaskModePanel : ModePanel
     /// </summary>
     public void BeginTask(NumericalStroopTaskStageInfo baseStageInfo, GlobalRuntimeContext scriptContext)
     {
+        _isAborting = false;
         _controller = CreateController(baseStageInfo, scriptContext);
         _controller.Begin(ControllerDone);
 
