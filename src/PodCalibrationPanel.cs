@@ -589,7 +589,7 @@ public class PodCalibrationPanel : SubFrame
         // returns.
         PodManager.InitializeResult result = await PodManager.Initialize();
 
-        if (calibrationCancellationSource.IsCancellationRequested)
+        if (calibrationCancellationSource?.IsCancellationRequested ?? true)
         {
             errorText = "Calibration cancelled.";
             errorIsCancellation = true;
@@ -619,7 +619,7 @@ public class PodCalibrationPanel : SubFrame
         completed = await soundLevelMeter.Connect(slmChannelDropdown.options[slmChannelDropdown.value].text, calibrationCancellationSource.Token);
 
         // A cancellation that arrives after a successful connect is also reported as a failure.
-        if (!completed || calibrationCancellationSource.IsCancellationRequested)
+        if (!completed || (calibrationCancellationSource?.IsCancellationRequested ?? true))
         {
             errorText = $"Failed to connect to SLM";
             newPhase = Phase.DisplayError;
@@ -1294,7 +1294,12 @@ public class PodCalibrationPanel : SubFrame
 
                 // The reference level typed by the technician is read only here, when recording
                 // begins.
-                micCalibrationLevel = double.Parse(micCalibrationInputField.text);
+                if (!double.TryParse(micCalibrationInputField.text, out micCalibrationLevel))
+                {
+                    errorText = "Mic calibration level is not a number";
+                    newPhase = Phase.DisplayError;
+                    return;
+                }
                 micCalibrationType = (MicCalibrationType)micCalibrationTypeDropdown.value;
 
                 // PrepareMic asks for permission and picks the device. It moves on to
@@ -1457,7 +1462,7 @@ public class PodCalibrationPanel : SubFrame
     /// </summary>
     private float[] GetRecordingSamples()
     {
-        float[] samples = new float[recordingClip.samples];
+        float[] samples = new float[recordingClip.samples * recordingClip.channels];
 
         recordingClip.GetData(samples, 0);
 
@@ -1782,7 +1787,7 @@ public class PodCalibrationPanel : SubFrame
             // With no remembered date, the comparison defaults to the historic entry just after
             // the selected profile.
             int selectedIndexInHistory = calibrationIndexToHistoricIndexMap[selectedIndex];
-            if (selectedIndexInHistory + 1 < calibrationFileDropdown.options.Count)
+            if (selectedIndexInHistory + 1 < calibrationCompareFileDropdown.options.Count)
             {
                 calibrationCompareFileDropdown.value = selectedIndexInHistory + 1;
             }
