@@ -23,7 +23,7 @@ public class SessionSummaryLog
     string currentBatteryName = string.Empty;
     int currentBatteryNumber = -1;
     double currentBatteryStartTime;
-    readonly JsonArray currentBatterySummaries = new();
+    JsonArray currentBatterySummaries = new();
     #endregion
     public SessionSummaryLog()
     {
@@ -83,7 +83,7 @@ public class SessionSummaryLog
         currentBatteryName = string.Empty;
         currentBatteryNumber = -1;
         currentBatteryStartTime = 0;
-        currentBatterySummaries.Clear();
+        currentBatterySummaries = new();
     }
 
     public void LogSummary(JsonObject summary)
