@@ -191,6 +191,7 @@ public class SoundVerificationPanel : SubFrame
     public override void FocusLost() 
     {
         clipPlayer.Clear();
+        clipPlayer.playbackEndedNotifier -= PlaybackEnded;
         clipPlayer.IgnorePodLatency = false;
         status = PlaybackStatus.None;
     }
@@ -212,7 +213,7 @@ public class SoundVerificationPanel : SubFrame
 
             oscillatorFrequencyAdjustementParent.SetActive(IsOscillatorSelected);
             // Shows the pod's current sine frequency calibration offset.
-            oscillatorFrequencyAdjustementField.text = $"{PodManager.GetValue(PodKey.SineFreqCal)}";
+            oscillatorFrequencyAdjustementField.SetTextWithoutNotify($"{PodManager.GetValue(PodKey.SineFreqCal)}");
         }
         else
         {
@@ -503,7 +504,7 @@ public class SoundVerificationPanel : SubFrame
         oscillatorFrequencyAdjustementIsActive = true;
 
         // Shows the clamped value that is actually sent.
-        oscillatorFrequencyAdjustementField.text = adjustment.ToString();
+        oscillatorFrequencyAdjustementField.SetTextWithoutNotify(adjustment.ToString());
 
         // The frequency and mute states are read before changing anything, so they can be restored
         // afterwards.
@@ -535,11 +536,11 @@ public class SoundVerificationPanel : SubFrame
         if (leftMuted == 0 || rightMuted == 0)
         {
             var channel = AudioChannel.Bilateral;
-            if (leftMuted == 0)
+            if (leftMuted == 0 && rightMuted != 0)
             {
                 channel = AudioChannel.Left;
             }
-            else if (rightMuted == 0)
+            else if (rightMuted == 0 && leftMuted != 0)
             {
                 channel = AudioChannel.Right;
             }
@@ -570,7 +571,7 @@ public class SoundVerificationPanel : SubFrame
             stimTypeChoices.Add(platformStringInLineLocalizable.TryGetLocalizedText(out var result, value) ? result : value);
         }
         // The Oscillator entry is appended last, which puts it at index 3.
-        stimTypeChoices.Add(platformStringInLineLocalizable.TryGetLocalizedText(out var localizedStringValue, "") ? localizedStringValue : "Oscillator");
+        stimTypeChoices.Add(platformStringInLineLocalizable.TryGetLocalizedText(out var localizedStringValue, "Oscillator") ? localizedStringValue : "Oscillator");
         stimTypeDropdown.ClearOptions();
         stimTypeDropdown.AddOptions(stimTypeChoices);
         stimTypeDropdown.RefreshShownValue();

@@ -124,6 +124,8 @@ namespace UnityEngine.UI
                 onValueChanged.Invoke(_text);
             }
         }
+
+        public void SetTextWithoutNotify(string input) => _text = input ?? "";
     }
 
     public class Slider : Selectable
