@@ -37,7 +37,7 @@ namespace Stimuli
         private static readonly DownloadableAssetBundle _playerPrefabLearner = new DownloadableAssetBundle
         {
             BundleName = "playerprefablearner",
-            DisplayName = "Environment"
+            DisplayName = "Player Prefab"
         };
 
         public DownloadableAssetBundle EnvironmentAssetBundle => _defaultEnvironment;
