@@ -150,12 +150,12 @@ namespace Stimuli {
 		/// Unlike the other choices, the starting level here may be 1, with a range of 1..10.
 		/// </summary>
 		[IntFieldDisplay("StartingDifficulty", "StartingDifficulty", 1, 1, 10)]
-		[IntFieldDisplay("MinimumDifficulty", "MinimumDifficulty", 1, 12, 10)]
+		[IntFieldDisplay("MinimumDifficulty", "MinimumDifficulty", 1, 1, 10)]
 		[IntFieldDisplay("MaximumDifficulty", "MaximumDifficulty", 15, 2, 15)]
 		[IntFieldDisplay("NumHitsToProgress", "NumHitsToProgress" , 2, 2, 10)]
 		[IntFieldDisplay("NumErrorsToRegress", "NumErrorsToRegress" , 2, 2, 10)]
-		[IntFieldDisplay("ProgressionStepSize", "ProgressionStepSize", 1, 2, 10)]
-		[IntFieldDisplay("RegressionStepSize", "RegressionStepSize", 1, 2, 10)]
+		[IntFieldDisplay("ProgressionStepSize", "ProgressionStepSize", 1, 1, 10)]
+		[IntFieldDisplay("RegressionStepSize", "RegressionStepSize", 1, 1, 10)]
 		public class NewMuriStarterSimpleStaircaseAlgorithmClass : SimpleStaircaseDifficultyAlgorithm {} 
 		
 		/// <summary>
