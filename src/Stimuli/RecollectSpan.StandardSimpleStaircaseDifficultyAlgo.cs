@@ -12,8 +12,8 @@ namespace Stimuli
 	[IntFieldDisplay("MaximumDifficulty", "MaximumDifficulty", 10, minValue: 2, maxValue: 10)]
 	[IntFieldDisplay("NumHitsToProgress", "NumHitsToProgress", 2, minValue: 2, maxValue: 10)]
 	[IntFieldDisplay("NumErrorsToRegress", "NumErrorsToRegress", 2, minValue: 2, maxValue: 10)]
-	[IntFieldDisplay("ProgressionStepSize", "ProgressionStepSize", 1, minValue: 2, maxValue: 10)]
-	[IntFieldDisplay("RegressionStepSize", "RegressionStepSize", 1, minValue: 2, maxValue: 10)]
+	[IntFieldDisplay("ProgressionStepSize", "ProgressionStepSize", 1, minValue: 1, maxValue: 10)]
+	[IntFieldDisplay("RegressionStepSize", "RegressionStepSize", 1, minValue: 1, maxValue: 10)]
 	class RecollectSpanSimpleStaircaseAlgorithm : 
 		Algorithm.AdaptiveDifficultyAlgorithm.SimpleStaircaseDifficultyAlgorithm
 	{ }
