@@ -143,7 +143,7 @@ namespace Stimuli
             return new RecollectGamifiedTask.RecollectSpanGamifiedTaskController().Configure(new RecollectSpanTaskControllerConfig()
             {
                 viewElements = dce as RecollectSpanTaskControllerViewElements,
-                taskConfig = CreateTaskConfig(),
+                taskConfig = taskConfig,
                 useProgressionFeedbackScreen = !gameProperties.IsTutorial
             }) as RecollectSpanTaskController;
         }
@@ -159,12 +159,16 @@ namespace Stimuli
         /// </summary>
         protected override void OnTaskFinished()
         {
+            var castedStageInfo = (dcf as RecollectSpanTaskStageInfo);
+            if (castedStageInfo == null)
+            {
+                return;
+            }
             if ((controller as RecollectSpanTaskController).TaskOutput() is RecollectSpanTaskOutput taskOutput)
             {
                 SaveOutputs(taskOutput);
             }
 
-            var castedStageInfo = (dcf as RecollectSpanTaskStageInfo);
             if (castedStageInfo.SaveAlgorithmState)
             {
                 SaveAlgorithmState(castedStageInfo.Algorithm, castedStageInfo.AlgorithmStateKey);
