@@ -29,7 +29,7 @@ namespace Stimuli
         /// </summary>
         public override string DisplayText { get { return StageLabel != null ? StageLabel : ""; } }
 
-        public override string DisplayName { get { return StageLabel + ")"; } }
+        public override string DisplayName { get { return StageLabel; } }
 
         public IGamifiedPropertyGroup GamifiedProperties { get { return SOMGameProperties; } }
 
