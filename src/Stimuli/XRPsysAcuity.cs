@@ -432,11 +432,11 @@ namespace Stimuli
     /// and horizontal values are entered independently.
     /// </summary>
     [PropertyChoiceTitle("Default", "", ChoiceRenderingModifier.None)]
-    [IntFieldDisplay("NumSpotsVertical", "Vertical Number of Locations", 0, 
+    [IntFieldDisplay("NumSpotsVertical", "Vertical Number of Locations", 1, 
         1, Int32.MaxValue, "")]
     [DoubleFieldDisplay("VerticalDegreeSeparation", "Vertical Location Separation (in Visual Angle)", 0, 
         0, Double.MaxValue, "degrees")]
-    [IntFieldDisplay("NumSpotsHorizontal", "Horizontal Number of Locations", 0,
+    [IntFieldDisplay("NumSpotsHorizontal", "Horizontal Number of Locations", 1,
         1, Int32.MaxValue, "")]
     [DoubleFieldDisplay("HorizontalDegreeSeparation", "Horizontal Location Separation (in Visual Angle)", 0, 
         0, Double.MaxValue, "degrees")]
