@@ -109,8 +109,8 @@ public class WorldSpaceCanvasUIAngularSizer : MonoBehaviour
     {
         Vector2 rectSize = rt.sizeDelta;
         transform.localScale = new Vector3(
-            targetW / rectSize.x / transform.parent.lossyScale.x,
-            targetH / rectSize.y / transform.parent.lossyScale.y,
+            targetW / rectSize.x,
+            targetH / rectSize.y,
             transform.localScale.z
         );
     }
