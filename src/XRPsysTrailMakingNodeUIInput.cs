@@ -43,7 +43,7 @@ public class XRPsysTrailMakingNodeUIInput : MonoBehaviour, IPointerEnterHandler,
     private void Update()
     {
         // Recomputed every frame. Either input counts as pressed.
-        isPressed = (triggerAction.action != null && triggerAction.action.IsPressed()) || Mouse.current.leftButton.isPressed;
+        isPressed = (triggerAction.action != null && triggerAction.action.IsPressed()) || (Mouse.current != null && Mouse.current.leftButton.isPressed);
 
         // Fires on every frame that both conditions hold, not once per press, so handlers must
         // tolerate repeats.
