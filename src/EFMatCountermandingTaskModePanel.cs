@@ -167,7 +167,8 @@ public class EFMatCountermandingTaskModePanel : EFMatCongruencyTaskModePanel
     private void ApplySkin(EFMatCountermandingTaskStageInfo stageInfo)
     {
         // When the component is absent, the panel's own view elements stay in use.
-        Skin.SkinProvider skinProvider = GameObject.Find("SkinProvider").GetComponent<Skin.SkinProvider>();
+        GameObject skinProviderObject = GameObject.Find("SkinProvider");
+        Skin.SkinProvider skinProvider = skinProviderObject != null ? skinProviderObject.GetComponent<Skin.SkinProvider>() : null;
         if (skinProvider == null)
         {
             return;
