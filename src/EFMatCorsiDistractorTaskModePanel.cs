@@ -32,11 +32,11 @@ public class EFMatCorsiDistractorTaskModePanel : EFMatCongruencyTaskModePanel
     {
         EFMatCorsiDistractorTaskStageInfo info = baseStageInfo as EFMatCorsiDistractorTaskStageInfo;
 
-        // _loggingMeta must already exist. BeginTask creates it first.
-        _loggingMeta.includeFeedbackTimeInReactionTime = info.IncludeFeedbackTimeInReactionTime;
-
         if (info != null)
         {
+            // _loggingMeta must already exist. BeginTask creates it first.
+            _loggingMeta.includeFeedbackTimeInReactionTime = info.IncludeFeedbackTimeInReactionTime;
+
             // All five timings come from the stage, along with drag mode.
             return new EFMatCorsiDistractorTaskConfig()
             {
