@@ -48,6 +48,7 @@ public class EFMatTaskModePanel : ModePanel
         // Stored first: CreateController builds the task config from them.
         this.baseStageInfo = baseStageInfo;
         this.scriptContext = scriptContext;
+        _isAborting = false;
         _controller = CreateController();
         _controller.Begin(ControllerDone);
     }

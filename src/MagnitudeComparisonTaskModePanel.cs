@@ -47,6 +47,7 @@ public class MagnitudeComparisonTaskModePanel : ModePanel
     /// </summary>
     public void BeginTask(MagnitudeComparisonTaskStageInfo baseStageInfo, GlobalRuntimeContext scriptContext)
     {
+        _isAborting = false;
         _controller = CreateController(baseStageInfo, scriptContext);
         _controller.Begin(ControllerDone);
 

@@ -24,6 +24,7 @@ public class NumberLineTaskModePanel : ModePanel
 
     public void BeginTask(NumberLineTaskStageInfo baseStageInfo, GlobalRuntimeContext scriptContext)
     {
+        _isAborting = false;
         _controller = new NumberLineController(new NumberLineControllerConfig()
         {
             viewElements = controllerViewElements,

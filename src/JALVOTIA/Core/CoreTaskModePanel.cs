@@ -81,6 +81,7 @@ namespace JALVOTIA.Core
             // returns.
             this.baseStageInfo = baseStageInfo;
             this.scriptContext = scriptContext;
+            _isAborting = false;
             DoBeginTask(baseStageInfo, scriptContext);
         }
 
