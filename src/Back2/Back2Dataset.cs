@@ -91,6 +91,9 @@ namespace Back2
       catch (System.FormatException)
       {
       }
+      catch (System.OverflowException)
+      {
+      }
 
       return val;
     }

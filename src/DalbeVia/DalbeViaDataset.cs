@@ -82,6 +82,8 @@ namespace DalbeVia
                 value = int.Parse(s);
             } catch (FormatException) {
                 // use default
+            } catch (OverflowException) {
+                // use default
             }
             return value;
         }

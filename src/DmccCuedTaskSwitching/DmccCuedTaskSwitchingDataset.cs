@@ -68,6 +68,9 @@ namespace DmccCuedTaskSwitching {
 			catch (System.FormatException)
 			{
 			}
+			catch (System.OverflowException)
+			{
+			}
 			return value; 
 		}
 

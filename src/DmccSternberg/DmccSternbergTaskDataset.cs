@@ -71,6 +71,7 @@ namespace DmccSternberg
 				value = Int32.Parse(s);
 			}
 			catch (FormatException e) { }
+			catch (OverflowException e) { }
 			return value;
 		}
 

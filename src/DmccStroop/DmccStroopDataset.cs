@@ -117,6 +117,10 @@ namespace DmccStroop
             {
                 // pass
             }
+            catch (System.OverflowException)
+            {
+                // pass
+            }
             return x;
         }
 

@@ -89,6 +89,9 @@ namespace LanneVo
                 {
                     
                 }
+                catch (OverflowException)
+                {
+                }
                 return n;
             }
 

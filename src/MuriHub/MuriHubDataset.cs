@@ -47,6 +47,7 @@ namespace MuriHub
       int rv = int.MaxValue;
       try { rv = int.Parse(s); }
       catch (System.FormatException) { }
+      catch (System.OverflowException) { }
       return rv;
     }
 

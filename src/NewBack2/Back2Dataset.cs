@@ -57,6 +57,7 @@ public class Back2Dataset {
     try {
       value = int.Parse(s);
     } catch (FormatException) {
+    } catch (OverflowException) {
     }
     return value;
   }

@@ -68,6 +68,7 @@ namespace NewDmccCuedTaskSwitching
             int result = int.MaxValue;
             try { result = int.Parse(s); }
             catch (FormatException) { }
+            catch (OverflowException) { }
             return result;
         }
 

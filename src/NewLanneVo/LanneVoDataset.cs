@@ -102,6 +102,9 @@ namespace NewLanneVo
             catch (System.FormatException)
             {
             }
+            catch (System.OverflowException)
+            {
+            }
 
             return number;
         }

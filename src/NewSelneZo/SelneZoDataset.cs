@@ -67,6 +67,10 @@ namespace NewSelneZo {
             {
 // ignored
             }
+            catch (OverflowException)
+            {
+// ignored
+            }
             return result;
         }
         
