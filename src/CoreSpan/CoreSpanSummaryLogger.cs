@@ -38,7 +38,7 @@ namespace CoreSpan
         public override void Finalize(ITaskAccumulatorOutput accumulatorOutput)
         {
             // Expects a CoreSpanAccumulatorOutput; any other type fails when its fields are read.
-            CoreSpanAccumulatorOutput output = accumulatorOutput as CoreSpanAccumulatorOutput;
+            CoreSpanAccumulatorOutput output = accumulatorOutput as CoreSpanAccumulatorOutput ?? new CoreSpanAccumulatorOutput();
 
             LightJson.JsonObject serializedTaskSummary = new LightJson.JsonObject()
                 .Add("Parameters", serializedScriptContext)

@@ -15,7 +15,7 @@ namespace DmccAxCpt
         /// </summary>
         public override void Finalize(ITaskAccumulatorOutput accumulatorOutput)
         {       
-            DmccAxCptAccumulatorOutput accumOutput = accumulatorOutput as DmccAxCptAccumulatorOutput;
+            DmccAxCptAccumulatorOutput accumOutput = accumulatorOutput as DmccAxCptAccumulatorOutput ?? new DmccAxCptAccumulatorOutput();
             BatteryLog log = LogManager.GetBatteryLog();
 
             string logTag = this.logName;

@@ -17,7 +17,7 @@ namespace DmccSternberg
 		/// </summary>
 		public override void Finalize(ITaskAccumulatorOutput accumulatorOutput)
 		{
-			DmccSternbergAccumulatorOutput _output = accumulatorOutput as DmccSternbergAccumulatorOutput;
+			DmccSternbergAccumulatorOutput _output = accumulatorOutput as DmccSternbergAccumulatorOutput ?? new DmccSternbergAccumulatorOutput();
 
 			BatteryLog batteryLog = LogManager.GetBatteryLog();
 

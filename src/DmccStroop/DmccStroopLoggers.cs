@@ -97,7 +97,7 @@ namespace DmccStroop
     {
         public override void Finalize(ITaskAccumulatorOutput accumulatorOutput)
         {
-            DmccStroopAccumulatorOutput output = accumulatorOutput as DmccStroopAccumulatorOutput;
+            DmccStroopAccumulatorOutput output = accumulatorOutput as DmccStroopAccumulatorOutput ?? new DmccStroopAccumulatorOutput();
             LogManager.GetBatteryLog().LogJsonObject(logName, startTime, new JsonObject()
                 .Add("Parameters", serializedScriptContext)
                 .Add("TotalTrials", output.totalTrials)

@@ -13,7 +13,7 @@ namespace EFMatFluency
         /// </summary>
         public override void Finalize(ITaskAccumulatorOutput accumulatorOutput)
         {
-            var output = accumulatorOutput as EFMatFluencyAccumulatorOutput;
+            var output = accumulatorOutput as EFMatFluencyAccumulatorOutput ?? new EFMatFluencyAccumulatorOutput();
             
             var jsonObj = new JsonObject();
             jsonObj.Add("Parameters", serializedScriptContext);

@@ -17,7 +17,7 @@ namespace EFMatPasat
         public override void Finalize(ITaskAccumulatorOutput accumulatorOutput)
         {
             
-            EFMatPasatAccumulatorOutput output =  accumulatorOutput as EFMatPasatAccumulatorOutput;
+            EFMatPasatAccumulatorOutput output =  accumulatorOutput as EFMatPasatAccumulatorOutput ?? new EFMatPasatAccumulatorOutput();
 
             BatteryLog batteryLog = LogManager.GetBatteryLog();
             batteryLog.LogJsonObject(logName, startTime, new JsonObject

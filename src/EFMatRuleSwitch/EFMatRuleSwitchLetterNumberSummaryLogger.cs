@@ -15,7 +15,7 @@ namespace EFMatRuleSwitch {
 		{
 			// The accumulator output must be the letter/number type, because every field below is
 			// read from it.
-			EFMatRuleSwitchLetterNumberAccumulatorOutput output = accumulatorOutput as EFMatRuleSwitchLetterNumberAccumulatorOutput;
+			EFMatRuleSwitchLetterNumberAccumulatorOutput output = accumulatorOutput as EFMatRuleSwitchLetterNumberAccumulatorOutput ?? new EFMatRuleSwitchLetterNumberAccumulatorOutput();
 			BatteryLog log = BGC.Utility.LogManager.GetBatteryLog();
 			// StartTime is both the entry's time and a field; EndTime is the moment Finalize runs.
 			log.LogJsonObject(logName, startTime, new JsonObject()

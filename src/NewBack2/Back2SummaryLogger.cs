@@ -12,7 +12,7 @@ public class Back2SummaryLogger : EFMatSummaryLogger {
   /// logger's start time.
   /// </summary>
   public override void Finalize(TaskPattern.ITaskAccumulatorOutput accumulatorOutput) {
-    Back2AccumulatorOutput output = accumulatorOutput as Back2AccumulatorOutput;
+    Back2AccumulatorOutput output = accumulatorOutput as Back2AccumulatorOutput ?? new Back2AccumulatorOutput();
     BatteryLog batteryLog = LogManager.GetBatteryLog();
     batteryLog.LogJsonObject(logName, startTime,
                              new JsonObject()

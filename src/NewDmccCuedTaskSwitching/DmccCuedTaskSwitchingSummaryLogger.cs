@@ -13,7 +13,7 @@ namespace NewDmccCuedTaskSwitching
         /// </summary>
         public override void Finalize(ITaskAccumulatorOutput accumulatorOutput)
         {
-            var accOutput = accumulatorOutput as DmccCuedTaskSwitchingAccumulatorOutput;
+            var accOutput = accumulatorOutput as DmccCuedTaskSwitchingAccumulatorOutput ?? new DmccCuedTaskSwitchingAccumulatorOutput();
             var batteryLog = LogManager.GetBatteryLog();
 
             batteryLog.LogJsonObject(logName, startTime, new JsonObject()

@@ -14,7 +14,7 @@ public class DmccSternbergSummaryLogger : EFMatSummaryLogger
 	/// </summary>
 	public override void Finalize(ITaskAccumulatorOutput accumulatorOutput)
 	{
-		DmccSternbergAccumulatorOutput output = accumulatorOutput as DmccSternbergAccumulatorOutput;
+		DmccSternbergAccumulatorOutput output = accumulatorOutput as DmccSternbergAccumulatorOutput ?? new DmccSternbergAccumulatorOutput();
 
 		BatteryLog batteryLog = LogManager.GetBatteryLog();
 
