@@ -94,5 +94,26 @@ namespace Tests
                 .OrderBy(f => f.Length).ThenBy(f => f)
                 .Select(f => Data(session, f).First(r => r["Event"].AsString == "Trial")["TrialType"].AsString)));
         }
+
+        /// <summary>
+        /// A practice whose one pick is out of range (past the data, or past the int range) has no
+        /// trials: it writes a summary of zeros, and the assessment runs after it.
+        /// </summary>
+        [Theory]
+        [InlineData("DmccAxCptTask", "99999999999")]
+        [InlineData("DmccCuedTaskSwitchingTask", "99")]
+        public void APracticeWithNoTrialsWritesASummaryOfZeros(string type, string practice)
+        {
+            string folder = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
+            Directory.CreateDirectory(folder);
+            string battery = Path.Combine(folder, "battery.json");
+            string input = Path.Combine(folder, "input.txt");
+            File.WriteAllText(battery, @"{""Stages"": [{""Type"": """ + type + @""", ""EnableTutorial"": false,
+                ""EnableTutorial2"": false, ""EnablePractice2"": false, ""EnableTutorial3"": false, ""EnablePractice3"": false,
+                ""PracticeTrials"": """ + practice + @""", ""Trials"": ""1"", ""EnableRemedial"": false}]}");
+            File.WriteAllLines(input, new[] { "click Continue", "wait 0.1", "click Continue", "wait 0.1", "click Continue" });
+
+            Assert.Equal("0:0/0/0 1:0/0/1", Summaries(Run(battery, input)));
+        }
     }
 }
