@@ -20,7 +20,7 @@ namespace EFMatFluency
 
             if (!feedbackProperties.skipFeedback)
             {
-                _buttonsPresenter.PresentTrialFeedback((EFMatFluencyFeedbackProperties)properties, FeedbackDone);
+                _buttonsPresenter.PresentTrialFeedback(feedbackProperties, FeedbackDone);
                 return;
             }
             

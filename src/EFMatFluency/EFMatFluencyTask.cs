@@ -120,7 +120,7 @@ namespace EFMatFluency
                 view.StartTimer();
             }
 
-            CoroutineUtility.RunFunctionAfterTime((float)timingConfig.itiTime, () => { base.DoPretrial(trial); });
+            CoroutineUtility.RunFunctionAfterTime(timingConfig.itiTime, () => { base.DoPretrial(trial); });
         }
 
         /// <summary>
@@ -168,11 +168,10 @@ namespace EFMatFluency
         /// </summary>
         protected virtual EFMatFluencyStimulusViewConfig NextStimulusViewConfig()
         {
-            EFMatFluencyItemConfigurator itemConfigurator = _itemConfigurator;
             return new EFMatFluencyStimulusViewConfig
             {
                 timingConfig = _taskConfig.TimingConfig as EFMatFluencyTimingConfig,
-                itemConfig = itemConfigurator.StimulusItemConfig,
+                itemConfig = _itemConfigurator.StimulusItemConfig,
                 cueTime = _taskConfig.cueTime
             };
         }
@@ -182,11 +181,10 @@ namespace EFMatFluency
         /// </summary>
         protected virtual EFMatFluencyResponseViewConfig NextResponseViewConfig()
         {
-            EFMatFluencyItemConfigurator itemConfigurator = _itemConfigurator;
             return new EFMatFluencyResponseViewConfig
             {
                 timingConfig = _taskConfig.TimingConfig as EFMatFluencyTimingConfig,
-                itemConfig = itemConfigurator.StimulusItemConfig
+                itemConfig = _itemConfigurator.StimulusItemConfig
             };
         }
 

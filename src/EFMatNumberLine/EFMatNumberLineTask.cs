@@ -36,7 +36,7 @@ namespace EFMatNumberLine
         /// </summary>
         protected override void DoPretrial(ITaskTrial trial)
         {
-            (TaskViewPresenter?.TaskView as EFMat.ITrialLifecycleDelegate)?.TrialWillRun(trial as ITaskTrial);
+            (TaskViewPresenter?.TaskView as EFMat.ITrialLifecycleDelegate)?.TrialWillRun(trial);
 
             PretrialDone(trial);
         }
@@ -46,13 +46,13 @@ namespace EFMatNumberLine
             // Reads the datum for the trialIndex that NextTrial last set.
             var currentDatum = _itemConfigurator.Trial();
             ResponseOutput(trialOutput);
-            var currentTaskTrialOutput = ResponderOutput(trialOutput) as EFMatNumberLineResponderOutput;
+            var responderOutput = ResponderOutput(trialOutput) as EFMatNumberLineResponderOutput;
             // -1 is the value stored for the difference and the error when the trial timed out;
             // responseTime gets -1 too.
-            var num = -1f;
+            var timedOutValue = -1f;
             // Target in answer units: with DecimalPercentage the stored percent is scaled by 1000,
             // so 0.25 gives 250; any other label uses the percent as is.
-            var instantiatedValue = _taskConfig.numberSetLabel == EFMatNumberLineDatasetItem.NumberSetLabel.DecimalPercentage
+            var targetValue = _taskConfig.numberSetLabel == EFMatNumberLineDatasetItem.NumberSetLabel.DecimalPercentage
                 ? currentDatum.percent * 1000
                 : currentDatum.percent;
             // A timeout forces isCorrect to false whatever the answer was; otherwise the
@@ -60,18 +60,18 @@ namespace EFMatNumberLine
             return new EFMatNumberLineTaskTrialResult
             {
                 presentationTime = EFMatNonITIPresentationTime,
-                selectedPercent = currentTaskTrialOutput.selectedAnswer,
-                targetValue = instantiatedValue,
+                selectedPercent = responderOutput.selectedAnswer,
+                targetValue = targetValue,
                 targetPercent = currentDatum.percent,
-                firstAnswer = currentTaskTrialOutput.firstAnswer,
-                finalAnswer = currentTaskTrialOutput.finalAnswer,
-                stimAndAnswerDifference = currentTaskTrialOutput.timedOut ? num : currentTaskTrialOutput.finalAnswer - instantiatedValue,
-                percentageAbsoluteError = currentTaskTrialOutput.timedOut ? num : PercentAbsoluteError(currentTaskTrialOutput.finalAnswer, instantiatedValue),
-                firstClick = currentTaskTrialOutput.firstClick,
-                responseTime = currentTaskTrialOutput.timedOut ? -1 : currentTaskTrialOutput.responseTime,
-                isCorrect = !currentTaskTrialOutput.timedOut && IsCorrect(currentTaskTrialOutput.finalAnswer, instantiatedValue),
-                perfectAnswer = currentTaskTrialOutput.selectedAnswer - currentDatum.percent == 0,
-                timeOut = currentTaskTrialOutput.timedOut
+                firstAnswer = responderOutput.firstAnswer,
+                finalAnswer = responderOutput.finalAnswer,
+                stimAndAnswerDifference = responderOutput.timedOut ? timedOutValue : responderOutput.finalAnswer - targetValue,
+                percentageAbsoluteError = responderOutput.timedOut ? timedOutValue : PercentAbsoluteError(responderOutput.finalAnswer, targetValue),
+                firstClick = responderOutput.firstClick,
+                responseTime = responderOutput.timedOut ? -1 : responderOutput.responseTime,
+                isCorrect = !responderOutput.timedOut && IsCorrect(responderOutput.finalAnswer, targetValue),
+                perfectAnswer = responderOutput.selectedAnswer - currentDatum.percent == 0,
+                timeOut = responderOutput.timedOut
             };
         }
 
@@ -145,11 +145,10 @@ namespace EFMatNumberLine
         /// </summary>
         protected virtual EFMatNumberLineStimulusViewConfig NextStimulusViewConfig()
         {
-            var currentItemConfig = _itemConfigurator;
             var timingConfig = _taskConfig.TimingConfig as EFMatNumberlineTimingConfig;
             return new EFMatNumberLineStimulusViewConfig
             {
-                itemConfig = currentItemConfig.Stim,
+                itemConfig = _itemConfigurator.Stim,
                 timingConfig = timingConfig
             };
         }

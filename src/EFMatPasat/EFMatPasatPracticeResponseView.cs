@@ -22,7 +22,7 @@ namespace EFMatPasat
             // trials stays the same.
             if (!feedbackProperties.skipFeedback)
             {
-                _buttonsPresenter.PresentTrialFeedback((EFMatPasatFeedbackProperties) properties, FeedbackDone);
+                _buttonsPresenter.PresentTrialFeedback(feedbackProperties, FeedbackDone);
             }
             else
             {

@@ -38,8 +38,6 @@ namespace EFMatPasat
 
         protected override void OnTimeout()
         {
-            var t = TaskView;
-
             Debug.Log("[EFMatPasatResponder] OnTimeout\n");
         }
 

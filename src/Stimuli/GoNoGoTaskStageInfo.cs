@@ -293,7 +293,7 @@ namespace Stimuli
         {
             // The order follows Enum.GetValues, which sorts by the values' unsigned magnitude
             // rather than by declaration order.
-            return ((T[])Enum.GetValues(typeof(T)))
+            return Enum.GetValues(typeof(T))
                 .Cast<T>()
                 .Select(x => new ValueNamePair(Convert.ToInt32(x), x.ToString()))
                 .ToList();

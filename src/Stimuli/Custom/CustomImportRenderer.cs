@@ -18,8 +18,7 @@ namespace Stimuli.Custom
             // The scheme's path is taken relative to Modules/Custom. Under Path.Combine, an
             // absolute path replaces that base.
             string path = Path.Combine(DataManagement.PathForDataSubDirectory("Modules", "Custom"), Stimulus.ImportScheme.GetFilepath(target));
-            var file = WaveEncoding.LoadBGCStream(path, out var sound);
-            if (!file)
+            if (!WaveEncoding.LoadBGCStream(path, out var sound))
             {
                 // The group path lets the error point at the stimulus configuration.
                 throw new ParameterizedCompositionException("Unable to load WAV file: " + path, Stimulus.GetGroupPath());
