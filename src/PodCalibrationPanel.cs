@@ -400,8 +400,8 @@ public class PodCalibrationPanel : SubFrame
                 else if (string.IsNullOrEmpty(userName) || string.IsNullOrEmpty(password))
                 {
                     ModalDialog.ShowSimpleModal(ModalDialog.Mode.Message, 
-                                                platformStringInLineLocalizable.TryGetLocalizedText(out string emaErrorHeaderText, "credentials-not-provided-header") ? emaErrorHeaderText : "Credentials Not Provided",
-                                                platformStringInLineLocalizable.TryGetLocalizedText(out string emaErrorBodyText, "credentials-not-provided-body") ? emaErrorBodyText : "Sound Level Meter requires the web UserName and Password be provided.\n" +
+                                                platformStringInLineLocalizable.TryGetLocalizedText(out string credentialsErrorHeaderText, "credentials-not-provided-header") ? credentialsErrorHeaderText : "Credentials Not Provided",
+                                                platformStringInLineLocalizable.TryGetLocalizedText(out string credentialsErrorBodyText, "credentials-not-provided-body") ? credentialsErrorBodyText : "Sound Level Meter requires the web UserName and Password be provided.\n" +
                                                                            "These are set in the device preferences.");
                     continueButton.interactable = true;
                 }
@@ -1114,7 +1114,7 @@ public class PodCalibrationPanel : SubFrame
         if (!double.IsNaN(measuredLevelSPL))
         {
             Debug.Log($"Broadband, {levelSPL}dB HL, Attenuation = {expectedAttenuation} -> {measuredLevelSPL}dB SPL");
-            AudiometricCalibration.PushValidationValue(levelSPL, AudiometricCalibration.CalibrationSet.Broadband, 2000d, currentCalibrationChannel, expectedAttenuation, measuredLevelSPL);
+            AudiometricCalibration.PushValidationValue(levelSPL, AudiometricCalibration.CalibrationSet.Broadband, frequency, currentCalibrationChannel, expectedAttenuation, measuredLevelSPL);
         }
         
         completed = true;
@@ -1853,14 +1853,14 @@ public class PodCalibrationPanel : SubFrame
             return;
         }
 
-        var profileA = AudiometricCalibration.GetCustomCalibration();
-        var profile = AudiometricCalibration.GetHistoricCalibrationProfile(calibrationCompareFileDropdown.value);
+        var currentProfile = AudiometricCalibration.GetCustomCalibration();
+        var compareProfile = AudiometricCalibration.GetHistoricCalibrationProfile(calibrationCompareFileDropdown.value);
 
-        if (profileA == null || profile == null)
+        if (currentProfile == null || compareProfile == null)
         {
             return;
         }
-        var viewModel = new ViewPodCompareCalibration(profileA, profile);
+        var viewModel = new ViewPodCompareCalibration(currentProfile, compareProfile);
         comparisonErrorText.text = GetErrorString(viewModel);
     }
 

@@ -75,10 +75,9 @@ public class SoundVerificationPanel : SubFrame
     private const int       SINE_CAL_OFFSET_MAX = 127;
 
     /// <summary>
-    /// Index 3 is the Oscillator entry appended after the calibration sets, so it moves if
-    /// CALIBRATION_SET_COUNT changes.
+    /// The Oscillator entry is appended after the calibration sets, at index CALIBRATION_SET_COUNT.
     /// </summary>
-    private bool IsOscillatorSelected => stimTypeDropdown.value == 3;
+    private bool IsOscillatorSelected => stimTypeDropdown.value == CALIBRATION_SET_COUNT;
 
     //
 
