@@ -1,6 +1,6 @@
 /// <summary>
 /// The new DMCC Stroop task, on NewMuri.Core: the twin of DmccStroopTaskModePanel, run from a
-/// NewDmccStroopTaskStageInfo. The first commit gives it no hub-managed path.
+/// NewDmccStroopTaskStageInfo. It has no hub-managed path.
 /// </summary>
 public class NewDmccStroopTaskModePanel : NewMuri.Core.CoreTaskModePanel
 {

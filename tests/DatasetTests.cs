@@ -11,7 +11,7 @@ using Xunit;
 namespace Tests
 {
     /// <summary>
-    /// Data sources of the first commit reading their datasets through the asset set: the MURI
+    /// The program's data sources reading their datasets through the asset set: the MURI
     /// hub's from the data file that ships with the program, DalbeVia's dataset from a test text,
     /// handed out by the Jalvotia dataset's selection.
     /// </summary>

@@ -10,7 +10,7 @@ using Xunit;
 namespace Tests
 {
     /// <summary>
-    /// Drives GeneralTask's trial loop with the first commit's MURI hub trial, responder, timing
+    /// Drives GeneralTask's trial loop with the program's MURI hub trial, responder, timing
     /// config, results and feedback properties, scored by the AX-CPT evaluator. The task and the
     /// two-button response view are the test's own, so that the loop's rules (a tap during
     /// feedback, a pending timeout, the summary written once, the sequence length) are driven

@@ -9,7 +9,7 @@ using Xunit;
 namespace Tests
 {
     /// <summary>
-    /// Runs the first commit's fluency trial sequence controllers inside GeneralTask's trials, as a
+    /// Runs the program's fluency trial sequence controllers inside GeneralTask's trials, as a
     /// builder's UseTrialSequenceController joins them; the task reads the response from the
     /// trial's sequence output as EFMatFluencyTask does. The views record what the sequences show.
     /// </summary>
