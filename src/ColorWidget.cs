@@ -28,9 +28,9 @@ public class ColorWidget : MonoBehaviour
     {
         // The swatch is drawn opaque, and alpha is shown by the filler instead. Its anchorMax y
         // equals alpha, so an alpha of 0.25 fills to a quarter of the height.
-        Color alphaColor = newColor;
-        alphaColor.a = 1f;
-        colorSwatch.color = alphaColor;
+        Color opaqueColor = newColor;
+        opaqueColor.a = 1f;
+        colorSwatch.color = opaqueColor;
         alphaSwatchFiller.anchorMax = new Vector2(1f, newColor.a);
     }
 }

@@ -281,16 +281,16 @@ public class EyeTrackerWrapper : MonoBehaviour
         Vector2 anchorPosition = new Vector2(targetRectTransform.localPosition.x, targetRectTransform.localPosition.y);
         // localPosition is in the parent's space, so this matches canvas space only when the
         // target's parent is the canvas.
-        Vector2 worldSpacePoint = canvasPoint - anchorPosition;
+        Vector2 targetLocalPoint = canvasPoint - anchorPosition;
 
         Vector2 clampedPoint = new Vector2(
-            Mathf.Clamp(worldSpacePoint.x, targetRect.xMin, targetRect.xMax),
-            Mathf.Clamp(worldSpacePoint.y, targetRect.yMin, targetRect.yMax)
+            Mathf.Clamp(targetLocalPoint.x, targetRect.xMin, targetRect.xMax),
+            Mathf.Clamp(targetLocalPoint.y, targetRect.yMin, targetRect.yMax)
         );
 
         // The distance is zero inside the rect and grows outside it, so gazeRadius here is in
         // canvas units, not meters.
-        return Vector2.Distance(worldSpacePoint, clampedPoint) <= gazeRadius;
+        return Vector2.Distance(targetLocalPoint, clampedPoint) <= gazeRadius;
     }
 
     private void UpdateFixationState()

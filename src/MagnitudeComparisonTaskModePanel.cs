@@ -62,9 +62,9 @@ public class MagnitudeComparisonTaskModePanel : ModePanel
     {
         // CanQuit is true only outside study mode, so no quit panel is shown while player data is
         // locked.
-        bool locked = CanQuit();
+        bool canQuit = CanQuit();
 
-        if (!locked)
+        if (!canQuit)
         {
             return;
         }
@@ -75,7 +75,7 @@ public class MagnitudeComparisonTaskModePanel : ModePanel
             _quitPanel = new QuitPanel();
         }
 
-        _quitPanel.Present(locked, quitPanelViewElements, OnConfirmedQuit);
+        _quitPanel.Present(canQuit, quitPanelViewElements, OnConfirmedQuit);
     }
 
     private void OnConfirmedQuit()

@@ -60,9 +60,9 @@ public class NumericalStroopTaskModePanel : ModePanel
     private void ShowQuitPanel()
     {
         // CanQuit is false whenever player data is locked.
-        bool locked = CanQuit();
+        bool canQuit = CanQuit();
 
-        if (!locked)
+        if (!canQuit)
         {
             return;
         }
@@ -73,7 +73,7 @@ public class NumericalStroopTaskModePanel : ModePanel
             _quitPanel = new QuitPanel();
         }
 
-        _quitPanel.Present(locked, quitPanelViewElements, OnConfirmedQuit);
+        _quitPanel.Present(canQuit, quitPanelViewElements, OnConfirmedQuit);
     }
 
     private void OnConfirmedQuit()

@@ -36,7 +36,7 @@ namespace EFMatFluency
         /// Completion callback for the feedback in progress; it is cleared after it runs, so it
         /// fires at most once.
         /// </summary>
-        protected Action<ITaskTrialFeedback> dla;
+        protected Action<ITaskTrialFeedback> _trialFeedbackDone;
         
         
         protected override void PreparePresent()
@@ -74,7 +74,7 @@ namespace EFMatFluency
         
         protected override bool DoPresent()
         {
-            bool b = base.DoPresent();
+            bool presentTakesTime = base.DoPresent();
             _elements.container.gameObject.SetActive(true);
             _buttonsPresenter.Present();
             // The answer starts empty on every presentation, so delete and submit stay unavailable
@@ -87,7 +87,7 @@ namespace EFMatFluency
             // The handle from a previous trial is dropped, and a new one arrives through
             // OnSequenceResponseNeeded.
             responseHandle = null;
-            return b; // true if present does take time
+            return presentTakesTime; // true if present does take time
         }
 
         protected override bool DoDismiss()
@@ -204,7 +204,7 @@ namespace EFMatFluency
         public virtual void PresentTrialFeedback(ITaskTrialFeedbackProperties properties, Action<ITaskTrialFeedback> done)
         {
             // The callback is kept so FeedbackDone can run it after the delay.
-            dla = done;
+            _trialFeedbackDone = done;
             var props = properties as EFMatFluencyFeedbackProperties;
             Debug.Log($"[EFMatFluencyResponseView] PresentTrialFeedback: {props.duration}\n");
             // In this view, feedback is only a wait of props.duration before completion is
@@ -216,8 +216,8 @@ namespace EFMatFluency
         {
             // Clearing after the call makes any later call do nothing until the next feedback
             // starts.
-            dla?.Invoke(this);
-            dla = null;
+            _trialFeedbackDone?.Invoke(this);
+            _trialFeedbackDone = null;
         }
 
         /// <summary>

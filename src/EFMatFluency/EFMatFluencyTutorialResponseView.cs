@@ -18,11 +18,11 @@ namespace EFMatFluency
 
         protected override bool DoPresent()
         {
-            bool a = base.DoPresent();
+            bool presentTakesTime = base.DoPresent();
 
             Debug.Log("[EFMatFluencyTutorialResponseView] DoPresent\n");
 
-            return a;
+            return presentTakesTime;
         }
 
         protected override void TappedButton(int index)

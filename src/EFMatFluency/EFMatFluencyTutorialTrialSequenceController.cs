@@ -54,7 +54,7 @@ namespace EFMatFluency
                 .AddEvent("tapGo")
                 .AddStep(new EndStep());
 
-            var temp = new List<ITrialSequence>
+            var sequences = new List<ITrialSequence>
             {
                 showStim,
                 hideStim,
@@ -70,14 +70,14 @@ namespace EFMatFluency
             // same name. Using i+1 makes the names start at 1.
             for (int i = 0; i < 8; i++)
             {
-                temp.Add(
+                sequences.Add(
                     new SimpleSequence(string.Format("tap{0}", i+1))
                         .AddEventHandler(responseView)
                         .AddEvent(string.Format("tap{0}", i+1))
                     );
             }
 
-            return temp;
+            return sequences;
         }
 
         protected override ITrialSequenceOutput ConstructOutput()

@@ -88,12 +88,12 @@ namespace EFMatFluency
             
             // Get the world width of the response column
             Vector3 respBoxTL = _camera.WorldToScreenPoint(_rTL.position);
-            Vector3 tmpBoxBR = _camera.WorldToScreenPoint(_rBR.position);
+            Vector3 respBoxBR = _camera.WorldToScreenPoint(_rBR.position);
 
             // Screen x grows rightward and y upward, so both differences are positive when the
             // markers sit at the top-left and bottom-right.
-            responseWidth = (tmpBoxBR.x - respBoxTL.x);
-            responseHeight = (respBoxTL.y - tmpBoxBR.y);
+            responseWidth = (respBoxBR.x - respBoxTL.x);
+            responseHeight = (respBoxTL.y - respBoxBR.y);
             
             // Example: a 2000 px wide screen with percentWidthForResponse 0.4 and minRightMargin
             // 50 leaves 750 px, and a pad measuring 500 px gives a scale of 1.5.

@@ -59,11 +59,11 @@ namespace EFMatMagnitude
         private void ShowFraction()
         {
             // numString must contain '/', as in "3/4" → numerator "3", denominator "4". Without
-            // it, tmpArray[1] throws.
-            var tmpArray = _config.itemConfig.numString.Split('/');
+            // it, fractionParts[1] throws.
+            var fractionParts = _config.itemConfig.numString.Split('/');
             _elements.fractionViewElements.container.gameObject.SetActive(true);
-            _elements.fractionViewElements.numerator.text = tmpArray[0];
-            _elements.fractionViewElements.denomiator.text = tmpArray[1];
+            _elements.fractionViewElements.numerator.text = fractionParts[0];
+            _elements.fractionViewElements.denomiator.text = fractionParts[1];
         }
         
         public void Show(bool show)

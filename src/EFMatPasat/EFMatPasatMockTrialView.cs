@@ -97,7 +97,7 @@ namespace EFMatPasat
 
             // Buttons get consecutive sums starting at 6. With four buttons they read 6, 7, 8 and
             // 9.
-            var minSum = 6;
+            var buttonSum = 6;
 
             _responseItemViews = new List<EFMatPasatResponseItemView>();
 
@@ -105,8 +105,8 @@ namespace EFMatPasat
             {
                 var itemView = new EFMatPasatResponseItemView();
                 itemView.SetElements(_elements.responseViewElements.buttons[i]);
-                itemView.SetConfig(new EFMatPasatResponseItemViewConfig{ isActive = true, num = minSum});
-                minSum += 1;
+                itemView.SetConfig(new EFMatPasatResponseItemViewConfig{ isActive = true, num = buttonSum});
+                buttonSum += 1;
                 _responseItemViews.Add(itemView);
                 itemView.Present(null);
 

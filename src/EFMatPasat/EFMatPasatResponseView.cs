@@ -18,7 +18,7 @@ namespace EFMatPasat
     {
         protected EFMatPasatResponseItemPresenter _buttonsPresenter;
 
-        protected Action<ITaskTrialFeedback> djf;
+        protected Action<ITaskTrialFeedback> _trialFeedbackDone;
 
         int selectedAnswer;
 
@@ -81,12 +81,12 @@ namespace EFMatPasat
 
             for (int i = 0; i < _buttonsPresenter.EnabledCount; i++)
             {
-                var btnIndex = _config.itemConfig.minSum + i;
+                var buttonSum = _config.itemConfig.minSum + i;
 
-                // btnIndex is declared inside the loop, so each lambda keeps its own value.
+                // buttonSum is declared inside the loop, so each lambda keeps its own value.
                 _elements.buttons[i].button.onClick.AddListener(() =>
                 {
-                    TappedButton(btnIndex);
+                    TappedButton(buttonSum);
                 });
             }
         }
@@ -181,7 +181,7 @@ namespace EFMatPasat
         /// </summary>
         public virtual void PresentTrialFeedback(ITaskTrialFeedbackProperties properties, Action<ITaskTrialFeedback> done)
         {
-            djf = done;
+            _trialFeedbackDone = done;
             EFMatPasatFeedbackProperties feedbackProperties = properties as EFMatPasatFeedbackProperties;
 
             Debug.Log(String.Format("[EFMatPasatResponseView] PresentTrialFeedback: {0}\n", feedbackProperties.duration));
@@ -191,8 +191,8 @@ namespace EFMatPasat
 
         protected void FeedbackDone()
         {
-            djf?.Invoke(this);
-            djf = null;
+            _trialFeedbackDone?.Invoke(this);
+            _trialFeedbackDone = null;
         }
 
         /// <summary>

@@ -30,7 +30,7 @@ namespace Stimuli {
         /// <summary>
         /// Strongly-typed accsessor for the XRPsysBaseStageInfo encapsulated within.
         /// </summary>
-        protected XRPsysBaseStageInfo gngStageInfo => (XRPsysBaseStageInfo)_StageInfo;
+        protected XRPsysBaseStageInfo _baseStageInfo => (XRPsysBaseStageInfo)_StageInfo;
 
         /// <summary>
         /// Create the XRPsysBaseTaskConfig that will be passed to the task as configuration at runtime.

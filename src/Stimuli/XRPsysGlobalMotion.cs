@@ -70,15 +70,15 @@ namespace Stimuli {
             // May be null when no difficulty algorithm has been chosen; the null-conditional call
             // below skips initialization in that case, and the same null then reaches BuildConfig
             // and DifficultyAlgorithm.
-            var stepAction = _globalMotionStageInfo.Algorithm;
+            var difficultyAlgorithm = _globalMotionStageInfo.Algorithm;
             
             // Initialize runs before BuildConfig, so the algorithm has already been initialized
             // when BuildConfig hands it to the motion option.
-            stepAction?.Initialize();
+            difficultyAlgorithm?.Initialize();
             
             // BuildConfig dereferences MotionAlgorithm and BoundaryHandler without null checks, so
             // both must be selected in the editor before this runs.
-            var baseConfig = _globalMotionStageInfo.BuildConfig(stepAction);
+            var baseConfig = _globalMotionStageInfo.BuildConfig(difficultyAlgorithm);
             
             // The same option instance that BuildConfig just initialized with the difficulty
             // algorithm.
@@ -96,7 +96,7 @@ namespace Stimuli {
                 UseCorrectIncorrect = _globalMotionStageInfo.UseCorrectIncorrect,
                 NumLefts = _globalMotionStageInfo.NumLefts,
                 NumRights = _globalMotionStageInfo.NumRights,
-                DifficultyAlgorithm = stepAction,
+                DifficultyAlgorithm = difficultyAlgorithm,
                 StepAndApplyMotionParams = motionAlgorithmOption.ApplyToConfig,
                 RendererConfig = new XRPsysGlobalMotionTaskRdkStimulusRendererConfig
                 {

@@ -477,11 +477,11 @@ namespace BGC.Scripting
                 switch (op)
                 {
                     case "&&":
-                        Func<Frame, object> all = Convert(left, typeof(bool)), second = Convert(right, typeof(bool));
-                        return new Expr(typeof(bool), f => (bool)all(f) && (bool)second(f));
+                        Func<Frame, object> leftAnd = Convert(left, typeof(bool)), rightAnd = Convert(right, typeof(bool));
+                        return new Expr(typeof(bool), f => (bool)leftAnd(f) && (bool)rightAnd(f));
                     case "||":
-                        Func<Frame, object> any = Convert(left, typeof(bool)), other = Convert(right, typeof(bool));
-                        return new Expr(typeof(bool), f => (bool)any(f) || (bool)other(f));
+                        Func<Frame, object> leftOr = Convert(left, typeof(bool)), rightOr = Convert(right, typeof(bool));
+                        return new Expr(typeof(bool), f => (bool)leftOr(f) || (bool)rightOr(f));
                     case "==":
                     case "!=":
                         if (!numbers && left.type != right.type)
