@@ -210,7 +210,7 @@ namespace Chegss
             chegssAccumulator.SetTaskConfig(_taskConfig);
             chegssAccumulator.SetConfigurator(_itemConfigurator);
             
-            TaskAccumulator.AddResults((TaskPattern.ITaskTrialResult)taskTrialResult, (TaskPattern.ITaskTrialOutput)trialOutput);
+            TaskAccumulator.AddResults(taskTrialResult, trialOutput);
         }
         
         protected override void FinalizeLoggers()

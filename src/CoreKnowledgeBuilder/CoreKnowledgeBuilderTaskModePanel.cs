@@ -83,7 +83,7 @@ namespace CoreKnowledgeBuilder
         /// </summary>
         private CoreKnowledgeBuilderTaskConfig CreateDefaultTaskConfig()
         {
-            var controlledStageInfo = new CoreKnowledgeBuilderTaskConfig
+            return new CoreKnowledgeBuilderTaskConfig
             {
                 taskOnlyType = CoreKnowledgeBuilderTaskConfig.TaskOnlyType.None,
                 LoggingMeta = _loggingMeta,
@@ -103,8 +103,6 @@ namespace CoreKnowledgeBuilder
                 },
                 randomizeAnswerOrder = false
             };
-
-            return controlledStageInfo;
         }
 
         /// <summary>

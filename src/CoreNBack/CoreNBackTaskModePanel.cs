@@ -161,7 +161,7 @@ namespace CoreNBack
         /// </summary>
         private CoreNBackTaskConfig CreateDefaultTaskConfig()
         {
-            var controlledStageInfo = new CoreNBackTaskConfig()
+            return new CoreNBackTaskConfig()
             {
                 LoggingMeta = _loggingMeta,
                 taskOnlyType = CoreNBackTaskConfig.TaskOnlyType.None,
@@ -189,8 +189,6 @@ namespace CoreNBack
                     itiAfterFeedback = .2f
                 }
             };
-
-            return controlledStageInfo;
         }
 
         /// <summary>
@@ -272,8 +270,6 @@ namespace CoreNBack
         {
             var controlledStageInfo = (CoreNBackTaskStageInfo)baseStageInfo;
 
-            GlobalRuntimeContext target = scriptContext;
-
             _loggingMeta = new EFMatLoggingMeta
             {
                 serializedBatteryStageInfo = baseStageInfo.Serialize(),
@@ -282,7 +278,7 @@ namespace CoreNBack
 
             ApplySkin(controlledStageInfo);
             
-            baseStageInfo.InitializeParameters(target);
+            baseStageInfo.InitializeParameters(scriptContext);
             BeginEFMatTask(baseStageInfo, scriptContext);
 
             ShowQuitPanel();

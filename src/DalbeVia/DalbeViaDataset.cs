@@ -39,7 +39,7 @@ namespace DalbeVia
             _isUsingFixedTrials = !string.IsNullOrEmpty(fixedTrials);
             Trials = new List<DalbeViaDatasetItem>();
             if (loader == null) {
-                return this as DalbeViaDataset;
+                return this;
             }
             if (_isUsingFixedTrials) {
                 return CreateFixedTrials(fixedTrials, loader);
@@ -47,16 +47,16 @@ namespace DalbeVia
             // Assigns the loader's list by reference, so datasets built from the same loader
             // without fixed trials share one list.
             Trials = loader.Items;
-            return this as DalbeViaDataset;
+            return this;
         }
 
         public DalbeViaDataset CreateTrials(DalbeViaDatasetConfigLoader loader = null) {
             Trials = new List<DalbeViaDatasetItem>();
             if (loader == null) {
-                return this as DalbeViaDataset;
+                return this;
             }
             Trials = loader.Items;
-            return this as DalbeViaDataset;
+            return this;
         }
 
         private DalbeViaDataset CreateFixedTrials(string fixedTrials, DalbeViaDatasetConfigLoader loader) {
@@ -71,7 +71,7 @@ namespace DalbeVia
                     Trials.Add(loader.Items[index]);
                 }
             }
-            return this as DalbeViaDataset;
+            return this;
         }
 
         private int StringToInt(string s) {
@@ -92,7 +92,7 @@ namespace DalbeVia
         public DalbeViaTrialEvaluator Evaluator { get { return _evaluator; } }
         public DalbeViaDataset CreateEvaluator() {
             _evaluator = new DalbeViaTrialEvaluator();
-            return this as DalbeViaDataset;
+            return this;
         }
 
     }

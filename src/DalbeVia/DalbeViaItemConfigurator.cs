@@ -34,9 +34,8 @@ namespace DalbeVia {
             if (_stim == null) {
                 _stim = new DalbeViaItemConfig();
             }
-            DalbeViaItemConfig stim = _stim as DalbeViaItemConfig;
-            if (stim.timingConfig == null) {
-                stim.timingConfig = new DalbeViaTimingConfig();
+            if (_stim.timingConfig == null) {
+                _stim.timingConfig = new DalbeViaTimingConfig();
             }
         }
 
@@ -59,19 +58,19 @@ namespace DalbeVia {
 
         public DalbeViaItemConfig StimConfig {
             get {
-                return _stim as DalbeViaItemConfig;
+                return _stim;
             }
         }
 
         public DalbeViaItemConfig ResponseConfig {
             get {
-                return _stim as DalbeViaItemConfig;
+                return _stim;
             }
         }
 
         public DalbeViaDatasetItem TrialConfig {
             get {
-                return _trial as DalbeViaDatasetItem;
+                return _trial;
             }
         }
 

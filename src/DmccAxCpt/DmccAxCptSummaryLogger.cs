@@ -18,8 +18,6 @@ namespace DmccAxCpt
             DmccAxCptAccumulatorOutput accumOutput = accumulatorOutput as DmccAxCptAccumulatorOutput ?? new DmccAxCptAccumulatorOutput();
             BatteryLog log = LogManager.GetBatteryLog();
 
-            string logTag = this.logName;
-            double logTimestamp = startTime;
             JsonObject logJson = new JsonObject();
 
             //Overall parameters
@@ -34,7 +32,7 @@ namespace DmccAxCpt
             logJson.Add("StartTime", startTime);
             logJson.Add("EndTime", Epoch.Time);
 
-            log.LogJsonObject(logTag, logTimestamp, logJson);
+            log.LogJsonObject(logName, startTime, logJson);
         }
     }
 }

@@ -28,8 +28,7 @@ namespace DmccAxCpt
 
             b.SetTaskConfig(_taskConfig);
 
-            string tutorialItemConfiguratorKey = "";
-            b.SetItemConfigurator(ItemConfiguratorWithKey(tutorialItemConfiguratorKey)); 
+            b.SetItemConfigurator(ItemConfiguratorWithKey("")); 
 
             // Built from the dataset set above, so the dataset must be chosen before this call.
             b.SetItemConfiguratorConfig(ItemConfiguratorConfig(_taskConfig.dataset));

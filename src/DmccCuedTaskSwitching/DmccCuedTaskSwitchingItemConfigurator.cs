@@ -29,8 +29,7 @@ namespace DmccCuedTaskSwitching {
 		{	
 			if (_stim == null) _stim = new DmccCuedTaskSwitchingItemConfig();
 			
-			var stm = _stim;
-			if (stm.timingConfig == null) stm.timingConfig = new DmccCuedTaskSwitchingTimingConfig();
+			if (_stim.timingConfig == null) _stim.timingConfig = new DmccCuedTaskSwitchingTimingConfig();
 		}
 
 		public virtual void Update(GeneralTaskItemConfiguratorParams configParams)
@@ -72,19 +71,17 @@ namespace DmccCuedTaskSwitching {
 			_stim.probeColor = _config.stimulusSet.GetNamedColor(_trial.probeColor);
 
 
-			var stm = _stim;
-			stm.timingConfig.cueDuration = _trial.cueDuration;
-			stm.timingConfig.delayDuration = _trial.delayDuration;
-			stm.timingConfig.feedbackDuration = _trial.feedbackDuration;
-			stm.timingConfig.itiDuration = _trial.itiDuration;
+			_stim.timingConfig.cueDuration = _trial.cueDuration;
+			_stim.timingConfig.delayDuration = _trial.delayDuration;
+			_stim.timingConfig.feedbackDuration = _trial.feedbackDuration;
+			_stim.timingConfig.itiDuration = _trial.itiDuration;
 		}
 
 		protected virtual void SetResponses()
 		{
-			var stm = _stim;
 			// Probe duration is written here and not in SetStim, so both steps must run to
 			// complete the timing config.
-			stm.timingConfig.probeDuration = _trial.probeDuration;
+			_stim.timingConfig.probeDuration = _trial.probeDuration;
 			
 			_stim.button1Label = _trial.button1Label;
 			_stim.button2Label = _trial.button2Label;

@@ -15,12 +15,12 @@ namespace DmccSternberg
 		/// </summary>
 		protected override TP.ITaskTrialResult EvaluateTrial(TP.ITaskTrial trial, TP.ITaskTrialOutput trialOutput)
 		{
-			DmccSternbergTaskTrialResult r = base.EvaluateTrial(trial, trialOutput) as DmccSternbergTaskTrialResult;
+			DmccSternbergTaskTrialResult result = base.EvaluateTrial(trial, trialOutput) as DmccSternbergTaskTrialResult;
 
 			Debug.Log("Practice");
 			practiceErrors++;
 
-			return r;
+			return result;
 		}
 
 
@@ -41,8 +41,7 @@ namespace DmccSternberg
 		/// </summary>
 		public override TP.ITaskOutput TaskOutput()
 		{
-			TP.ITaskOutput o = new EFMat.EFMatTaskOutput() { failedPractice = FailedPractice() };
-			return o;
+			return new EFMat.EFMatTaskOutput() { failedPractice = FailedPractice() };
 		}
 	}
 

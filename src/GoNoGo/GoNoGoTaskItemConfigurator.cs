@@ -31,8 +31,7 @@ namespace GoNoGo
         #region ITaskItemConfigurator
         public ITaskItemConfigurator Configure(ITaskItemConfiguratorConfig config)
         {
-            var cfg = GtpHelper.CastToConcreteType<GoNoGoTaskItemConfiguratorConfig>(config);
-            Config = cfg;
+            Config = GtpHelper.CastToConcreteType<GoNoGoTaskItemConfiguratorConfig>(config);
             return this;
         }
 

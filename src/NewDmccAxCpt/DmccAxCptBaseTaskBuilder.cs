@@ -148,23 +148,19 @@ namespace NewDmccAxCpt
         protected virtual DmccAxCptItemConfigurator ItemConfiguratorWithKey(string stimTypeKey)
         {
             // The key argument is not read, and every call returns a fresh configurator.
-            var val = new DmccAxCptItemConfigurator();
-
-            return val;
+            return new DmccAxCptItemConfigurator();
         }
 
         protected virtual DmccAxCptItemConfiguratorConfig ItemConfiguratorConfig(DmccAxCptDataset dataset)
         {
             // stimulusSet is read from the task config, so it has to be assigned before this call,
             // as the assessment builder does.
-            var val = new DmccAxCptItemConfiguratorConfig()
+            return new DmccAxCptItemConfiguratorConfig()
             {
                 dataset = dataset,
                 stimulusSet = _taskConfig.stimulusSet,
                 viewElementsProvider = _viewElements.ViewElementsProvider,
             };
-
-            return val;
         }
     }
 }

@@ -17,8 +17,7 @@ namespace PolyRules {
         private PolyRulesTaskItemConfiguratorConfig Config { get; set; }
 
         public ITaskItemConfigurator Configure(ITaskItemConfiguratorConfig config) {
-            var newConfig = config.CastToConcreteType<PolyRulesTaskItemConfiguratorConfig>();
-            Config = newConfig;
+            Config = config.CastToConcreteType<PolyRulesTaskItemConfiguratorConfig>();
             return this;
         }
 
