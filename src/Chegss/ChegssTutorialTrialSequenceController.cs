@@ -50,13 +50,13 @@ namespace Chegss
             var endStep = (new SimpleSequence("endTrial"))
                 .AddStep(new EndStep());
             
-            var continueButton = (new SimpleSequence("showImage"))
+            var showImageSequence = (new SimpleSequence("showImage"))
                 .AddEventHandler(stimulusView)
                 .AddShow("ShowImage");
             
             // The ShowImage and TutorialStop sequences each consist of a single show event on the
             // stimulus view.
-            return new List<ITrialSequence>() { showStimulusSequence, continueButton, getResponseSequence, hideStimulusSequence, endStep };
+            return new List<ITrialSequence>() { showStimulusSequence, showImageSequence, getResponseSequence, hideStimulusSequence, endStep };
         }
 
         protected override ITrialSequenceOutput ConstructOutput()

@@ -82,18 +82,18 @@ namespace CoreSpan
             _output.totalCorrect = trialResult.timedOut ? _output.totalCorrect : (trialResult.isCorrect ? _output.totalCorrect + 1 : _output.totalCorrect);
             _output.totalIncorrect = trialResult.timedOut ? _output.totalIncorrect : (!trialResult.isCorrect ? _output.totalIncorrect + 1 : _output.totalIncorrect);
             _output.totalNoResponse = trialResult.timedOut ? _output.totalNoResponse + 1 : _output.totalNoResponse;
-            foreach(CoreSpanAccumulatorOutputBySequenceLength _sequenceOutput in _output.outputBySequenceLengths)
+            foreach(CoreSpanAccumulatorOutputBySequenceLength sequenceOutput in _output.outputBySequenceLengths)
             {
-                if (_sequenceOutput.sequenceLength == sequenceLength)
+                if (sequenceOutput.sequenceLength == sequenceLength)
                 {
-                    _sequenceOutput.totalTrials += 1;
-                    _sequenceOutput.totalCorrect = trialResult.timedOut ? _sequenceOutput.totalCorrect : (trialResult.isCorrect ? _sequenceOutput.totalCorrect + 1 : _sequenceOutput.totalCorrect);
-                    _sequenceOutput.totalIncorrect = trialResult.timedOut ? _sequenceOutput.totalIncorrect : (!trialResult.isCorrect ? _sequenceOutput.totalIncorrect + 1 : _sequenceOutput.totalIncorrect);
-                    _sequenceOutput.totalNoResponse = trialResult.timedOut ? _sequenceOutput.totalNoResponse + 1 : _sequenceOutput.totalNoResponse;
+                    sequenceOutput.totalTrials += 1;
+                    sequenceOutput.totalCorrect = trialResult.timedOut ? sequenceOutput.totalCorrect : (trialResult.isCorrect ? sequenceOutput.totalCorrect + 1 : sequenceOutput.totalCorrect);
+                    sequenceOutput.totalIncorrect = trialResult.timedOut ? sequenceOutput.totalIncorrect : (!trialResult.isCorrect ? sequenceOutput.totalIncorrect + 1 : sequenceOutput.totalIncorrect);
+                    sequenceOutput.totalNoResponse = trialResult.timedOut ? sequenceOutput.totalNoResponse + 1 : sequenceOutput.totalNoResponse;
                     if (trialResult.isCorrect && !trialResult.timedOut) {
                         // Reaction time is submit minus presentation, recorded only for correct
                         // trials that did not time out.
-                        _sequenceOutput.hitReactionTimesMS.Add(trialResult.responseSubmitTime - trialResult.presentationTime);
+                        sequenceOutput.hitReactionTimesMS.Add(trialResult.responseSubmitTime - trialResult.presentationTime);
                     }
                 }
             }

@@ -16,10 +16,10 @@ namespace CoreSpan
         public void PresentTrialFeedback(ITaskTrialFeedbackProperties properties, Action<ITaskTrialFeedback> done)
         {
             _feedbackDone = done;
-            var _properties = properties as CoreSpanFeedbackProperties;
+            var feedbackProperties = properties as CoreSpanFeedbackProperties;
 
             // Unrecognized properties finish at once, so the task is never left waiting.
-            if (_properties == null)
+            if (feedbackProperties == null)
             {
                 FeedbackDone();
                 return;
@@ -31,7 +31,7 @@ namespace CoreSpan
                 _feedbackPresenter = new CoreSpanStimulusViewFeedbackPresenter();
             }
 
-            _feedbackPresenter.PresentTrialFeedback(this, _elements, _properties, FeedbackDone);
+            _feedbackPresenter.PresentTrialFeedback(this, _elements, feedbackProperties, FeedbackDone);
         }
 
         private void FeedbackDone()

@@ -18,10 +18,10 @@ namespace CoreSpan
             _trialFeedbackDone = done;
             // Clears any earlier feedback before showing this trial's result.
             _feedbackView.NoFeedback();
-            var _properties = properties as CoreSpanFeedbackProperties;
+            var feedbackProperties = properties as CoreSpanFeedbackProperties;
             // Properties must be CoreSpanFeedbackProperties, or this line throws. The stored
             // callback is not invoked here.
-            _feedbackView.ShowFeedback(_properties.isCorrect, _properties.isLettersCorrect, _properties.isNumbersCorrect, _properties.isTimeout);
+            _feedbackView.ShowFeedback(feedbackProperties.isCorrect, feedbackProperties.isLettersCorrect, feedbackProperties.isNumbersCorrect, feedbackProperties.isTimeout);
         }
     }
 }

@@ -20,7 +20,7 @@ namespace CoreSpan
         public LightJson.JsonObject serializedStageInfo;  // Description of stage for trial implementation
         // For tracking task events and results
         private GeneralPartLog TrialLog;
-        private CoreSpanTaskConfig taskConfigurator;
+        private CoreSpanTaskConfig taskConfig;
         private CoreSpanItemConfigurator itemConfigurator;
 
         // for calculating duration
@@ -111,15 +111,15 @@ namespace CoreSpan
             _trialIndex = trialIndex;
         }
 
-        public void SetConfigurator(CoreSpanItemConfigurator itemConfig, CoreSpanTaskConfig taskConfig)
+        public void SetConfigurator(CoreSpanItemConfigurator itemConfigurator, CoreSpanTaskConfig taskConfig)
         {
-            taskConfigurator = taskConfig;
-            itemConfigurator = itemConfig;
+            this.taskConfig = taskConfig;
+            this.itemConfigurator = itemConfigurator;
         }
 
         private string GetTargetSequenceList()
         {
-            return new string(taskConfigurator.dataset.Evaluator.GetTargetSequence());
+            return new string(taskConfig.dataset.Evaluator.GetTargetSequence());
         }
     }
 }

@@ -154,7 +154,7 @@ namespace DmccAxCpt
 
 			var responseView = currentTrial.ResponseView() as DmccAxCptResponseView;
 			var stimulusView = currentTrial.StimulusView() as DmccAxCptStimulusView;
-			var cuedTask = currentTrial as DmccAxCptTaskTrial;
+			var axCptTrial = currentTrial as DmccAxCptTaskTrial;
 
 			// Each view gets its config first, then the other view's handlers, so that during the
 			// trial the stimulus view can tell the response view when a response window opens,
@@ -172,7 +172,7 @@ namespace DmccAxCpt
 			stimulusView.OnProbePresentDone = responseView.OnProbePresentDone;
 
 			// The trial needs the keyboard config for its mind-wandering question.
-			cuedTask.keyboardInputConfig = _taskConfig.KeyboardConfig;
+			axCptTrial.keyboardInputConfig = _taskConfig.KeyboardConfig;
 			return currentTrial;
 		}
 

@@ -16,10 +16,10 @@ namespace DmccCuedTaskSwitching {
 
 		protected override ITaskTrialResult EvaluateTrial(ITaskTrial trial, ITaskTrialOutput trialOutput)
 		{
-			var o = base.EvaluateTrial(trial, trialOutput) as DmccCuedTaskSwitchingTaskTrialResult;
+			var result = base.EvaluateTrial(trial, trialOutput) as DmccCuedTaskSwitchingTaskTrialResult;
 			Debug.Log("Practice");
 			practiceErrors ++;
-			return o;
+			return result;
 		}
 
 		protected int PracticeMissCount()

@@ -57,14 +57,14 @@ namespace DmccSternberg
 		private void AddWords(JsonArray words, DmccSternbergDatasetItem item)
 		{
 			item.list1 = new List<string>();
-			int trialLength = LengthOfList1(words);
-			for (int i = 0; i < trialLength; i++)
+			int list1Length = LengthOfList1(words);
+			for (int i = 0; i < list1Length; i++)
 			{
 				item.list1.Add(words[i]);
 			}
 
 			item.list2 = new List<string>();
-			for (int i = trialLength; i < words.Count; i++)
+			for (int i = list1Length; i < words.Count; i++)
 			{
 				if (words[i] != "")
 				{

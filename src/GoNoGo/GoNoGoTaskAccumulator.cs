@@ -18,7 +18,7 @@ namespace GoNoGo
 {
     public class GoNoGoTaskAccumulator : GeneralTaskAccumulator
     {
-        protected GoNoGoTaskAccumulatorOutput gle;
+        protected GoNoGoTaskAccumulatorOutput _output;
         /// <summary>
         /// Response times in ms of every trial that had a collectible response, correct or not;
         /// Output reads this list for the median and the mean.
@@ -27,8 +27,8 @@ namespace GoNoGo
 
         public override void AddResults(ITaskTrialResult taskTrialResult, ITaskTrialOutput trialOutput)
         {
-            if (gle == null)
-                gle = new GoNoGoTaskAccumulatorOutput();
+            if (_output == null)
+                _output = new GoNoGoTaskAccumulatorOutput();
             DoAddResults(taskTrialResult, trialOutput);
 
             //cache all hit response times to calculate avg
@@ -50,21 +50,21 @@ namespace GoNoGo
             // incorrect and timed out a miss, and correct and timed out a correct rejection.
             if (evaluatorOutput.HasCollectibleResponse)
             {
-                gle.TotalCollectibleTrials++;
-                gle.TotalCorrectCollectibles += evaluatorOutput.CollectibleCorrect ? 1 : 0;
-                gle.TotalIncorrectCollectibles += evaluatorOutput.CollectibleCorrect ? 0 : 1;
-                gle.TotalHits += evaluatorOutput.CollectibleCorrect && !result.timedOut ? 1 : 0;
-                gle.TotalFalseAlarms += !evaluatorOutput.CollectibleCorrect && !result.timedOut ? 1 : 0;
-                gle.TotalMisses += !evaluatorOutput.CollectibleCorrect && result.timedOut ? 1 : 0;
-                gle.TotalCorrectRejections += evaluatorOutput.CollectibleCorrect && result.timedOut ? 1 : 0;
+                _output.TotalCollectibleTrials++;
+                _output.TotalCorrectCollectibles += evaluatorOutput.CollectibleCorrect ? 1 : 0;
+                _output.TotalIncorrectCollectibles += evaluatorOutput.CollectibleCorrect ? 0 : 1;
+                _output.TotalHits += evaluatorOutput.CollectibleCorrect && !result.timedOut ? 1 : 0;
+                _output.TotalFalseAlarms += !evaluatorOutput.CollectibleCorrect && !result.timedOut ? 1 : 0;
+                _output.TotalMisses += !evaluatorOutput.CollectibleCorrect && result.timedOut ? 1 : 0;
+                _output.TotalCorrectRejections += evaluatorOutput.CollectibleCorrect && result.timedOut ? 1 : 0;
             }
             // Navigation responses are counted on their own, so a trial with both kinds of
             // response adds to both tallies.
             if (evaluatorOutput.HasNavResponse)
             {
-                gle.TotalNavTrials++;
-                gle.TotalCorrectNavs += result.EvaluatorOutput.NavCorrect ? 1 : 0;
-                gle.TotalIncorrectNavs += result.EvaluatorOutput.NavCorrect ? 0 : 1;
+                _output.TotalNavTrials++;
+                _output.TotalCorrectNavs += result.EvaluatorOutput.NavCorrect ? 1 : 0;
+                _output.TotalIncorrectNavs += result.EvaluatorOutput.NavCorrect ? 0 : 1;
             }
         }
 
@@ -73,17 +73,17 @@ namespace GoNoGo
         /// </summary>
         public override ITaskAccumulatorOutput Output()
         {
-            if (gle != null)
+            if (_output != null)
             {
-                gle.TotalAccuracy = CalculateTotalAccuracy();
+                _output.TotalAccuracy = CalculateTotalAccuracy();
 
                 if (hitResponseTimesMS != null)
                 {
-                    gle.MedianHitResponseTimesMS = CalculateMedianResponseTime(hitResponseTimesMS);
-                    gle.AverageHitResponseTimeMS = CalculateAverageResponseTime();
+                    _output.MedianHitResponseTimesMS = CalculateMedianResponseTime(hitResponseTimesMS);
+                    _output.AverageHitResponseTimeMS = CalculateAverageResponseTime();
                 }
             }
-            return gle; 
+            return _output; 
         }
 
         /// <summary>
@@ -94,10 +94,10 @@ namespace GoNoGo
         {
             // Returns 0 when there are no collectible trials, which also keeps the division away
             // from zero.
-            if (gle.TotalCollectibleTrials <= 0)
+            if (_output.TotalCollectibleTrials <= 0)
                 return 0;
 
-            return (double)(gle.TotalHits + gle.TotalCorrectRejections) / gle.TotalCollectibleTrials;
+            return (double)(_output.TotalHits + _output.TotalCorrectRejections) / _output.TotalCollectibleTrials;
         }
 
         /// <summary>

@@ -113,15 +113,15 @@ namespace Launch
                     return true;
                 case "drag":
                     string[] nameAndPoints = argument.Split(' ');
-                    int named = Array.FindIndex(nameAndPoints, p => p.Contains(','));
-                    string draggedName = string.Join(" ", nameAndPoints.Take(named));
+                    int nameWords = Array.FindIndex(nameAndPoints, p => p.Contains(','));
+                    string draggedName = string.Join(" ", nameAndPoints.Take(nameWords));
                     MonoBehaviour dragged = Object.FindObjectsOfType<MonoBehaviour>()
                         .FirstOrDefault(c => c.name == draggedName && c.isActiveAndEnabled && c is IBeginDragHandler);
                     if (dragged == null)
                     {
                         return false;
                     }
-                    PointerEventData[] points = nameAndPoints.Skip(named).Select(p => p.Split(','))
+                    PointerEventData[] points = nameAndPoints.Skip(nameWords).Select(p => p.Split(','))
                         .Select(p => new PointerEventData { position = new Vector2(float.Parse(p[0], CultureInfo.InvariantCulture), float.Parse(p[1], CultureInfo.InvariantCulture)) })
                         .ToArray();
                     ((IBeginDragHandler)dragged).OnBeginDrag(points[0]);

@@ -27,9 +27,9 @@ namespace Launch
             prefabs.SetActive(false);
             var character = new GameObject("character").AddComponent<PlayableCharacter>();
             character.transform.SetParent(prefabs.transform, false);
-            BindingFlags field = BindingFlags.Instance | BindingFlags.NonPublic;
-            typeof(LevelManager).GetField("playableCharacters", field).SetValue(level, new System.Collections.Generic.List<PlayableCharacter> { character });
-            typeof(LevelManager).GetField("<DeathBounds>k__BackingField", field).SetValue(level, new Bounds(Vector3.zero, new Vector3(30f, 20f, 0f)));
+            BindingFlags flags = BindingFlags.Instance | BindingFlags.NonPublic;
+            typeof(LevelManager).GetField("playableCharacters", flags).SetValue(level, new System.Collections.Generic.List<PlayableCharacter> { character });
+            typeof(LevelManager).GetField("<DeathBounds>k__BackingField", flags).SetValue(level, new Bounds(Vector3.zero, new Vector3(30f, 20f, 0f)));
             foreach (float x in new[] { 10f, 25f })
             {
                 var obstacle = new GameObject("obstacle").AddComponent<MovingObject>();

@@ -1141,8 +1141,8 @@ namespace Launch
         private static void FillPopzSpan(GameObject scene)
         {
             var game = scene.GetComponent<DorbeDex.Popz.Span.New.SpanManager>();
-            BindingFlags field = BindingFlags.Instance | BindingFlags.NonPublic;
-            T Part<T>(string name) => (T)typeof(DorbeDex.Popz.Span.New.SpanManager).GetField(name, field).GetValue(game);
+            BindingFlags flags = BindingFlags.Instance | BindingFlags.NonPublic;
+            T Part<T>(string name) => (T)typeof(DorbeDex.Popz.Span.New.SpanManager).GetField(name, flags).GetValue(game);
             var prefabs = new GameObject("prefabs");
             prefabs.transform.SetParent(scene.transform, false);
             prefabs.SetActive(false);

@@ -87,10 +87,10 @@ namespace MuriHub
     {
       // The callback is cleared before it is invoked, so a second call, including one made from
       // inside the callback, does nothing.
-      Action<ITaskTrialFeedback> tmp = _feedbackDone;
+      Action<ITaskTrialFeedback> done = _feedbackDone;
       _feedbackDone = null;
-      if (tmp == null) { return; }
-      tmp(this);
+      if (done == null) { return; }
+      done(this);
     }
 
   }

@@ -24,7 +24,7 @@ namespace MuriHub
     /// Set when feedback starts, so that the next HideStims call returns without hiding anything
     /// and clears the flag.
     /// </summary>
-    private bool _really;
+    private bool _skipNextHide;
     private Action<ITaskTrialFeedback> _feedbackDone;
     private Action<ITaskTrialFeedback> _timeoutFeedbackDone;
 
@@ -69,8 +69,8 @@ namespace MuriHub
 
     private void HideStims()
     {
-      if (_really) { _really = false; return; }
-      _really = false;
+      if (_skipNextHide) { _skipNextHide = false; return; }
+      _skipNextHide = false;
       _elements.stimA.image?.gameObject.SetActive(false);
       _elements.stimA.outline?.gameObject.SetActive(false);
     }
@@ -96,7 +96,7 @@ namespace MuriHub
     public void PresentTrialFeedback(ITaskTrialFeedbackProperties properties, Action<ITaskTrialFeedback> done)
     {
       Debug.Log("present feedback\n");
-      _really = true;
+      _skipNextHide = true;
       _feedbackDone = done;
       CancelDelayTimer();
       var feedbackProperties = properties as MuriHubFeedbackProperties;
@@ -129,10 +129,10 @@ namespace MuriHub
     private void FeedbackDone()
     {
       // Cleared before invoking, so each stored callback runs at most once.
-      Action<ITaskTrialFeedback> tmp = _feedbackDone;
+      Action<ITaskTrialFeedback> done = _feedbackDone;
       _feedbackDone = null;
-      if (tmp == null) { return; }
-      tmp(this);
+      if (done == null) { return; }
+      done(this);
     }
   }
 }

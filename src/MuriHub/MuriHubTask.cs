@@ -62,10 +62,10 @@ namespace MuriHub
     {
       // The algorithm value is cast without a check, so this task requires an
       // InfiniteSequenceAlgorithmValue. Its SequenceIndex is used directly as the trial index.
-      var cpatValue = (InfiniteSequenceAlgorithmValue)algorithmValue;
+      var sequenceValue = (InfiniteSequenceAlgorithmValue)algorithmValue;
       GeneralTaskItemConfiguratorParams configParams = new GeneralTaskItemConfiguratorParams
       {
-        trialIndex = cpatValue.SequenceIndex,
+        trialIndex = sequenceValue.SequenceIndex,
         trialOutput = TrialOutput,
         trialResult = TrialResult
       };

@@ -47,12 +47,12 @@ public class Back2ItemConfigurator : TaskPattern.ITaskItemConfigurator {
   public Back2DatasetItem TrialConfig { get => _trial; }
 
   protected virtual bool SetTrial(int trialIndex) {
-    Back2Dataset trials = _config.dataset;
-    if (trialIndex < 0 || trialIndex >= trials.Trials.Count) {
+    Back2Dataset dataset = _config.dataset;
+    if (trialIndex < 0 || trialIndex >= dataset.Trials.Count) {
       _trial = null;
       return false;
     }
-    _trial = trials.Trials[trialIndex];
+    _trial = dataset.Trials[trialIndex];
     return true;
   }
 

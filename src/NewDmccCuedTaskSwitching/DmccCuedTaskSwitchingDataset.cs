@@ -48,11 +48,11 @@ namespace NewDmccCuedTaskSwitching
 
             for (int fixedTrialIndex = 0; fixedTrialIndex < fixedTrialsArray.Length; fixedTrialIndex++)
             {
-                int datasetId = StringToInt(fixedTrialsArray[fixedTrialIndex]);
+                int itemIndex = StringToInt(fixedTrialsArray[fixedTrialIndex]);
                 // Entries that are empty, non-numeric or out of range are dropped without notice.
-                if (datasetId >= 0 && datasetId < loader.Items.Count)
+                if (itemIndex >= 0 && itemIndex < loader.Items.Count)
                 {
-                    Trials.Add(loader.Items[datasetId]);
+                    Trials.Add(loader.Items[itemIndex]);
                 }
 
             }

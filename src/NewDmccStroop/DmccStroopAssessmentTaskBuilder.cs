@@ -11,20 +11,20 @@ namespace NewDmccStroop
     {
         protected override CoreGeneralTaskBuilder BaseBuilder()
         {
-            var generalTask = base.BaseBuilder();
+            var builder = base.BaseBuilder();
 
             _taskConfig.dataSource = _dataSource;
             _taskConfig.dataset = UseDataset(_taskConfig.dataSource);
             // Requires at least one entry in stimulusSets; only the first is read here.
             _taskConfig.stimulusSet = ((DmccStroopTaskControllerViewElements)_viewElements).stimulusSets[0];
             
-            generalTask.SetTaskConfig(_taskConfig);
+            builder.SetTaskConfig(_taskConfig);
                         
             var key = "";
-            generalTask.SetItemConfigurator(ItemConfiguratorWithKey(key));            
-            generalTask.SetItemConfiguratorConfig(ItemConfiguratorConfig(_taskConfig.dataset));
+            builder.SetItemConfigurator(ItemConfiguratorWithKey(key));            
+            builder.SetItemConfiguratorConfig(ItemConfiguratorConfig(_taskConfig.dataset));
             
-            return generalTask;
+            return builder;
         }
 
         protected override DmccStroopDataset UseDataset(DmccStroopDataSource dataSource)

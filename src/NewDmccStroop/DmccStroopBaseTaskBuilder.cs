@@ -29,11 +29,11 @@ namespace NewDmccStroop
         #region Standar Task Implementation
         protected override CoreGeneralTaskBuilder BaseBuilder()
         {
-            var generalTask = base.BaseBuilder();
+            var builder = base.BaseBuilder();
             // Every block starts with an infinite sequence; the practice builder and its
             // subclasses later add an algorithm config sized to their trial count.
-            generalTask.SetAlgorithm(UseInfiniteSequenceAlgorithm());
-            return generalTask;
+            builder.SetAlgorithm(UseInfiniteSequenceAlgorithm());
+            return builder;
         }
 
         protected override GeneralTask UseTask()

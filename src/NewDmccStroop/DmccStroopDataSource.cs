@@ -30,7 +30,7 @@ namespace NewDmccStroop
         {
             // Both loaders parse the same JSON text, fetched by datasetId and the trial file's
             // download path.
-            var triActivationLoader = new KADmccStroopDatasetConfigLoader().Load(null,
+            var kaLoader = new KADmccStroopDatasetConfigLoader().Load(null,
                 _config.datasetSourceAssetSet.GetJsonText(_config.datasetId, _config.trialJsonFile.DownloadPath));
 
             DatasetConfigLoader loader = new DmccStroopDatasetConfigLoader().Load(null,

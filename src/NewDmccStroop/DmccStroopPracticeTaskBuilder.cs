@@ -9,13 +9,13 @@ namespace NewDmccStroop
     {
         protected override NewMuri.Core.CoreGeneralTaskBuilder BaseBuilder()
         {
-            var generalTask = base.BaseBuilder();
+            var builder = base.BaseBuilder();
             // A null dataset here would throw. With fixed practice trials the count is the number
             // of valid indices kept; for example "0,1,99" over 10 loaded items gives 2.
             var trialCount = _taskConfig.dataset.Trials.Count;
-            generalTask.SetAlgorithmConfig(UseSimpleSequenceAlgorithmConfig(trialCount));
-            generalTask.SetTaskViewConfig(UseTaskViewConfig());
-            return generalTask;
+            builder.SetAlgorithmConfig(UseSimpleSequenceAlgorithmConfig(trialCount));
+            builder.SetTaskViewConfig(UseTaskViewConfig());
+            return builder;
         }
 
         protected override TaskPattern.GeneralTask UseTask()

@@ -13,8 +13,8 @@ namespace NewDmccStroop
     {
         protected override CoreGeneralTaskBuilder BaseBuilder()
         {
-            var generalTask = base.BaseBuilder();
-            return generalTask;
+            var builder = base.BaseBuilder();
+            return builder;
         }
         protected override GeneralTask UseTask()
         {

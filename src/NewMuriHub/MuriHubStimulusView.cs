@@ -67,18 +67,18 @@ public class MuriHubStimulusView: GeneralTaskView, ITaskTrialFeedback
         return true;
     }
 
-    private bool _really;
+    private bool _skipNextHide;
     private void HideStims()
     {
-        // Feedback sets _really just before calling HideStims, so that call only clears the flag
+        // Feedback sets _skipNextHide just before calling HideStims, so that call only clears the flag
         // and leaves image and outline as they are. The next call hides them.
-        if (_really)
+        if (_skipNextHide)
         {
-            _really = false;
+            _skipNextHide = false;
             return;
         }
         
-        _really = false;
+        _skipNextHide = false;
         _elements.stimA.image?.gameObject.SetActive(false);
         _elements.stimA.outline?.gameObject.SetActive(false);
     }
@@ -106,20 +106,20 @@ public class MuriHubStimulusView: GeneralTaskView, ITaskTrialFeedback
 
         Debug.Log( $"present feedback\n" );
 
-        _really = true;
+        _skipNextHide = true;
         _feedbackDone = done;
 
         CancelDelayTimer();
 
-        // Any other properties type leaves mhfp null.
-        MuriHubFeedbackProperties mhfp = properties as MuriHubFeedbackProperties;
+        // Any other properties type leaves feedbackProperties null.
+        MuriHubFeedbackProperties feedbackProperties = properties as MuriHubFeedbackProperties;
 
-        if( mhfp.isTimeout ) {
-            DoTimeoutFeedback( mhfp );
+        if( feedbackProperties.isTimeout ) {
+            DoTimeoutFeedback( feedbackProperties );
             return;
         }
 
-        DoNormalFeedback( mhfp );
+        DoNormalFeedback( feedbackProperties );
 
     }
 

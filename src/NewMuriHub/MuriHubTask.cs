@@ -32,14 +32,14 @@ public class MuriHubTask : CoreTask
 
     protected override ITaskTrialResult EvaluateTrial(ITaskTrial trial, ITaskTrialOutput trialOutput) {
         
-        GeneralTaskResponseOutput gtro = ResponseOutput( trialOutput );
+        GeneralTaskResponseOutput responseOutput = ResponseOutput( trialOutput );
         // Cast to MuriHubResponderOutput so timedOut can be read; this needs the responder to
         // produce that type.
         var responderOutput = ResponderOutput( trialOutput ) as MuriHubResponderOutput;
 
         return new MuriHubTaskTrialResult()
         {
-            isCorrect = IsCorrect(gtro.SelectedInt, responderOutput.timedOut),
+            isCorrect = IsCorrect(responseOutput.SelectedInt, responderOutput.timedOut),
             timedOut = responderOutput.timedOut
         };
     }
@@ -58,12 +58,12 @@ public class MuriHubTask : CoreTask
 
 
     protected override ITaskTrialFeedbackProperties CreateTrialFeedbackProperties(ITaskTrialOutput trialOutput, ITaskTrialResult trialResult) {
-        MuriHubTaskTrialResult mhTrialResult = trialResult as MuriHubTaskTrialResult;
+        MuriHubTaskTrialResult result = trialResult as MuriHubTaskTrialResult;
 
         return new MuriHubFeedbackProperties()
         {
-            isCorrect = mhTrialResult.isCorrect,
-            isTimeout = mhTrialResult.timedOut,
+            isCorrect = result.isCorrect,
+            isTimeout = result.timedOut,
             timingConfig = _taskConfig.TimingConfig as MuriHubTimingConfig
         };
     }
@@ -73,14 +73,14 @@ public class MuriHubTask : CoreTask
         // Assumes the algorithm yields InfiniteSequenceAlgorithmValue. Its SequenceIndex is used
         // directly as the position in the trial list: with three trials, indexes 0 to 2 run and
         // index 3 ends the task.
-        var params_ = new GeneralTaskItemConfiguratorParams()
+        var configParams = new GeneralTaskItemConfiguratorParams()
         {
             trialIndex = ( (InfiniteSequenceAlgorithmValue)algorithmValue ).SequenceIndex,
             trialOutput = TrialOutput,
             trialResult = TrialResult,
         };
 
-        _itemConfigurator.Update( params_ );
+        _itemConfigurator.Update( configParams );
 
         if( _itemConfigurator.HasNoMoreTrials ) {
             return null;

@@ -67,12 +67,12 @@ namespace NewVelveTor
         /// </summary>
         protected override ITaskTrialFeedbackProperties CreateTrialFeedbackProperties(ITaskTrialOutput trialOutput, ITaskTrialResult trialResult)
         {
-            VelveTorTaskTrialResult eftp = trialResult as VelveTorTaskTrialResult;
+            VelveTorTaskTrialResult result = trialResult as VelveTorTaskTrialResult;
             
             return new VelveTorFeedbackProperties
             {
-                isCorrect = eftp.isCorrect,
-                isTimeout = eftp.timedOut,
+                isCorrect = result.isCorrect,
+                isTimeout = result.timedOut,
                 timingConfig = _taskConfig.TimingConfig as VelveTorTimingConfig
             };
         }

@@ -21,7 +21,7 @@ namespace PolyRules {
         public void Begin(Action<ITaskController> done) {
             PolyRulesTaskConfig config = _config.taskConfig;
             PolyRulesTaskControllerViewElements elements = _config.viewElements;
-            PolyRulesTaskBuilderConfig logging = config.BuilderConfig;
+            PolyRulesTaskBuilderConfig builderConfig = config.BuilderConfig;
             JsonValue json = config.DatasetSourceJsonOverride.IsJsonObject
                 ? config.DatasetSourceJsonOverride
                 : JsonValue.Parse(config.DatasetSourceAssetSet.GetJsonText(config.DatasetId, null));
@@ -45,8 +45,8 @@ namespace PolyRules {
                 .SetResponderConfig(new PolyRulesTaskResponderConfig { timingConfig = config.TimingConfig })
                 .SetItemConfigurator(itemConfigurator)
                 .SetItemConfiguratorConfig(new PolyRulesTaskItemConfiguratorConfig { TimingConfig = config.TimingConfig, Dataset = new PolyRulesTaskDataset(data, config) })
-                .SetTrialLogger(new PolyRulesTaskTrialLogger(logging.StageInfo, logging.AssessmentInfo, logging.ScriptContext) { ItemConfigurator = itemConfigurator })
-                .SetSummaryLogger(new PolyRulesTaskSummaryLogger(logging.StageInfo, logging.AssessmentInfo, logging.ScriptContext))
+                .SetTrialLogger(new PolyRulesTaskTrialLogger(builderConfig.StageInfo, builderConfig.AssessmentInfo, builderConfig.ScriptContext) { ItemConfigurator = itemConfigurator })
+                .SetSummaryLogger(new PolyRulesTaskSummaryLogger(builderConfig.StageInfo, builderConfig.AssessmentInfo, builderConfig.ScriptContext))
                 .SetAccumulator(accumulator)
                 .Build()
                 .Begin(_ => done?.Invoke(this));

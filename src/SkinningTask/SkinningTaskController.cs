@@ -80,8 +80,8 @@ namespace SkinningTask
 
         private IEnumerator Run(Action<ITaskController> done)
         {
-            SkinningTaskBuilderConfig builder = _config.BuilderConfig;
-            GeneralPartLog log = LogManager.CreateGeneralLog("SkinningTask", builder.StageInfo.Serialize(), builder.ScriptContext.Serialize());
+            SkinningTaskBuilderConfig builderConfig = _config.BuilderConfig;
+            GeneralPartLog log = LogManager.CreateGeneralLog("SkinningTask", builderConfig.StageInfo.Serialize(), builderConfig.ScriptContext.Serialize());
             double start = Epoch.Time;
             _view.feedbackViewElements.HideElements();
             Button target = _view.choices[Random.Range(0, _view.choices.Count)];
@@ -112,8 +112,8 @@ namespace SkinningTask
             };
             log.LogJsonObject(row);
             LogManager.GetBatteryLog().LogJsonObject("SkinningTask", start, row);
-            builder.ScriptContext.SetValue("SkinningTaskChoice", chosen.name);
-            builder.ScriptContext.SetValue("SkinningTaskIsCorrect", output.IsCorrect);
+            builderConfig.ScriptContext.SetValue("SkinningTaskChoice", chosen.name);
+            builderConfig.ScriptContext.SetValue("SkinningTaskIsCorrect", output.IsCorrect);
             done?.Invoke(this);
         }
     }

@@ -851,9 +851,9 @@ namespace DorbeDex.Popz.Span.New
                 int numberOfRows = 1;
                 CreateNumberOfRows(numberOfRows);
 
-                for (int spanResponseObject = 0; spanResponseObject < numberOfSpanResponseElements; spanResponseObject++)
+                for (int index = 0; index < numberOfSpanResponseElements; index++)
                 {
-                    InitializeSpanResponseObject(currentResponseElements[spanResponseObject], 0, spanResponseObject);
+                    InitializeSpanResponseObject(currentResponseElements[index], 0, index);
                 }
             }
             else if (numberOfSpanResponseElements <= 10)
@@ -861,13 +861,13 @@ namespace DorbeDex.Popz.Span.New
                 int numberOfRows = 2;
                 CreateNumberOfRows(numberOfRows);
 
-                for (int spanResponseObject = 0; spanResponseObject < 5; spanResponseObject++)
+                for (int index = 0; index < 5; index++)
                 {
-                    InitializeSpanResponseObject(currentResponseElements[spanResponseObject], 0, spanResponseObject);
+                    InitializeSpanResponseObject(currentResponseElements[index], 0, index);
                 }
-                for (int spanResponseObject = 5; spanResponseObject < numberOfSpanResponseElements; spanResponseObject++)
+                for (int index = 5; index < numberOfSpanResponseElements; index++)
                 {
-                    InitializeSpanResponseObject(currentResponseElements[spanResponseObject], 1, spanResponseObject);
+                    InitializeSpanResponseObject(currentResponseElements[index], 1, index);
                 }
             }
             else // 11-15
@@ -875,19 +875,19 @@ namespace DorbeDex.Popz.Span.New
                 int numberOfRows = 3;
                 CreateNumberOfRows(numberOfRows);
 
-                for (int spanResponseObject = 0; spanResponseObject < 5; spanResponseObject++)
+                for (int index = 0; index < 5; index++)
                 {
-                    InitializeSpanResponseObject(currentResponseElements[spanResponseObject], 0, spanResponseObject);
+                    InitializeSpanResponseObject(currentResponseElements[index], 0, index);
                 }
 
-                for (int spanResponseObject = 5; spanResponseObject < 10; spanResponseObject++)
+                for (int index = 5; index < 10; index++)
                 {
-                    InitializeSpanResponseObject(currentResponseElements[spanResponseObject], 1, spanResponseObject);
+                    InitializeSpanResponseObject(currentResponseElements[index], 1, index);
                 }
 
-                for (int spanResponseObject = 10; spanResponseObject < numberOfSpanResponseElements; spanResponseObject++)
+                for (int index = 10; index < numberOfSpanResponseElements; index++)
                 {
-                    InitializeSpanResponseObject(currentResponseElements[spanResponseObject], 2, spanResponseObject);
+                    InitializeSpanResponseObject(currentResponseElements[index], 2, index);
                 }
             }
 
