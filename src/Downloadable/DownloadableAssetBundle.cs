@@ -380,23 +380,7 @@ namespace Downloadable
         /// <summary>
         /// Ensures the bundle is loaded and reference count is incremented.
         /// </summary>
-        private bool EnsureBundleLoaded()
-        {
-            // A bundle loaded by someone else still needs one reference counted for this instance
-            // before its assets are used.
-            if (IsLoaded)
-            {
-                // Bundle already loaded, ensure we've incremented reference count
-                if (!_hasIncrementedReference)
-                {
-                    AssetBundleManager.Instance.LoadBundle(DownloadPath);
-                    _hasIncrementedReference = true;
-                }
-                return true;
-            }
-
-            return LoadBundle();
-        }
+        private bool EnsureBundleLoaded() => LoadBundle();
 
         /// <summary>
         /// Cleans up reference count when object is destroyed.

@@ -70,8 +70,8 @@ public class MuriHubStimulusView: GeneralTaskView, ITaskTrialFeedback
     private bool _skipNextHide;
     private void HideStims()
     {
-        // Feedback sets _skipNextHide just before calling HideStims, so that call only clears the flag
-        // and leaves image and outline as they are. The next call hides them.
+        // Feedback sets _skipNextHide just before calling HideStims, so that call only clears the
+        // flag and leaves image and outline as they are. The next call hides them.
         if (_skipNextHide)
         {
             _skipNextHide = false;
