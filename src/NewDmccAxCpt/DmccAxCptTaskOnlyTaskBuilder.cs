@@ -1,6 +1,6 @@
 /*
  * Task-only stage: the assessment setup with the default dataset, the DmccAxCptTaskOnlyTask type,
- * and no Tros or Tros config. The provider also uses this builder for the assessment stage.
+ * and no Tros or Tros config.
  */
 using NewJalvotia.Core;
 

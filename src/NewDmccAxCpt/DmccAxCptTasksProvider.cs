@@ -116,9 +116,7 @@ namespace NewDmccAxCpt
 
         private void BuildAssessment()
         {
-            // The assessment stage uses the same builder as task-only mode, so it gets the default
-            // dataset and no Tros.
-            BuildTask(new DmccAxCptTaskOnlyTaskBuilder());
+            BuildTask(new DmccAxCptAssessmentTaskBuilder());
         }
 
         private void BuildNewTutorial()
