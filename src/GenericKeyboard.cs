@@ -144,9 +144,10 @@ public abstract class GenericKeyboard : MonoBehaviour
     }
 
     protected void BackspaceKey() { // The "on click" function for the backspace key
-        // Needs at least one entry, because on an empty list RemoveAt(-1) throws
-        // ArgumentOutOfRangeException.
-        input.RemoveAt(input.Count - 1);
+        // On an empty list there is nothing to remove.
+        if (input.Count > 0) {
+            input.RemoveAt(input.Count - 1);
+        }
         audioSource.clip = backTap;
         audioSource.Play();
     }
@@ -173,7 +174,7 @@ public abstract class GenericKeyboard : MonoBehaviour
         // Uses >=, so every press at or past the threshold submits again with the same list. With
         // a threshold of 3, it fires on presses 3, 4 and 5 unless input is cleared.
         if (autoSubmitThreshold > 0 && (input.Count >= autoSubmitThreshold)) {
-            submitAction(input);
+            submitAction?.Invoke(input);
         }
     }
 

@@ -55,16 +55,6 @@ namespace Tests
         }
 
         [Fact]
-        public void ABackspaceThatThrowsOnAnEmptyEntryLeavesTheScriptRunning()
-        {
-            PlayerLoop.Reset();
-            string input = Path.GetTempFileName();
-            File.WriteAllLines(input, new[] { "click backspace", "click sun", "click submit" });
-
-            Assert.Contains("Submitted: sun", Console(() => Assert.Equal(0, Launcher.Main(new[] { "--open", "ImageKeyboard", "--input", input, "--out", Path.GetTempPath() }))));
-        }
-
-        [Fact]
         public void TheImageKeysFillTheInputWhichBackspaceAndClearEmpty()
         {
             ImageKeyboard keyboard = Open<ImageKeyboard>();
@@ -76,6 +66,8 @@ namespace Tests
             Tap("backspace");
             Assert.Equal("star sun", Entered(keyboard));
             Tap("clear");
+            Assert.Empty(keyboard.Input);
+            Tap("backspace");
             Assert.Empty(keyboard.Input);
         }
 
