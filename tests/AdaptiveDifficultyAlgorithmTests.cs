@@ -111,6 +111,12 @@ namespace Tests
             var recency = Read<GoNoGoRecencyWeightedAccuracyAlgorithm>(@"{""ProgressionRatio"": 0.79}");
             Assert.Equal(new[] { 1, 1, 1, 1, 2, 3 }, Run(recency, "111111"));
             Assert.Equal(0.79, recency.CurrentAccuracy, 6);
+
+            // The span stage's own recency-weighted algorithm on its defaults rises from level 2.
+            var span = new RecollectSpanGamifiedTaskStageInfo();
+            span.Deserialize(JsonValue.Parse(@"{""Adaptive Difficulty Algorithm"": {""Type"": ""RecollectSpanRecencyWeightedAlgorithm""}}").AsJsonObject);
+            span.Algorithm.Initialize();
+            Assert.Equal(new[] { 2, 2, 2, 2, 3 }, Run(span.Algorithm, "11111"));
         }
 
         [Fact]

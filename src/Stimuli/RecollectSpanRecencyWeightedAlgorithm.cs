@@ -8,7 +8,7 @@ namespace Stimuli
 	/// </summary>
 	[IntFieldDisplay("StartingDifficulty", "StartingDifficulty", 2, minValue: 2, maxValue: 15)]
 	[IntFieldDisplay("MinimumDifficulty", "MinimumDifficulty", 2, minValue: 2, maxValue: 15)]
-	[IntFieldDisplay("MaximumDifficulty", "MaximumDifficulty", 2, minValue: 2, maxValue: 15)]
+	[IntFieldDisplay("MaximumDifficulty", "MaximumDifficulty", 15, minValue: 2, maxValue: 15)]
 	[DoubleFieldDisplay("MinAccuracyCutoff", "MinAccuracyCutoff", 0.6, minDragValue: 0, maxDragValue: 1)]
 	[DoubleFieldDisplay("MaxAccuracyCutoff", "MaxAccuracyCutoff", 0.8, minDragValue: 0, maxDragValue: 1)]
 	[DoubleFieldDisplay("InitialRatio", "InitialRatio", 0.75, minDragValue: 0, maxDragValue: 1)]
