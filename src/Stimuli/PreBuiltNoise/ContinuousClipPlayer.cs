@@ -15,7 +15,7 @@ namespace Stimuli.PreBuiltNoise
         [SerializeField]
         private BGCClipPlayer clipPlayer = null;
         
-        private double level = 0f;
+        private double level = double.NaN;
         private AudioChannel channel = AudioChannel.random;
 
         static ContinuousClipPlayer instance;
@@ -31,8 +31,8 @@ namespace Stimuli.PreBuiltNoise
         /// </summary>
         public void Initialize(double level, AudioChannel channel)
         {
-            // Unchanged settings keep the current stream. The start values are 0 and random, so a
-            // first call with those sets no stream.
+            // Unchanged settings keep the current stream. The level starts unset (NaN), and Clear
+            // unsets it, so the next call sets a stream.
             if (this.level == level && this.channel == channel)
             {
                 return;
@@ -91,6 +91,7 @@ namespace Stimuli.PreBuiltNoise
             if (instance != null && instance.clipPlayer != null)
             {
                 instance.clipPlayer.Clear();
+                instance.level = double.NaN;
             }
         }
 
